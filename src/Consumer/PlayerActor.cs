@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.AI;
+using Avator = Consumer.Actor;
+
+namespace Consumer
+{
+    [System.Serializable]
+    public class PlayerActor : Avator
+    {
+        public PlayerActor(Transform transform)
+        {
+            base.Awake(transform);
+        }
+
+
+        protected override void InitState()
+        {
+            actorStateDic[ActorStateType.Start] = new StartState();
+
+            actorStateDic[ActorStateType.Queue] = new QueueState();
+
+            actorStateDic[ActorStateType.MoveEnter] = new MoveEnter();
+            actorStateDic[ActorStateType.Fitness] = new FitnessState();
+            actorStateDic[ActorStateType.MoveEnd] = new MoveEnd();
+        }
+
+        protected override void InitCurState()
+        {
+            curState = actorStateDic[ActorStateType.Start];
+            curState.Enter(this);
+        }
+    }
+}

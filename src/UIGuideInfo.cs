@@ -1,0 +1,6 @@
+public class UIGuideInfo
+{
+    public Handler callBack;
+    public string description;
+    public bool showMask;
+}
