@@ -12,6 +12,13 @@ public static class AuHelper
 {
 	public const string animatorBlendName = "playBlend";
 
+	public enum LevelUpType
+	{
+		Ads_Start,
+		Ads_Complete,
+		Coin_Complete
+	}
+
 	#region UI界面
   
 

@@ -238,11 +238,11 @@ public class ChapterControl : CommonObjectBase
                 return;
             }
 
-            decimal sum = value1 + value2;
             if (isAdsDoubleExp)
             {
-                sum *= 2;
+                value2 *= 2;
             }
+            decimal sum = value1 + value2;
             // 变化
             curExp = sum.ToString();
             // 保存数据

@@ -302,7 +302,9 @@ public partial class ConfigLevel
 
 	public string OfflineEarningValue_ChapterItem3;
 
-	protected static Dictionary<string, ConfigLevel> msData;
+	protected static Dictionary<string, ConfigLevel> msData = new Dictionary<string, ConfigLevel>();
+
+	protected static bool msIsInit = false;
 
 	public static List<ConfigLevel> Lis(params object[] keys)
 	{
@@ -321,5 +323,68 @@ public partial class ConfigLevel
 			}
 		}
 		return list;
+	}
+
+	public static ConfigLevel Tem(params object[] keys)
+	{
+		Dic();
+		System.Text.StringBuilder tTmpKey = new System.Text.StringBuilder(keys[0].ToString());
+		if (keys.Length > 1)
+		{
+			for (int i = 1; i < keys.Length; i++)
+			{
+				tTmpKey.Append(":").Append(keys[i].ToString());
+			}
+		}
+
+		if (msData.TryGetValue(tTmpKey.ToString(), out var tRet))
+		{
+			return tRet;
+		}
+
+		return null;
+	}
+
+	/// <summary>
+	/// 读取数据文件 Config/ConfigLevel：首行为字段名，其后每行一个等级，以Tab分隔
+	/// </summary>
+	public static Dictionary<string, ConfigLevel> Dic()
+	{
+		if (msIsInit)
+		{
+			return msData;
+		}
+		msIsInit = true;
+		UnityEngine.TextAsset textAsset = UnityEngine.Resources.Load<UnityEngine.TextAsset>("Config/ConfigLevel");
+		if (textAsset == null)
+		{
+			UnityEngine.Debug.LogError("配置表<ConfigLevel>的数据文件为空！");
+			return msData;
+		}
+		string[] lines = textAsset.text.Replace("\r", "").Split('\n');
+		string[] names = lines[0].Split('\t');
+		System.Reflection.FieldInfo[] fields = new System.Reflection.FieldInfo[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			fields[i] = typeof(ConfigLevel).GetField(names[i]);
+		}
+		for (int j = 1; j < lines.Length; j++)
+		{
+			if (string.IsNullOrEmpty(lines[j]))
+			{
+				continue;
+			}
+			string[] values = lines[j].Split('\t');
+			ConfigLevel configLevel = new ConfigLevel();
+			for (int k = 0; k < names.Length && k < values.Length; k++)
+			{
+				if (fields[k] != null)
+				{
+					fields[k].SetValue(configLevel, values[k]);
+				}
+			}
+			msData.Add(configLevel.key, configLevel);
+		}
+		return msData;
 	}
 }

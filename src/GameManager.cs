@@ -51,7 +51,11 @@ public class GameManager : MonoBehaviour
         }
     }
 
+#if GAME_DEBUG
+    public const bool isDebug = true;
+#else
     public const bool isDebug = false;
+#endif
 
     public const bool isTestDistance = false;
     public bool GetIsTestDistance
@@ -465,6 +469,7 @@ public class GameManager : MonoBehaviour
         #region 消费品
 
         SingletonTemplate<ConsumerManager>.inst.Init();
+        SingletonBehaviour<Consumer.ActorManager>.inst.Init();
 
         #endregion
 

@@ -150,7 +150,7 @@ public class TimeHelper : SingletonBehaviour<TimeHelper>
         var timer = new Timer(key, Time.time, timeValue, callBackHandler, isLoop, realTimeCallBack);
         AuHelper.AddListKeyValue(ShowTimers, timer);
 
-        timer.Play();
+        (ShowTimers.Find(item => item.Key == key) as Timer).Play();
     }
 
     public void PlayTime(string key, double timeMax, double curTime, Handler callBackHandler, bool isLoop = false, Handler realTimeCallBack = null)
@@ -163,7 +163,7 @@ public class TimeHelper : SingletonBehaviour<TimeHelper>
         var timer = new Timer(key, Time.time, timeMax, callBackHandler, isLoop, realTimeCallBack);
         AuHelper.AddListKeyValue(ShowTimers, timer);
 
-        timer.Play(curTime);
+        (ShowTimers.Find(item => item.Key == key) as Timer).Play(curTime);
     }
     /// <summary>
     /// Unlike the other key methods, this one checks for a null list and logs a missing key; the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Common;
 using CommonEnum;
 
 public class UIGameItem_AdsBtn

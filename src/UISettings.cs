@@ -40,6 +40,14 @@ public class UISettings : UIBase
 		if( !WJUtils.IsIPhone() ){
 			view._Tsfm_Item3.gameObject.SetActive(false);
 		}
+		view._GO_ScrollView_Debug.SetActive( GameManager.inst.GetIsDebug );
+		view._Btn_Item_OpenLogError.onClick.AddListener( Debug_OpenLogError );
+		view._Btn_Item_SwitchLanguage.onClick.AddListener( Debug_SwitchLanguage );
+		view._Btn_Item_DeleteLocalData.onClick.AddListener( Debug_DeleteLocalData );
+		view._Btn_Item_UpgradeLevel.onClick.AddListener( Debug_UpgradeLevel );
+		view._Btn_Item_UnlockNextChapter.onClick.AddListener( Debug_UnlockNextChapter );
+		view._Btn_Item_AddToken.onClick.AddListener( Debug_AddToken );
+		view._Btn_Item_AddCoin.onClick.AddListener( Debug_AddCoin );
 	}
 
 	private void Debug_OpenLogError(){

@@ -56,5 +56,7 @@ public class UIWorldMapItem
             view._Img_ProgressFli.fillAmount = progress;
             view._Text_OutputValue.text = string.Format(GetchapterOutputParamValue, info.outputValue);
         }
+        view._Btn_Reward.onClick.RemoveAllListeners();
+        view._Btn_Reward.onClick.AddListener(() => info.GetUnlockReward(null));
     }
 }

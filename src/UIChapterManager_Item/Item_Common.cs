@@ -114,7 +114,7 @@ namespace UIChapterManager_Item
                 info.canUnlcok = info.attribute.GetCanUnlock(info.control.GetLevel);
 
                 if (info.canUnlcok)
-                    info.attribute.Unlock();
+                    info.attribute.Unlock(null);
             }
 
             info.unlock = info.attribute.GetIsUnlock;

@@ -1,0 +1,26 @@
+// Stand-in for Unity's UnityEngine.UI scrolling, raycasting and layout: ScrollRect, GraphicRaycaster, layout groups, LayoutRebuilder (nothing is laid out here).
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class ScrollRect : UIBehaviour { }
+
+    public class GraphicRaycaster : UIBehaviour { }
+
+    public abstract class LayoutGroup : UIBehaviour { }
+
+    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup { }
+
+    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+
+    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+
+    public class GridLayoutGroup : LayoutGroup { }
+
+    public class ContentSizeFitter : UIBehaviour { }
+
+    public static class LayoutRebuilder
+    {
+        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
+    }
+}

@@ -1,0 +1,131 @@
+// Stand-in for Unity's UnityEngine.UI controls: Selectable, Button, Toggle, InputField.
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
+    {
+        public enum Transition { None, ColorTint, SpriteSwap, Animation }
+
+        public bool interactable = true;
+        public Transition transition = Transition.ColorTint;
+        public Graphic targetGraphic;
+
+        public Image image
+        {
+            get { return targetGraphic as Image; }
+            set { targetGraphic = value; }
+        }
+
+        public virtual bool IsInteractable()
+        {
+            return interactable;
+        }
+
+        public virtual void OnMove(AxisEventData eventData) { }
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerEnter(PointerEventData eventData) { }
+        public virtual void OnPointerExit(PointerEventData eventData) { }
+        public virtual void OnSelect(BaseEventData eventData) { }
+        public virtual void OnDeselect(BaseEventData eventData) { }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        [System.NonSerialized]
+        private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick
+        {
+            get { return m_OnClick ?? (m_OnClick = new ButtonClickedEvent()); }
+            set { m_OnClick = value; }
+        }
+
+        /// <summary>A left click reaches onClick only when the button is active, enabled and interactable.</summary>
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left) return;
+            if (!IsActive() || !IsInteractable()) return;
+            onClick.Invoke();
+        }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        [System.NonSerialized]
+        private ToggleEvent m_OnValueChanged = new ToggleEvent();
+
+        public ToggleEvent onValueChanged
+        {
+            get { return m_OnValueChanged ?? (m_OnValueChanged = new ToggleEvent()); }
+            set { m_OnValueChanged = value; }
+        }
+
+        [SerializeField]
+        private bool m_IsOn;
+
+        /// <summary>Setting a different value raises onValueChanged.</summary>
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value) return;
+                m_IsOn = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left) return;
+            if (!IsActive() || !IsInteractable()) return;
+            isOn = !isOn;
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public class OnChangeEvent : UnityEvent<string> { }
+        public class SubmitEvent : UnityEvent<string> { }
+
+        [System.NonSerialized]
+        private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
+        [System.NonSerialized]
+        private SubmitEvent m_OnEndEdit = new SubmitEvent();
+
+        public OnChangeEvent onValueChanged
+        {
+            get { return m_OnValueChanged ?? (m_OnValueChanged = new OnChangeEvent()); }
+            set { m_OnValueChanged = value; }
+        }
+
+        public SubmitEvent onEndEdit
+        {
+            get { return m_OnEndEdit ?? (m_OnEndEdit = new SubmitEvent()); }
+            set { m_OnEndEdit = value; }
+        }
+
+        [SerializeField]
+        private string m_Text = "";
+
+        /// <summary>Setting a different text raises onValueChanged.</summary>
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                string newText = value ?? "";
+                if (m_Text == newText) return;
+                m_Text = newText;
+                onValueChanged.Invoke(m_Text);
+            }
+        }
+    }
+}
