@@ -1,0 +1,121 @@
+// Runs the host example as the README says, in a process of its own with a save folder of its
+// own, feeds it commands and hands back what it printed, one section per command.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public sealed class GameHost
+{
+    public readonly string SaveDir = Directory.CreateTempSubdirectory("game-save-").FullName;
+    public string Language = "en_US.UTF-8";
+    public bool DebugBuild;
+    public string Errors;
+
+    static readonly Lazy<string> debugHost = new Lazy<string>(BuildDebugHost);
+
+    string PrefsFile => Path.Combine(SaveDir, "prefs.json");
+
+    /// <summary>Runs one session: the commands in order, then quit. Sections[0] is what the start printed.</summary>
+    public Output Run(params string[] commands)
+    {
+        var dll = DebugBuild ? debugHost.Value : Path.Combine(AppContext.BaseDirectory, "Host.dll");
+        var info = new ProcessStartInfo("dotnet", $"\"{dll}\"")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            WorkingDirectory = SaveDir,
+        };
+        info.Environment["GAME_SAVE_DIR"] = SaveDir;
+        info.Environment["LANG"] = Language;
+        info.Environment["LC_ALL"] = Language;
+        using var process = Process.Start(info);
+        var stderr = process.StandardError.ReadToEndAsync();
+        foreach (var command in commands)
+        {
+            process.StandardInput.WriteLine(command);
+        }
+        process.StandardInput.WriteLine("quit");
+        process.StandardInput.Close();
+        var stdout = process.StandardOutput.ReadToEnd();
+        Assert.True(process.WaitForExit(120000), "the host did not end");
+        Errors = stderr.Result;
+        Assert.DoesNotContain("Exception", Errors);
+        return new Output(stdout);
+    }
+
+    public Dictionary<string, string> Prefs =>
+        File.Exists(PrefsFile)
+            ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(PrefsFile))
+                .ToDictionary(p => p.Key, p => p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText())
+            : new Dictionary<string, string>();
+
+    /// <summary>Changes saved values between runs, as an earlier session would have left them.</summary>
+    public void SetPrefs(params (string key, object value)[] values)
+    {
+        var prefs = File.Exists(PrefsFile)
+            ? JsonSerializer.Deserialize<Dictionary<string, object>>(File.ReadAllText(PrefsFile))
+            : new Dictionary<string, object>();
+        foreach (var (key, value) in values)
+        {
+            prefs[key] = value;
+        }
+        File.WriteAllText(PrefsFile, JsonSerializer.Serialize(prefs));
+    }
+
+    static string BuildDebugHost()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "IdleGame.sln")))
+        {
+            dir = dir.Parent;
+        }
+        var output = Path.Combine(Path.GetTempPath(), "game-debug-host");
+        var build = Process.Start(new ProcessStartInfo("dotnet",
+            $"build \"{Path.Combine(dir.FullName, "host", "Host.csproj")}\" -p:GameDebug=true --artifacts-path \"{output}\" -v q -nologo")
+        { RedirectStandardOutput = true });
+        build.StandardOutput.ReadToEnd();
+        build.WaitForExit();
+        Assert.Equal(0, build.ExitCode);
+        return Directory.GetFiles(output, "Host.dll", SearchOption.AllDirectories).First(f => f.Contains(Path.Combine("bin", "Host")));
+    }
+}
+
+/// <summary>What the host printed, cut at each echoed command.</summary>
+public sealed class Output
+{
+    public readonly List<string> Sections = new List<string>();
+
+    public Output(string text)
+    {
+        foreach (var part in ("\n" + text).Split("\n$ "))
+        {
+            Sections.Add(part);
+        }
+    }
+
+    /// <summary>The section of the n-th command (1-based).</summary>
+    public string this[int n] => Sections[n];
+
+    /// <summary>The first line in the n-th section for an object of that name.</summary>
+    public string Line(int n, string name) =>
+        this[n].Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(name + " ") || l.Trim() == name);
+
+    /// <summary>The text of the first object of that name in the n-th section.</summary>
+    public string Text(int n, string name) => Attr(Line(n, name), "text");
+
+    public static string Attr(string line, string attr)
+    {
+        if (line == null)
+        {
+            return null;
+        }
+        var match = Regex.Match(line, attr + "=(\"(?<v>[^\"]*)\"|(?<v>\\S+))");
+        return match.Success ? match.Groups["v"].Value : null;
+    }
+}
