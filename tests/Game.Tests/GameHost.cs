@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -70,11 +71,7 @@ public sealed class GameHost
 
     static string BuildDebugHost()
     {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "IdleGame.sln")))
-        {
-            dir = dir.Parent;
-        }
+        var dir = new DirectoryInfo(typeof(GameHost).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value);
         var output = Path.Combine(Path.GetTempPath(), "game-debug-host");
         var build = Process.Start(new ProcessStartInfo("dotnet",
             $"build \"{Path.Combine(dir.FullName, "host", "Host.csproj")}\" -p:GameDebug=true --artifacts-path \"{output}\" -v q -nologo")
