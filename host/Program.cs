@@ -15,7 +15,10 @@ public static class Program
         Console.OutputEncoding = Encoding.UTF8;
 
         new GameObject("ApplicationScene").AddComponent<ApplicationScene>();
-        EnginePlayer.Step(EnginePlayer.FrameTime);
+        Frames(EnginePlayer.FrameTime);
+        // Unity reports focus to a player that has just started.
+        EnginePlayer.Focus(true);
+        Frames(EnginePlayer.FrameTime);
         Console.WriteLine("ready");
 
         string line;
@@ -47,6 +50,27 @@ public static class Program
         return 0;
     }
 
+    static readonly bool realTime = Environment.GetEnvironmentVariable("GAME_REALTIME") == "1";
+    static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+
+    // Runs frames for that much game time, as fast as the machine can, or with GAME_REALTIME=1
+    // each frame waiting for the clock, as the engine's player does.
+    static void Frames(float seconds)
+    {
+        if (!realTime)
+        {
+            EnginePlayer.Run(seconds);
+            return;
+        }
+        for (float time = 0; time < seconds && !EnginePlayer.QuitRequested; time += EnginePlayer.FrameTime)
+        {
+            // A frame starts once the clock has passed its time, by a hair more each second, so a
+            // span measured on the clock is never shorter than the same span of game time.
+            System.Threading.Thread.Sleep(Math.Max(0, (int)((Time.time + EnginePlayer.FrameTime) * 1001 - clock.ElapsedMilliseconds)));
+            EnginePlayer.Step(EnginePlayer.FrameTime);
+        }
+    }
+
     static bool Run(string[] words)
     {
         switch (words[0])
@@ -70,23 +94,37 @@ public static class Program
                     {
                         Print(root.transform, 0);
                     }
+                    if (WJUtils.LocalNotifications.Count > 0)
+                    {
+                        Console.WriteLine("reminders text=\"" + string.Join(" | ", WJUtils.LocalNotifications) + "\"");
+                    }
                 }
                 break;
             case "click":
                 var target = EnginePlayer.Find(words[1]);
                 Console.WriteLine(target == null ? "not found: " + words[1] : EnginePlayer.Click(target) ? "clicked" : "inactive: " + words[1]);
-                EnginePlayer.Step(EnginePlayer.FrameTime);
+                Frames(EnginePlayer.FrameTime);
+                break;
+            case "type":
+                var field = EnginePlayer.Find(words[1]);
+                var input = field == null ? null : field.GetComponent<InputField>();
+                Console.WriteLine(input == null ? "not found: " + words[1] : "typed");
+                if (input != null)
+                {
+                    input.text = words.Length > 2 ? string.Join(" ", words, 2, words.Length - 2) : "";
+                }
+                Frames(EnginePlayer.FrameTime);
                 break;
             case "wait":
-                EnginePlayer.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                Frames(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "key":
                 EnginePlayer.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
-                EnginePlayer.Step(EnginePlayer.FrameTime);
+                Frames(EnginePlayer.FrameTime);
                 break;
             case "focus":
                 EnginePlayer.Focus(words[1] == "on");
-                EnginePlayer.Step(EnginePlayer.FrameTime);
+                Frames(EnginePlayer.FrameTime);
                 break;
             case "drag":
                 Gesture(new Vector2(400, 400), null, new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)), 0);
@@ -122,7 +160,7 @@ public static class Program
                 touches[1] = new Touch { fingerId = 1, position = second.Value, deltaPosition = new Vector2(half, 0), phase = phase };
             }
             EnginePlayer.SetTouches(touches);
-            EnginePlayer.Step(EnginePlayer.FrameTime);
+            Frames(EnginePlayer.FrameTime);
         }
     }
 
@@ -160,6 +198,9 @@ public static class Program
                     break;
                 case Selectable s:
                     text.Append(" interactable=").Append(s.interactable);
+                    break;
+                case Camera c:
+                    text.Append(string.Format(CultureInfo.InvariantCulture, " size={0:0.##}", c.orthographicSize));
                     break;
                 case AudioSource a:
                     text.Append(" audio=").Append(a.lastPlayed).Append(a.isPlaying ? " playing" : "");

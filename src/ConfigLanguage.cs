@@ -42,13 +42,13 @@ public class ConfigLanguage
         t.key = @"8"; t.Chinese = @"道馆管理"; t.English = @"Gym Management";
         msData.Add(t.key, t);
         t = new ConfigLanguage();
-        t.key = @"9"; t.Chinese = @"道馆"; t.English = @"Dojo";
+        t.key = @"9"; t.Chinese = @"导师"; t.English = @"Tutors";
         msData.Add(t.key, t);
         t = new ConfigLanguage();
         t.key = @"10"; t.Chinese = @"顾客"; t.English = @"Customers";
         msData.Add(t.key, t);
         t = new ConfigLanguage();
-        t.key = @"11"; t.Chinese = @"导师"; t.English = @"Tutors";
+        t.key = @"11"; t.Chinese = @"道馆"; t.English = @"Dojo";
         msData.Add(t.key, t);
         t = new ConfigLanguage();
         t.key = @"13"; t.Chinese = @"等候区"; t.English = @"Waiting Area";
@@ -72,7 +72,7 @@ public class ConfigLanguage
         t.key = @"20"; t.Chinese = @"已满级"; t.English = @"Max";
         msData.Add(t.key, t);
         t = new ConfigLanguage();
-        t.key = @"21"; t.Chinese = @"还不满足解锁条件！"; t.English = @"Requirements not met yet!";
+        t.key = @"21"; t.Chinese = @"暂时无法解锁！"; t.English = @"Cannot unlock yet!";
         msData.Add(t.key, t);
         t = new ConfigLanguage();
         t.key = @"22"; t.Chinese = @"余额不足！"; t.English = @"Not enough to upgrade!";

@@ -89,14 +89,13 @@ public class TimeHelper : SingletonBehaviour<TimeHelper>
                                     // current time, so that overshoot is dropped.
                                     if (curTime >= timer.MaxTime && timer.CallBack != null)
                                     {
+                                        // Stopped before the callback, so a callback that plays
+                                        // the same key again leaves it running.
+                                        timer.IsPlayTime = timer.IsLoop;
                                         timer.CallBack.Invoke(curTime);
                                         if (timer.IsLoop)
                                         {
                                             timer.CurTime = Time.time;
-                                        }
-                                        else
-                                        {
-                                            timer.IsPlayTime = false;
                                         }
                                     }
 

@@ -88,9 +88,6 @@ public class UIAchievementItem
             backGroudSpriteName = btnSpriteName_On;
         }
 
-        if (view._Btn_GetRewrd.enabled != isCanGetReward)
-            view._Btn_GetRewrd.enabled = isCanGetReward;
-
         var value = control.GetCurValue;
         var targetValue = control.GetCurTargetValue;
         string describeString = SingletonTemplate<ConfigManager>.inst.GetLanguage(control.GetCurRewardConfig.languageKey);

@@ -135,7 +135,6 @@ public class UIGame : UIBase
         }
 
 
-        view._Btn_LevelUp.enabled = isCanLevelUp;
         view._Text_TopRight_LevelNumber.text = lvText;
 
 

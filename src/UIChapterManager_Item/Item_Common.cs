@@ -180,9 +180,6 @@ namespace UIChapterManager_Item
             if (!isCan)
                 btnBgName = "btn_huise";
 
-            if (view._Btn_OnClick.enabled != isCan)
-                view._Btn_OnClick.enabled = isCan;
-
             // Compares sprite names to skip reloading an unchanged background; the image must
             // already hold a sprite.
             if (!view._Img_BtnBg.sprite.name.Equals(btnBgName))

@@ -200,9 +200,6 @@ namespace UIChapterManager_Item
                     Debug.LogError("<" + consumerAttribute.GetUnlockNeedValue + ">转化失败");
             }
             
-            if (view._Btn_OnClick.enabled != isCanOnClick)
-                view._Btn_OnClick.enabled = isCanOnClick;
-
             // Each write below is guarded by a comparison, so unchanged text, colours, sprites and
             // active states are not reassigned on every refresh.
             if (view._Text_Name.text != consumerAttribute.GetName)

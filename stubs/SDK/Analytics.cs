@@ -60,7 +60,7 @@ public static class AppsFlyerEventHelper
     }
 }
 
-/// <summary>The in-game log reporter; here only whether it is shown.</summary>
+/// <summary>The in-game log reporter; here a kept object "Reporter", active while it is shown.</summary>
 public class ActiveReporterCompent
 {
     private static ActiveReporterCompent instance;
@@ -69,10 +69,21 @@ public class ActiveReporterCompent
         get { return instance ?? (instance = new ActiveReporterCompent()); }
     }
 
+    private UnityEngine.GameObject reporter;
+
     public bool IsActive { get; private set; }
 
     public void Active(bool active)
     {
         IsActive = active;
+        if (active && !reporter)
+        {
+            reporter = new UnityEngine.GameObject("Reporter");
+            UnityEngine.Object.DontDestroyOnLoad(reporter);
+        }
+        if (reporter)
+        {
+            reporter.SetActive(active);
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.UI controls: Selectable, Button, Toggle, InputField.
+// Stand-in for Unity's UnityEngine.UI controls: Selectable, Button, Toggle, ToggleGroup, InputField.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -70,7 +70,19 @@ namespace UnityEngine.UI
         [SerializeField]
         private bool m_IsOn;
 
-        /// <summary>Setting a different value raises onValueChanged.</summary>
+        [SerializeField]
+        private ToggleGroup m_Group;
+
+        public ToggleGroup group
+        {
+            get { return m_Group; }
+            set { m_Group = value; }
+        }
+
+        /// <summary>
+        /// Setting a different value raises onValueChanged. In an active group, turning on turns the
+        /// group's other toggles off, and the last one on stays on unless the group allows switching off.
+        /// </summary>
         public bool isOn
         {
             get { return m_IsOn; }
@@ -78,7 +90,15 @@ namespace UnityEngine.UI
             {
                 if (m_IsOn == value) return;
                 m_IsOn = value;
-                onValueChanged.Invoke(value);
+                if (m_Group != null && m_Group.IsActive() && IsActive())
+                {
+                    if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
+                    {
+                        m_IsOn = true;
+                        m_Group.NotifyToggleOn(this);
+                    }
+                }
+                if (m_IsOn == value) onValueChanged.Invoke(m_IsOn);
             }
         }
 
@@ -87,6 +107,29 @@ namespace UnityEngine.UI
             if (eventData.button != PointerEventData.InputButton.Left) return;
             if (!IsActive() || !IsInteractable()) return;
             isOn = !isOn;
+        }
+    }
+
+    /// <summary>Keeps at most one of its toggles on: the toggles under it whose group it is.</summary>
+    public class ToggleGroup : UIBehaviour
+    {
+        public bool allowSwitchOff;
+
+        public void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (var t in GetComponentsInChildren<Toggle>(true))
+            {
+                if (t != toggle && t.group == this) t.isOn = false;
+            }
+        }
+
+        public bool AnyTogglesOn()
+        {
+            foreach (var t in GetComponentsInChildren<Toggle>(true))
+            {
+                if (t.group == this && t.isOn) return true;
+            }
+            return false;
         }
     }
 

@@ -152,16 +152,34 @@ namespace UnityEngine
             return list;
         }
 
-        /// <summary>An object by its path of names from a scene root ("UICanvas/Down/_UIGame"), or null.</summary>
+        /// <summary>
+        /// An object by its path of names from a scene root ("UICanvas/Down/_UIGame"), or null; where
+        /// several share the path, the first one shown (active) rather than a hidden one.
+        /// </summary>
         public static GameObject Find(string path)
         {
             if (string.IsNullOrEmpty(path)) return null;
             var parts = path.TrimStart('/').Split('/');
+            GameObject hidden = null;
             foreach (var root in Roots)
             {
                 if (root.name != parts[0]) continue;
-                var t = Transform.FindPath(root.m_Transform, parts, 1);
-                if (t != null) return t.m_GameObject;
+                var t = FindShown(root.m_Transform, parts, 1) ?? Transform.FindPath(root.m_Transform, parts, 1);
+                if (t != null && t.m_GameObject.activeInHierarchy) return t.m_GameObject;
+                if (t != null && hidden == null) hidden = t.m_GameObject;
+            }
+            return hidden;
+        }
+
+        static Transform FindShown(Transform t, string[] parts, int i)
+        {
+            if (i == parts.Length) return t;
+            if (parts[i].Length == 0) return FindShown(t, parts, i + 1);
+            foreach (var child in t.m_Children)
+            {
+                if (child.m_GameObject.name != parts[i] || !child.m_GameObject.activeSelf) continue;
+                var found = FindShown(child, parts, i + 1);
+                if (found != null) return found;
             }
             return null;
         }

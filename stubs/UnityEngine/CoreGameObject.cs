@@ -96,8 +96,9 @@ namespace UnityEngine
 
         /// <summary>
         /// Adds the [RequireComponent] types first, then the component (made with its parameterless
-        /// constructor, or without a constructor when it has none); Awake and OnEnable run at once when
-        /// the object is active in a scene, Start before its first Update.
+        /// constructor, or without a constructor when it has none; its fields stay as the constructor
+        /// left them, a null list stays null); Awake and OnEnable run at once when the object is active
+        /// in a scene, Start before its first Update.
         /// </summary>
         public Component AddComponent(Type componentType)
         {
@@ -123,7 +124,6 @@ namespace UnityEngine
             }
             var c = (Component)CoreReflection.CreateInstance(componentType);
             c.m_GameObject = this;
-            CoreReflection.FillSerializedDefaults(c);
             m_Components.Add(c);
             if (c is MonoBehaviour) EnginePlayer.AddBehaviour((MonoBehaviour)c);
             return c;

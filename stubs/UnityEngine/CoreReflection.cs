@@ -190,7 +190,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// As the engine does for a script's serialized fields: a null string becomes "", a null list or
+        /// As the engine does when it loads a script's serialized fields (assets, prefabs; not a runtime
+        /// AddComponent): a null string becomes "", a null list or
         /// array an empty one, a null [Serializable] class (a UnityEvent too) a new instance. Only the
         /// game's scripts (not the stand-ins, whose fields are initialized by their own code).
         /// </summary>

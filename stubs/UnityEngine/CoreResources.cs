@@ -244,7 +244,11 @@ namespace UnityEngine
                     Component c = null;
                     foreach (var existing in go.m_Components)
                         if (existing.GetType() == type || (existing is Transform && typeof(Transform).IsAssignableFrom(type))) c = existing;
-                    if (c == null) c = go.AddComponentInternal(type);
+                    if (c == null)
+                    {
+                        c = go.AddComponentInternal(type);
+                        CoreReflection.FillSerializedDefaults(c);
+                    }
                     if (c is Transform) c = go.m_Transform;
                     if (p.Value.ValueKind == JsonValueKind.Object) fills.Add(new KeyValuePair<object, JsonElement>(c, p.Value));
                 }

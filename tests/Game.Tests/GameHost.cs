@@ -15,6 +15,7 @@ public sealed class GameHost
     public readonly string SaveDir = Directory.CreateTempSubdirectory("game-save-").FullName;
     public string Language = "en_US.UTF-8";
     public bool DebugBuild;
+    public bool RealTime;
     public string Errors;
 
     static readonly Lazy<string> debugHost = new Lazy<string>(BuildDebugHost);
@@ -35,6 +36,7 @@ public sealed class GameHost
         info.Environment["GAME_SAVE_DIR"] = SaveDir;
         info.Environment["LANG"] = Language;
         info.Environment["LC_ALL"] = Language;
+        info.Environment["GAME_REALTIME"] = RealTime ? "1" : "0";
         using var process = Process.Start(info);
         var stderr = process.StandardError.ReadToEndAsync();
         foreach (var command in commands)
