@@ -6,7 +6,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast, WorldAxisAdd, LocalAxisAdd }
 
     /// <summary>
     /// A tween starts playing at once and advances each frame by Time.deltaTime (DOTween's default
@@ -87,10 +87,7 @@ namespace DG.Tweening
 
         internal override void Apply(float t)
         {
-            transform.localScale = new UnityEngine.Vector3(
-                from.x + (to.x - from.x) * t,
-                from.y + (to.y - from.y) * t,
-                from.z + (to.z - from.z) * t);
+            transform.localScale = from + (to - from) * t;
         }
     }
 
@@ -108,26 +105,25 @@ namespace DG.Tweening
             this.mode = mode;
             UnityEngine.Quaternion rotation = transform.rotation;
             // A zero quaternion (default) counts as no rotation.
-            if (rotation.x == 0f && rotation.y == 0f && rotation.z == 0f && rotation.w == 0f)
+            if (UnityEngine.Quaternion.Dot(rotation, rotation) == 0f)
             {
-                rotation = new UnityEngine.Quaternion(0f, 0f, 0f, 1f);
+                rotation = UnityEngine.Quaternion.identity;
             }
             this.from = rotation;
         }
 
         internal override void Apply(float t)
         {
-            UnityEngine.Vector3 angles = new UnityEngine.Vector3(endValue.x * t, endValue.y * t, endValue.z * t);
             switch (mode)
             {
                 case RotateMode.WorldAxisAdd:
-                    transform.rotation = Multiply(UnityEngine.Quaternion.Euler(angles.x, angles.y, angles.z), from);
+                    transform.rotation = UnityEngine.Quaternion.Euler(endValue * t) * from;
                     break;
                 case RotateMode.LocalAxisAdd:
-                    transform.rotation = Multiply(from, UnityEngine.Quaternion.Euler(angles.x, angles.y, angles.z));
+                    transform.rotation = from * UnityEngine.Quaternion.Euler(endValue * t);
                     break;
                 default:
-                    transform.rotation = Lerp(from, UnityEngine.Quaternion.Euler(endValue.x, endValue.y, endValue.z), t);
+                    transform.rotation = Lerp(from, UnityEngine.Quaternion.Euler(endValue), t);
                     break;
             }
         }
@@ -135,7 +131,7 @@ namespace DG.Tweening
         /// <summary>Normalized lerp along the shorter way.</summary>
         private static UnityEngine.Quaternion Lerp(UnityEngine.Quaternion a, UnityEngine.Quaternion b, float t)
         {
-            float sign = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0f ? -1f : 1f;
+            float sign = UnityEngine.Quaternion.Dot(a, b) < 0f ? -1f : 1f;
             float x = a.x + (sign * b.x - a.x) * t;
             float y = a.y + (sign * b.y - a.y) * t;
             float z = a.z + (sign * b.z - a.z) * t;
@@ -143,15 +139,6 @@ namespace DG.Tweening
             float length = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
             if (length <= 0f) return b;
             return new UnityEngine.Quaternion(x / length, y / length, z / length, w / length);
-        }
-
-        private static UnityEngine.Quaternion Multiply(UnityEngine.Quaternion a, UnityEngine.Quaternion b)
-        {
-            return new UnityEngine.Quaternion(
-                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
         }
     }
 

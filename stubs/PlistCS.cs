@@ -1,5 +1,4 @@
 // Stand-in for the PlistCS plist reader: hands on to the NuGet package plist-cil and converts its objects to plain .NET values.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using Claunia.PropertyList;

@@ -4,7 +4,6 @@ namespace TMPro
     public enum TextAlignmentOptions
     {
         TopLeft = 257,
-        Center = 514,
         CenterGeoAligned = 4610
     }
 

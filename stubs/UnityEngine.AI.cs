@@ -7,18 +7,12 @@ namespace UnityEngine.AI
     public enum ObstacleAvoidanceType
     {
         NoObstacleAvoidance = 0,
-        LowQualityObstacleAvoidance = 1,
-        MedQualityObstacleAvoidance = 2,
-        GoodQualityObstacleAvoidance = 3,
         HighQualityObstacleAvoidance = 4
     }
-
-    public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
 
     public class NavMeshPath
     {
         public Vector3[] corners = new Vector3[0];
-        public NavMeshPathStatus status = NavMeshPathStatus.PathInvalid;
     }
 
     /// <summary>
@@ -60,9 +54,7 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public float angularSpeed = 120f;
-        public float acceleration = 8f;
         public float radius = 0.5f;
-        public float stoppingDistance;
         public int agentTypeID;
         public bool updateRotation = true;
         public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
@@ -70,8 +62,6 @@ namespace UnityEngine.AI
         private bool m_IsStopped;
         private Vector3 m_Destination;
         private bool m_HasPath;
-        private float m_RemainingDistance;
-        private Vector3 m_Velocity;
 
         public bool isStopped
         {
@@ -82,19 +72,13 @@ namespace UnityEngine.AI
         public Vector3 destination
         {
             get { return m_Destination; }
-            set { SetDestination(value); }
         }
-
-        public bool hasPath { get { return m_HasPath; } }
-        public float remainingDistance { get { return m_RemainingDistance; } }
-        public Vector3 velocity { get { return m_Velocity; } }
 
         public bool SetDestination(Vector3 target)
         {
             NavMesh.Register(this);
             m_Destination = target;
             m_HasPath = true;
-            m_RemainingDistance = Vector3.Distance(transform.position, target);
             return true;
         }
 
@@ -103,22 +87,14 @@ namespace UnityEngine.AI
         {
             NavMesh.Register(this);
             transform.position = newPosition;
-            ResetPath();
-            return true;
-        }
-
-        public void ResetPath()
-        {
             m_HasPath = false;
-            m_RemainingDistance = 0f;
-            m_Velocity = new Vector3(0f, 0f, 0f);
+            return true;
         }
 
         /// <summary>The straight line: the corners are the agent's position and the target.</summary>
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
         {
             path.corners = new Vector3[] { transform.position, targetPosition };
-            path.status = NavMeshPathStatus.PathComplete;
             return true;
         }
 
@@ -143,16 +119,11 @@ namespace UnityEngine.AI
             {
                 transform.position = m_Destination;
                 m_HasPath = false;
-                m_RemainingDistance = 0f;
-                m_Velocity = new Vector3(0f, 0f, 0f);
                 return;
             }
 
             float k = step / distance;
             transform.position = new Vector3(position.x + dx * k, position.y + dy * k, position.z + dz * k);
-            m_RemainingDistance = distance - step;
-            float v = speed / distance;
-            m_Velocity = new Vector3(dx * v, dy * v, dz * v);
         }
     }
 

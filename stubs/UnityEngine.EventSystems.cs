@@ -42,36 +42,23 @@ namespace UnityEngine.EventSystems
 
     public class StandaloneInputModule : BaseInputModule { }
 
-    public abstract class AbstractEventData
-    {
-        public bool used { get; private set; }
-        public void Use() { used = true; }
-    }
-
-    public class BaseEventData : AbstractEventData
+    public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-        public GameObject selectedObject { get; set; }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public enum InputButton { Left = 0 }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
-        public GameObject pointerPress { get; set; }
-        public int clickCount { get; set; }
     }
 
     public class AxisEventData : BaseEventData
     {
         public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 moveVector { get; set; }
     }
 
     public interface IEventSystemHandler { }
@@ -134,8 +121,6 @@ namespace UnityEngine
 
             PointerEventData data = new PointerEventData(EventSystem.current);
             data.button = PointerEventData.InputButton.Left;
-            data.pointerPress = go;
-            data.clickCount = 1;
 
             SendToHierarchy<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             SendToHierarchy<IPointerUpHandler>(go, h => h.OnPointerUp(data));

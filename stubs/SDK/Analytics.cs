@@ -71,11 +71,8 @@ public class ActiveReporterCompent
 
     private UnityEngine.GameObject reporter;
 
-    public bool IsActive { get; private set; }
-
     public void Active(bool active)
     {
-        IsActive = active;
         if (active && !reporter)
         {
             reporter = new UnityEngine.GameObject("Reporter");

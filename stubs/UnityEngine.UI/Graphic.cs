@@ -7,7 +7,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public Color color = new Color(1f, 1f, 1f, 1f);
-        public bool raycastTarget = true;
 
         public RectTransform rectTransform
         {
@@ -19,10 +18,7 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-
         public Sprite sprite;
-        public Type type;
         public float fillAmount = 1f;
 
         /// <summary>The size follows the sprite in Unity; nothing is drawn here.</summary>

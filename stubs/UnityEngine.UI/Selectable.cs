@@ -4,9 +4,9 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
+    public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
+        public enum Transition { ColorTint, Animation }
 
         public bool interactable = true;
         public Transition transition = Transition.ColorTint;
@@ -28,22 +28,14 @@ namespace UnityEngine.UI
         public virtual void OnPointerUp(PointerEventData eventData) { }
         public virtual void OnPointerEnter(PointerEventData eventData) { }
         public virtual void OnPointerExit(PointerEventData eventData) { }
-        public virtual void OnSelect(BaseEventData eventData) { }
-        public virtual void OnDeselect(BaseEventData eventData) { }
     }
 
     public class Button : Selectable, IPointerClickHandler
     {
         public class ButtonClickedEvent : UnityEvent { }
 
-        [System.NonSerialized]
-        private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-        public ButtonClickedEvent onClick
-        {
-            get { return m_OnClick ?? (m_OnClick = new ButtonClickedEvent()); }
-            set { m_OnClick = value; }
-        }
+        [field: System.NonSerialized]
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
         /// <summary>A left click reaches onClick only when the button is active, enabled and interactable.</summary>
         public virtual void OnPointerClick(PointerEventData eventData)
@@ -58,14 +50,8 @@ namespace UnityEngine.UI
     {
         public class ToggleEvent : UnityEvent<bool> { }
 
-        [System.NonSerialized]
-        private ToggleEvent m_OnValueChanged = new ToggleEvent();
-
-        public ToggleEvent onValueChanged
-        {
-            get { return m_OnValueChanged ?? (m_OnValueChanged = new ToggleEvent()); }
-            set { m_OnValueChanged = value; }
-        }
+        [field: System.NonSerialized]
+        public ToggleEvent onValueChanged { get; } = new ToggleEvent();
 
         [SerializeField]
         private bool m_IsOn;
@@ -136,24 +122,9 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         public class OnChangeEvent : UnityEvent<string> { }
-        public class SubmitEvent : UnityEvent<string> { }
 
-        [System.NonSerialized]
-        private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-        [System.NonSerialized]
-        private SubmitEvent m_OnEndEdit = new SubmitEvent();
-
-        public OnChangeEvent onValueChanged
-        {
-            get { return m_OnValueChanged ?? (m_OnValueChanged = new OnChangeEvent()); }
-            set { m_OnValueChanged = value; }
-        }
-
-        public SubmitEvent onEndEdit
-        {
-            get { return m_OnEndEdit ?? (m_OnEndEdit = new SubmitEvent()); }
-            set { m_OnEndEdit = value; }
-        }
+        [field: System.NonSerialized]
+        public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
 
         [SerializeField]
         private string m_Text = "";

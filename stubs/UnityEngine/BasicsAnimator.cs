@@ -24,11 +24,7 @@ namespace UnityEngine
         public string[] events;
 
         [NonSerialized] private string state = "";
-        [NonSerialized] private float stateTime;
         [NonSerialized] private Dictionary<string, AnimatorControllerParameter> parameterByName;
-        [NonSerialized] private Dictionary<string, float> floats;
-        [NonSerialized] private Dictionary<string, bool> bools;
-        [NonSerialized] private Dictionary<string, int> ints;
 
         /// <summary>The parameters that have been set so far, in the order first set.</summary>
         public AnimatorControllerParameter[] parameters
@@ -53,7 +49,6 @@ namespace UnityEngine
         {
             Declare(name, AnimatorControllerParameterType.Trigger);
             state = name;
-            stateTime = Time.time;
             if (events == null) return;
             foreach (string entry in events)
             {
@@ -81,34 +76,13 @@ namespace UnityEngine
         /// <summary>The trigger is used up as soon as it is set, so nothing stays to reset.</summary>
         public void ResetTrigger(string name) => Declare(name, AnimatorControllerParameterType.Trigger);
 
-        public void SetFloat(string name, float value)
-        {
-            Declare(name, AnimatorControllerParameterType.Float);
-            if (floats == null) floats = new Dictionary<string, float>();
-            floats[name] = value;
-        }
+        /// <summary>No clip reads the value: it only declares the parameter.</summary>
+        public void SetFloat(string name, float value) => Declare(name, AnimatorControllerParameterType.Float);
 
-        public float GetFloat(string name) => floats != null && floats.TryGetValue(name, out float v) ? v : 0f;
+        /// <summary>No bool is set here, and a trigger reads false: it was used when set.</summary>
+        public bool GetBool(string name) => false;
 
-        public void SetBool(string name, bool value)
-        {
-            Declare(name, AnimatorControllerParameterType.Bool);
-            if (bools == null) bools = new Dictionary<string, bool>();
-            bools[name] = value;
-        }
-
-        /// <summary>A trigger reads false: it was used when set.</summary>
-        public bool GetBool(string name) => bools != null && bools.TryGetValue(name, out bool v) && v;
-
-        public void SetInteger(string name, int value)
-        {
-            Declare(name, AnimatorControllerParameterType.Int);
-            if (ints == null) ints = new Dictionary<string, int>();
-            ints[name] = value;
-        }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
-            new AnimatorStateInfo(state, (Time.time - stateTime) * speed);
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
 
         /// <summary>Unity's name hash: the CRC-32 of the name.</summary>
         public static int StringToHash(string name)
@@ -128,20 +102,14 @@ namespace UnityEngine
     {
         private readonly string state;
 
-        internal AnimatorStateInfo(string state, float normalizedTime)
+        internal AnimatorStateInfo(string state)
         {
             this.state = state ?? "";
-            this.normalizedTime = normalizedTime;
         }
-
-        /// <summary>The clips last one second, so this is the seconds spent in the state.</summary>
-        public float normalizedTime { get; }
 
         public int fullPathHash => Animator.StringToHash("Base Layer." + (state ?? ""));
 
         public bool IsTag(string tag) => (state ?? "") == tag;
-
-        public bool IsName(string name) => (state ?? "") == name || "Base Layer." + (state ?? "") == name;
     }
 
     public class AnimatorControllerParameter
@@ -153,8 +121,6 @@ namespace UnityEngine
     public enum AnimatorControllerParameterType
     {
         Float = 1,
-        Int = 3,
-        Bool = 4,
         Trigger = 9,
     }
 }

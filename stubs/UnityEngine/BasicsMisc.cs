@@ -21,9 +21,8 @@ namespace UnityEngine
     /// <summary>A web request that is never sent: it never finishes.</summary>
     public class WWW
     {
-        public WWW(string url) { this.url = url; }
+        public WWW(string url) { }
 
-        public string url { get; }
         public bool isDone => false;
         public string error => null;
         public string text => null;
@@ -45,33 +44,18 @@ namespace UnityEngine
 
     public class GUIContent
     {
-        public string text;
-
-        public GUIContent(string text) { this.text = text; }
+        public GUIContent(string text) { }
     }
 
     public struct Rect
     {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
-
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -84,28 +68,13 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>AddComponent adds the types named here (m_Type0..2) before the component itself.</summary>
+    /// <summary>AddComponent adds the type named here (m_Type0) before the component itself.</summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-            m_Type2 = requiredComponent3;
-        }
     }
 }
 
@@ -128,8 +97,6 @@ namespace UnityEngine.U2D
         public List<string> sprites = new List<string>();
 
         [NonSerialized] private Dictionary<string, Sprite> made;
-
-        public int spriteCount => sprites == null ? 0 : sprites.Count;
 
         public Sprite GetSprite(string name)
         {

@@ -109,16 +109,7 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) =>
             Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 
-        public static int GetInt(string key) => GetInt(key, 0);
-
         public static void SetInt(string key, int value) => Set(key, value);
-
-        public static float GetFloat(string key, float defaultValue) =>
-            Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-
-        public static void SetFloat(string key, float value) => Set(key, value);
 
         public static void DeleteKey(string key)
         {

@@ -15,32 +15,25 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public int width { get; set; }
         public int height { get; set; }
     }
 
     public class RenderTexture : Texture
     {
-        public int depth { get; set; }
-
         public RenderTexture(int width, int height, int depth)
         {
-            this.width = width;
             this.height = height;
-            this.depth = depth;
         }
     }
 
     public class Camera : Behaviour
     {
         /// <summary>The screen the stand-in pretends to draw on: a portrait phone.</summary>
-        private const int screenWidth = 1080;
         private const int screenHeight = 1920;
 
         public float orthographicSize = 5f;
         public RenderTexture targetTexture;
 
-        public int pixelWidth => targetTexture != null ? targetTexture.width : screenWidth;
         public int pixelHeight => targetTexture != null ? targetTexture.height : screenHeight;
     }
 
@@ -65,20 +58,15 @@ namespace UnityEngine
     /// <summary>Has no mesh: its bounds are an empty box at the object's position.</summary>
     public class Renderer : Component
     {
-        public bool enabled = true;
-
         public Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
     public class Collider : Component
     {
-        public bool enabled = true;
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
-        public Vector3 size = Vector3.one;
     }
 
     /// <summary>Plays for duration seconds of game time after Play, then stops by itself.</summary>
@@ -96,7 +84,5 @@ namespace UnityEngine
             playing = true;
             startTime = Time.time;
         }
-
-        public void Stop() => playing = false;
     }
 }

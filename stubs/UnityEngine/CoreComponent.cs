@@ -1,6 +1,4 @@
 // Stand-in for Unity's UnityEngine.Component, Behaviour and MonoBehaviour: the object a component sits on, enabled state, Invoke.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -31,11 +29,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return m_GameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return m_GameObject.GetComponent(type);
         }
 
         public T[] GetComponents<T>()
@@ -93,26 +86,10 @@ namespace UnityEngine
             Debug.Log(message);
         }
 
-        /// <summary>Calls the named method after time seconds.</summary>
-        public void Invoke(string methodName, float time)
-        {
-            EnginePlayer.AddInvoke(this, methodName, time, -1f);
-        }
-
         /// <summary>Calls the named method after time seconds, then every repeatRate seconds.</summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             EnginePlayer.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            EnginePlayer.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            EnginePlayer.CancelInvoke(this, methodName);
         }
     }
 }

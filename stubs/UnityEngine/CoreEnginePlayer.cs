@@ -118,11 +118,6 @@ namespace UnityEngine
             roots.Remove(go);
         }
 
-        internal static int RootIndex(GameObject go)
-        {
-            return Roots.IndexOf(go);
-        }
-
         internal static void AddBehaviour(MonoBehaviour mb)
         {
             behaviours.Add(mb);
@@ -230,9 +225,9 @@ namespace UnityEngine
             invokes.Add(new Invocation { behaviour = mb, method = method, due = Time.time + Math.Max(0f, time), repeat = repeat });
         }
 
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
+        internal static void CancelInvoke(MonoBehaviour mb)
         {
-            invokes.RemoveAll(i => ReferenceEquals(i.behaviour, mb) && (method == null || i.method == method));
+            invokes.RemoveAll(i => ReferenceEquals(i.behaviour, mb));
         }
 
         static void RunInvokes()
@@ -251,7 +246,7 @@ namespace UnityEngine
                 if (inv.repeat > 0f) inv.due += inv.repeat;
                 else invokes.Remove(inv);
                 if (mb.m_GameObject.IsLive && mb.m_GameObject.activeInHierarchy)
-                    CoreReflection.CallByName(mb, inv.method, null);
+                    CoreReflection.CallByName(mb, inv.method);
             }
         }
 
@@ -316,7 +311,7 @@ namespace UnityEngine
                     foreach (var c in g.m_Components)
                     {
                         c.m_Destroyed = true;
-                        if (c is MonoBehaviour) CancelInvoke((MonoBehaviour)c, null);
+                        if (c is MonoBehaviour) CancelInvoke((MonoBehaviour)c);
                     }
                     g.m_Destroyed = true;
                 }
@@ -336,7 +331,7 @@ namespace UnityEngine
                     }
                     if (mb.m_Awoken) CoreReflection.Send(mb, "OnDestroy");
                 }
-                if (mb != null) CancelInvoke(mb, null);
+                if (mb != null) CancelInvoke(mb);
                 if (comp.m_GameObject != null) comp.m_GameObject.m_Components.Remove(comp);
                 comp.m_Destroyed = true;
                 return;

@@ -39,8 +39,8 @@ namespace UnityEngine
             Transform source = sourceGo.m_Transform, t = clone.m_Transform;
             if (parent == null)
             {
-                t.m_LocalPosition = source.position;
-                t.m_LocalRotation = source.rotation;
+                t.localPosition = source.position;
+                t.localRotation = source.rotation;
                 clone.m_SceneHandle = SceneManagement.SceneManager.ActiveHandle;
                 EnginePlayer.AddRoot(clone);
             }

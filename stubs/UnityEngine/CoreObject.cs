@@ -1,6 +1,4 @@
 // Stand-in for Unity's UnityEngine.Object: name, instance id, the engine's null for destroyed objects, Instantiate, Destroy, DontDestroyOnLoad.
-using System;
-
 namespace UnityEngine
 {
     public class Object
@@ -32,11 +30,6 @@ namespace UnityEngine
 
         internal virtual string GetName() { return m_Name; }
         internal virtual void SetName(string value) { m_Name = value; }
-
-        public int GetInstanceID()
-        {
-            return m_InstanceID;
-        }
 
         public override string ToString()
         {
@@ -91,16 +84,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return (T)CoreInstantiate.Clone(original, parent, false);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return CoreInstantiate.Clone(original, null, true);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return CoreInstantiate.Clone(original, parent, false);
         }
 
         // ---------------- Destroy ----------------

@@ -1,6 +1,5 @@
 // Stand-in for the engine's scripting runtime: creates components, finds and sends messages by reflection, knows which fields are serialized.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -107,8 +106,11 @@ namespace UnityEngine
             Console.Error.WriteLine("Exception in " + where + ": " + e);
         }
 
-        /// <summary>A method by name with no parameter or one, anywhere on the type chain (Invoke, InvokeRepeating).</summary>
-        internal static void CallByName(object target, string methodName, object value)
+        /// <summary>
+        /// A method by name, anywhere on the type chain (InvokeRepeating): with no parameter, or with
+        /// null for one of a reference type.
+        /// </summary>
+        internal static void CallByName(object target, string methodName)
         {
             for (Type t = target.GetType(); t != null && t != typeof(object); t = t.BaseType)
             {
@@ -121,9 +123,9 @@ namespace UnityEngine
                         Call(target, m, methodName, null);
                         return;
                     }
-                    if (ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)))
+                    if (ps.Length == 1 && !ps[0].ParameterType.IsValueType)
                     {
-                        Call(target, m, methodName, new[] { value });
+                        Call(target, m, methodName, new object[] { null });
                         return;
                     }
                 }
@@ -139,39 +141,32 @@ namespace UnityEngine
             return false;
         }
 
-        /// <summary>Every instance field below the engine bases, except [NonSerialized] ones (what Instantiate copies).</summary>
-        internal static FieldInfo[] CopyFields(Type type)
+        /// <summary>The instance fields below the engine bases that keep accepts, once per type.</summary>
+        static FieldInfo[] Fields(Type type, Dictionary<Type, FieldInfo[]> cache, Func<FieldInfo, bool> keep)
         {
             FieldInfo[] result;
-            if (copyFieldCache.TryGetValue(type, out result)) return result;
+            if (cache.TryGetValue(type, out result)) return result;
             var list = new List<FieldInfo>();
             for (Type t = type; !IsEngineBase(t); t = t.BaseType)
             {
                 foreach (var f in t.GetFields(DeclaredInstance))
-                    if (!f.IsNotSerialized) list.Add(f);
+                    if (keep(f)) list.Add(f);
             }
             result = list.ToArray();
-            copyFieldCache[type] = result;
+            cache[type] = result;
             return result;
+        }
+
+        /// <summary>Every instance field below the engine bases, except [NonSerialized] ones (what Instantiate copies).</summary>
+        internal static FieldInfo[] CopyFields(Type type)
+        {
+            return Fields(type, copyFieldCache, f => !f.IsNotSerialized);
         }
 
         /// <summary>The fields the engine serializes: public or [SerializeField], not static, readonly or [NonSerialized].</summary>
         internal static FieldInfo[] SerializedFields(Type type)
         {
-            FieldInfo[] result;
-            if (serializedFieldCache.TryGetValue(type, out result)) return result;
-            var list = new List<FieldInfo>();
-            for (Type t = type; !IsEngineBase(t); t = t.BaseType)
-            {
-                foreach (var f in t.GetFields(DeclaredInstance))
-                {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
-                    if (f.IsPublic || HasAttribute(f, "SerializeField")) list.Add(f);
-                }
-            }
-            result = list.ToArray();
-            serializedFieldCache[type] = result;
-            return result;
+            return Fields(type, serializedFieldCache, f => !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || HasAttribute(f, "SerializeField")));
         }
 
         /// <summary>A [Serializable] class of the game or the stand-ins (UnityEvent included), not an engine object.</summary>

@@ -5,36 +5,17 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Text.Json;
 
 namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
-        /// <summary>A new instance with its serialized defaults; Awake and OnEnable run as in the engine.</summary>
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            var so = (ScriptableObject)CoreReflection.CreateInstance(type);
-            CoreReflection.FillSerializedDefaults(so);
-            CoreReflection.Send(so, "Awake");
-            CoreReflection.Send(so, "OnEnable");
-            return so;
-        }
     }
 
     public class TextAsset : Object
     {
         private readonly string m_Text;
-
-        public TextAsset() : this("")
-        {
-        }
 
         public TextAsset(string text)
         {
@@ -69,11 +50,6 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return Load(path, typeof(T)) as T;
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
         }
 
         /// <summary>The asset at path if it is of that type (for a component type: that component of the prefab's root), else null.</summary>
@@ -138,7 +114,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
         static readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
-        static readonly HashSet<string> objectKeys = new HashSet<string> { "active", "layer", "position", "rotation", "scale" };
 
         class Context
         {
@@ -231,9 +206,9 @@ namespace UnityEngine
                     {
                         case "active": go.m_ActiveSelf = p.Value.ValueKind != JsonValueKind.False; continue;
                         case "layer": go.layer = p.Value.GetInt32(); continue;
-                        case "position": go.m_Transform.m_LocalPosition = (Vector3)Convert(p.Value, typeof(Vector3), ctx); continue;
-                        case "rotation": go.m_Transform.m_LocalRotation = CoreMath.FromEuler((Vector3)Convert(p.Value, typeof(Vector3), ctx)); continue;
-                        case "scale": go.m_Transform.m_LocalScale = (Vector3)Convert(p.Value, typeof(Vector3), ctx); continue;
+                        case "position": go.m_Transform.localPosition = (Vector3)Convert(p.Value, typeof(Vector3), ctx); continue;
+                        case "rotation": go.m_Transform.localRotation = Quaternion.Euler((Vector3)Convert(p.Value, typeof(Vector3), ctx)); continue;
+                        case "scale": go.m_Transform.localScale = (Vector3)Convert(p.Value, typeof(Vector3), ctx); continue;
                     }
                     Type type = FindType(p.Name, typeof(Component));
                     if (type == null || type.IsAbstract)
@@ -383,7 +358,7 @@ namespace UnityEngine
             {
                 var numbers = new List<float>();
                 foreach (var item in e.EnumerateArray()) numbers.Add((float)Convert(item, typeof(float), ctx));
-                if (t == typeof(Quaternion) && numbers.Count == 3) return CoreMath.FromEuler(new Vector3(numbers[0], numbers[1], numbers[2]));
+                if (t == typeof(Quaternion) && numbers.Count == 3) return Quaternion.Euler(numbers[0], numbers[1], numbers[2]);
                 if (t == typeof(Color) && floats.Count == 4) floats[3].SetValue(value, 1f);
                 for (int i = 0; i < numbers.Count && i < floats.Count; i++) floats[i].SetValue(value, numbers[i]);
                 return value;

@@ -18,11 +18,6 @@ namespace UnityEngine.SceneManagement
         {
             get { return SceneManager.NameOf(handle); }
         }
-
-        public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
-        public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
-        public override bool Equals(object other) { return other is Scene && ((Scene)other).handle == handle; }
-        public override int GetHashCode() { return handle; }
     }
 
     /// <summary>

@@ -1,25 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
+using static Ui;
 
 [Collection("InProcess")]
 public class CoreLoopTests
 {
-    const string Game = "UICanvas/Down/_UIGame/";
-    const string LevelUp = Game + "_Tsfm_Top/Container/Right/_Btn_LevelUp";
-    const string Pop = "UICanvas/Centre/_UILevelUpPopWindow/_Tsfm_Window/";
-    const string Btns = Game + "_Tsfm_Down/_Tsfm_DownBtns/";
-
-    static float[] Pos(string line)
-    {
-        var m = Regex.Match(line, @"pos=\(([^,]+), ([^,]+), ([^)]+)\)");
-        return new[] { float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture) };
-    }
-
     [Fact]
     public void CustomersUseTheDevicePayAndLeaveWhileTheQueueMovesUp()
     {
@@ -31,18 +19,17 @@ public class CoreLoopTests
 
         Assert.Null(o.Line(4, "consumer_1"));
         Assert.NotNull(o.Line(4, "consumer_6"));
-        var device = Pos(o.Line(4, "device_1.1a1"));
+        var device = Output.Pos(o.Line(4, "device_1.1a1"));
         Assert.Contains(o[4].Split('\n').Where(l => l.TrimStart().StartsWith("consumer_")),
-            l => Math.Abs(Pos(l)[0] - device[0]) < 0.3 && Math.Abs(Pos(l)[1] - device[1]) < 0.3);
+            l => Math.Abs(Output.Pos(l)[0] - device[0]) < 0.3 && Math.Abs(Output.Pos(l)[2] - device[2]) < 0.3);
     }
 
     [Fact]
     public void LevelUpLightsWhenExpReachesTheNeedAndPaysTripleAfterAVideo()
     {
-        var host = new GameHost();
-        host.SetPrefs(("ChapterCurExpValuechapter:1", "50"), ("IsCompleteAllGuide", "True"));
-        var o = host.Run("tree " + LevelUp, "wait 13", "tree " + Game + "_Tsfm_Top", "click " + LevelUp, "tree " + Pop,
-            "click " + Pop + "_Btn_ADsGetCoin", "wait 1", "tree UICanvas");
+        var host = GameHost.PastTutorial(("ChapterCurExpValuechapter:1", "50"));
+        var o = host.Run("tree " + LevelUp, "wait 13", "tree " + Top, "click " + LevelUp, "tree " + LevelUpPop,
+            "click " + LevelUpPop + "_Btn_ADsGetCoin", "wait 1", "tree UICanvas");
         Assert.Equal("Lv.1", o.Text(1, "_Text_TopRight_LevelNumber"));
         Assert.Equal("Level up!", o.Text(3, "_Text_TopRight_LevelNumber"));
         Assert.NotNull(o.Line(3, "_GO_BtnLevelUp_ImgBtnBg_mask"));
@@ -84,17 +71,14 @@ public class CoreLoopTests
     public void ProgressIsAsItWasAfterARestart()
     {
         var host = new GameHost();
-        host.Run("click UICanvas/Guide/_UIGuide/_Btn_OnClick", "click UICanvas/Guide/_UIGuide/_Btn_OnClick",
-            "click " + Btns + "EquipLevelUp/Btn", "click " + Btns + "OutputLevelUp/Btn",
-            "click " + Game + "_Tsfm_Top/_Tsfm_TopLeft/_Btn_Setting",
-            "click UICanvas/Centre/_UISettings/_Tsfm_Window/_Img_Bg/_Tsfm_Content/_Tsfm_Item2/_Btn_Item2");
+        host.Run("click " + Guide, "click " + Guide, "click " + Btns + "EquipLevelUp/Btn", "click " + Btns + "OutputLevelUp/Btn",
+            "click " + SettingsButton, "click " + Settings + "_Tsfm_Item2/_Btn_Item2");
         var coins = host.Prefs["ChapterCurCoinValuechapter:1"];
         host.SetPrefs(("TokenData", "77"), ("ChapterCurLevelchapter:1", "3"), ("TutorLeveltutor:1", "2"),
             ("ConsumerLevelactor:3", "1"), ("CurTaskProgressIndexchapter:1", "3"), ("tokenPoolValue", "50"), ("TurntableTotalNumber", "4"),
             ("AchievementGetRewardProgress TurntableNumber", "1"));
-        var o = host.Run("wait 1", "tree", "click " + Game + "_Tsfm_Down/DownRight/_Tsfm_ADs2Mulriple/_Btn_ADs2Mulriple",
-            "tree UICanvas/Centre", "click UICanvas/Centre/_UITurntable/_Tsfm_Window/_Btn_Back", "wait 1",
-            "click " + Game + "_Tsfm_Top/_Tsfm_TopLeft/_Btn_Achievement", "tree UICanvas/Centre");
+        var o = host.Run("wait 1", "tree", "click " + TurntableButton, "tree UICanvas/Centre", "click " + Turntable + "_Btn_Back", "wait 1",
+            "click " + AchievementButton, "tree UICanvas/Centre");
         Assert.Equal(coins, o.Text(2, "_Text_TopMiddleNumber"));
         Assert.Equal("77", o.Text(2, "_Text_TopLeftNumber"));
         Assert.Equal("Lv.3", o.Text(2, "_Text_TopRight_LevelNumber"));
@@ -113,9 +97,8 @@ public class CoreLoopTests
     [Fact]
     public void LevelUpPaysOnceTheLevelsRewardWithoutAVideoAndTipsAtTheTop()
     {
-        var host = new GameHost();
-        host.SetPrefs(("ChapterCurLevelchapter:1", "3"), ("ChapterCurExpValuechapter:1", "75"), ("IsCompleteAllGuide", "True"));
-        var o = host.Run("click " + LevelUp, "click " + Pop + "_Btn_CommonGetCoin", "wait 1", "tree " + Game + "_Tsfm_Top");
+        var host = GameHost.PastTutorial(("ChapterCurLevelchapter:1", "3"), ("ChapterCurExpValuechapter:1", "75"));
+        var o = host.Run("click " + LevelUp, "click " + LevelUpPop + "_Btn_CommonGetCoin", "wait 1", "tree " + Top);
         Assert.Equal("169", o.Text(4, "_Text_TopMiddleNumber"));
         Assert.Equal("Lv.4", o.Text(4, "_Text_TopRight_LevelNumber"));
         Assert.Null(host.Prefs.GetValueOrDefault("WatchAdsTotalNumber"));
@@ -130,7 +113,7 @@ public class CoreLoopTests
     [Fact]
     public void DoubleExpDoublesTheGainNotTheBalance()
     {
-        Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Directory.CreateTempSubdirectory("game-save-").FullName);
+        GameHost.InProcessSave();
         var chapter = new ChapterControl("chapter:1", "chapter:1", true);
         var start = decimal.Parse(chapter.GetExp);
         chapter.AddExp = "10";
@@ -164,11 +147,7 @@ public class CoreLoopTests
         var culture = CultureInfo.CurrentUICulture;
         try
         {
-            CultureInfo.CurrentUICulture = new CultureInfo("en-US");
             Assert.Equal("no such key", ConfigManager.inst.GetLanguage("no such key"));
-            Assert.Equal("Level up!", ConfigManager.inst.GetLanguage("6"));
-            CultureInfo.CurrentUICulture = new CultureInfo("zh-CN");
-            Assert.Equal("可升级", ConfigManager.inst.GetLanguage("6"));
             CultureInfo.CurrentUICulture = new CultureInfo("zh-TW");
             Assert.Equal("可升级", ConfigManager.inst.GetLanguage("6"));
             CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -58,6 +59,29 @@ public sealed class GameHost
                 .ToDictionary(p => p.Key, p => p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText())
             : new Dictionary<string, string>();
 
+    /// <summary>The chapter's coins as saved, 0 when none are.</summary>
+    public decimal Coins => decimal.Parse(Prefs.GetValueOrDefault("ChapterCurCoinValuechapter:1", "0"), CultureInfo.InvariantCulture);
+
+    /// <summary>A host whose save has the tutorial done, and those values.</summary>
+    public static GameHost PastTutorial(params (string key, object value)[] values)
+    {
+        var host = new GameHost();
+        host.SetPrefs(("IsCompleteAllGuide", "True"));
+        host.SetPrefs(values);
+        return host;
+    }
+
+    /// <summary>A saved date that many seconds before now.</summary>
+    public static string Ago(double seconds) => DateTime.Now.AddSeconds(-seconds).ToString(CultureInfo.InvariantCulture);
+
+    /// <summary>Points the game's code run inside the test process at a save folder of its own.</summary>
+    public static string InProcessSave()
+    {
+        var dir = Directory.CreateTempSubdirectory("game-save-").FullName;
+        Environment.SetEnvironmentVariable("GAME_SAVE_DIR", dir);
+        return dir;
+    }
+
     /// <summary>Changes saved values between runs, as an earlier session would have left them.</summary>
     public void SetPrefs(params (string key, object value)[] values)
     {
@@ -107,6 +131,10 @@ public sealed class Output
 
     /// <summary>The text of the first object of that name in the n-th section.</summary>
     public string Text(int n, string name) => Attr(Line(n, name), "text");
+
+    /// <summary>The 3D position (x, y, z) printed on the line.</summary>
+    public static float[] Pos(string line) =>
+        Regex.Match(line, @"pos=\(([^)]*)\)").Groups[1].Value.Split(", ").Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
 
     public static string Attr(string line, string attr)
     {

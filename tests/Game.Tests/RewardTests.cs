@@ -1,35 +1,20 @@
-using System;
 using System.Globalization;
 using Xunit;
+using static Ui;
 
 public class RewardTests
 {
-    const string Game = "UICanvas/Down/_UIGame/";
-    const string Ads = Game + "_Tsfm_Top/_Tsfm_TopRightADs/";
     const string Tips = "UICanvas/Centre/_UIAdsTips/_Tsfm_Window/";
-    const string OpenTurntable = "click " + Game + "_Tsfm_Down/DownRight/_Tsfm_ADs2Mulriple/_Btn_ADs2Mulriple";
-    const string Wheel = "UICanvas/Centre/_UITurntable/_Tsfm_Window/";
-    const string Spin = "click " + Wheel + "Down/_Btn_WatchAds";
-    const string Gift = Wheel + "Down/DownBg";
-    const string OpenAchievements = "click " + Game + "_Tsfm_Top/_Tsfm_TopLeft/_Btn_Achievement";
-    const string FirstCard = "UICanvas/Centre/_UIAchievement/_Tsfm_Window/Content/_ScrollRect_Content/Viewport/_Tsfm_Items/_ItemUIAchievementItem(Clone)";
+    const string OpenTurntable = "click " + TurntableButton;
+    const string Spin = "click " + Turntable + "Down/_Btn_WatchAds";
+    const string Gift = Turntable + "Down/DownBg";
+    const string OpenAchievements = "click " + AchievementButton;
     const string Task = "UICanvas/Down/_UITask";
-
-    static GameHost PastTutorial(params (string, object)[] values)
-    {
-        var host = new GameHost();
-        host.SetPrefs(("IsCompleteAllGuide", "True"), ("CurGuideIndex", "7"));
-        host.SetPrefs(values);
-        return host;
-    }
-
-    static string Ago(double seconds) =>
-        DateTime.Now.AddSeconds(-seconds).ToString(CultureInfo.InvariantCulture);
 
     [Fact]
     public void TurntableSpinPaysTheJackpotAndLightsAStar()
     {
-        var host = PastTutorial(("tokenPoolValue", "200"));
+        var host = GameHost.PastTutorial(("tokenPoolValue", "200"));
         var o = host.Run("wait 1", OpenTurntable, Spin, "wait 1", Spin, "tree UICanvas/Top", "wait 3", "tree");
         Assert.Equal("The wheel is spinning!", o.Text(6, "_Text_Message"));
         Assert.Equal("200", o.Text(8, "_Text_TopLeftNumber"));
@@ -42,8 +27,8 @@ public class RewardTests
     [Fact]
     public void AchievementClaimPaysTokensAndShowsTheNextGoal()
     {
-        var host = PastTutorial(("TurntableTotalNumber", "1"));
-        var o = host.Run("wait 1", OpenAchievements, "tree " + FirstCard, "click " + FirstCard + "/_Btn_GetRewrd", "wait 0.5", "tree");
+        var host = GameHost.PastTutorial(("TurntableTotalNumber", "1"));
+        var o = host.Run("wait 1", OpenAchievements, "tree " + FirstAchievement, "click " + FirstAchievement + "/_Btn_GetRewrd", "wait 0.5", "tree");
         Assert.Equal("1 / 1", o.Text(3, "_Text_ProgressValue"));
         Assert.Equal("btn_chengse", Output.Attr(o.Line(3, "_Img_BtnBg"), "sprite"));
         Assert.Equal("10", o.Text(6, "_Text_TopLeftNumber"));
@@ -56,8 +41,8 @@ public class RewardTests
     [Fact]
     public void TaskClaimPaysCoinsAndShowsTheNextTask()
     {
-        var host = PastTutorial(("ChapterCurCoinValuechapter:1", "10000"));
-        var upgrade = "click " + Game + "_Tsfm_Down/_Tsfm_DownBtns/OutputLevelUp/Btn";
+        var host = GameHost.PastTutorial(("ChapterCurCoinValuechapter:1", "10000"));
+        var upgrade = "click " + Btns + "OutputLevelUp/Btn";
         var o = host.Run("wait 1", "tree " + Task, upgrade, upgrade, upgrade, upgrade, "tree " + Task,
             "click " + Task + "/Down/_Btn_GetReward", "tree " + Task);
         Assert.Equal("Upgrade Income to Lv.5 (1/5)", o.Text(2, "_Text_Describe"));
@@ -66,14 +51,13 @@ public class RewardTests
         Assert.Equal("Upgrade Speed to Lv.5 (1/5)", o.Text(9, "_Text_Describe"));
         Assert.Equal("btn_get2", Output.Attr(o.Line(9, "_Img_BtnGetRewardBg"), "sprite"));
         Assert.Equal("2", host.Prefs["CurTaskProgressIndexchapter:1"]);
-        var spent = decimal.Parse(host.Prefs["ChapterCurCoinValuechapter:1"], CultureInfo.InvariantCulture);
-        Assert.InRange(spent, 10000m - 1000m + 869m, 10000m + 869m);
+        Assert.InRange(host.Coins, 10000m - 1000m + 869m, 10000m + 869m);
     }
 
     [Fact]
     public void AdOfferAppearsAfterItsStartTimeAndWatchingPaysCoins()
     {
-        var host = PastTutorial();
+        var host = GameHost.PastTutorial();
         var o = host.Run("wait 29", "tree " + Ads, "wait 2", "tree " + Ads, "click " + Ads + "AdsItem_DirectGetCoinOrToken",
             "tree " + Tips, "click " + Tips + "_Btn_BtnWatch", "wait 1", "tree " + Game);
         Assert.Null(o.Line(2, "AdsItem_DirectGetCoinOrToken"));
@@ -82,13 +66,13 @@ public class RewardTests
         Assert.Equal("Watch video", o.Text(6, "_Text_BtnWatch"));
         Assert.Null(o.Line(9, "AdsItem_DirectGetCoinOrToken"));
         Assert.Equal(o.Text(6, "_Text_GetValue_AdsItem1"), o.Text(9, "_Text_TopMiddleNumber"));
-        Assert.True(decimal.Parse(host.Prefs["ChapterCurCoinValuechapter:1"], CultureInfo.InvariantCulture) > 1000m);
+        Assert.True(host.Coins > 1000m);
     }
 
     [Fact]
     public void AdStateCycleRunsStartShowActiveCdAndCancelComesBack()
     {
-        var host = PastTutorial();
+        var host = GameHost.PastTutorial();
         var o = host.Run("wait 31", "click " + Ads + "AdsItem_DirectGetCoinOrToken", "click " + Tips + "_Btn_Cancel",
             "wait 30", "tree " + Game,
             "click " + Ads + "AdsItem_SpeedUp", "click " + Tips + "_Btn_BtnWatch", "wait 1", "tree " + Game,
@@ -106,7 +90,7 @@ public class RewardTests
     [Fact]
     public void WatchedAdComesBackAfterItsCooldownOnTheClock()
     {
-        var host = PastTutorial();
+        var host = GameHost.PastTutorial();
         host.RealTime = true;
         var o = host.Run("wait 31", "click " + Ads + "AdsItem_DirectGetCoinOrToken", "click " + Tips + "_Btn_BtnWatch",
             "wait 2", "tree " + Ads, "wait 60", "tree " + Ads);
@@ -117,7 +101,7 @@ public class RewardTests
     [Fact]
     public void DoubleExpDoublesEachGainForItsTime()
     {
-        var host = PastTutorial(("AdsItemActiveDateExpUp", Ago(90 + 86400 + 60)), ("ChapterCurExpValuechapter:1", "105"));
+        var host = GameHost.PastTutorial(("AdsItemActiveDateExpUp", GameHost.Ago(90 + 86400 + 60)), ("ChapterCurExpValuechapter:1", "105"));
         var o = host.Run("wait 1", "click " + Ads + "AdsItem_ExpUp", "click " + Tips + "_Btn_BtnWatch", "wait 40", "tree " + Game);
         Assert.NotNull(o.Line(5, "_GO_DoubleExp"));
         var gain = decimal.Parse(host.Prefs["ChapterCurExpValuechapter:1"], CultureInfo.InvariantCulture) - 105m;
@@ -128,8 +112,8 @@ public class RewardTests
     [Fact]
     public void EachSpinAddsTenToThePoolAndPaysItsArea()
     {
-        var host = PastTutorial();
-        var o = host.Run("wait 1", OpenTurntable, Spin, "wait 4", "tree " + Wheel, "tree " + Game);
+        var host = GameHost.PastTutorial();
+        var o = host.Run("wait 1", OpenTurntable, Spin, "wait 4", "tree " + Turntable, "tree " + Game);
         var pool = o.Text(5, "_Text_JackpotValue");
         var tokens = o.Text(6, "_Text_TopLeftNumber");
         if (pool == "10")
@@ -148,7 +132,7 @@ public class RewardTests
     [Fact]
     public void FifthStarOffersTheGiftOnceADay()
     {
-        var host = PastTutorial(("tokenPoolValue", "200"), ("AdsItemActiveDateGiftBagWatchNumber", "4"));
+        var host = GameHost.PastTutorial(("tokenPoolValue", "200"), ("AdsItemActiveDateGiftBagWatchNumber", "4"));
         var o = host.Run("wait 1", OpenTurntable, "tree " + Gift, Spin, "wait 4", "tree " + Gift,
             "click " + Gift + "/_Tsfm_DownType_Get/_Btn_GetGiftBag", "tree " + Gift, "tree " + Game);
         Assert.Null(o.Line(3, "_Btn_GetGiftBag"));
@@ -162,7 +146,7 @@ public class RewardTests
         Assert.Null(o.Line(3, "_Btn_GetGiftBag"));
         Assert.NotNull(o.Line(3, "_Tsfm_DownType_CD"));
 
-        host.SetPrefs(("AdsItemActiveDateGiftBagGetLocalDataKey_WatchMaxNumber_Date", Ago(86400 + 60)));
+        host.SetPrefs(("AdsItemActiveDateGiftBagGetLocalDataKey_WatchMaxNumber_Date", GameHost.Ago(86400 + 60)));
         o = host.Run("wait 1", OpenTurntable, "tree " + Gift);
         Assert.NotNull(o.Line(3, "_Btn_GetGiftBag"));
     }
@@ -170,8 +154,8 @@ public class RewardTests
     [Fact]
     public void UnreachedAchievementPaysNothingAndTheLastGoalHidesItsCard()
     {
-        var host = PastTutorial();
-        var o = host.Run("wait 1", OpenAchievements, "click " + FirstCard + "/_Btn_GetRewrd", "tree");
+        var host = GameHost.PastTutorial();
+        var o = host.Run("wait 1", OpenAchievements, "click " + FirstAchievement + "/_Btn_GetRewrd", "tree");
         Assert.Equal("Not completed yet!", o.Text(4, "_Text_Message"));
         Assert.Equal("0 / 1", o.Text(4, "_Text_ProgressValue"));
         Assert.Equal("btn_huise", Output.Attr(o.Line(4, "_Img_BtnBg"), "sprite"));
@@ -179,7 +163,7 @@ public class RewardTests
         Assert.False(host.Prefs.ContainsKey("AchievementGetRewardProgress TurntableNumber"));
 
         host.SetPrefs(("TurntableTotalNumber", "200"), ("AchievementGetRewardProgress TurntableNumber", "12"));
-        o = host.Run("wait 1", OpenAchievements, "tree " + FirstCard, "click " + FirstCard + "/_Btn_GetRewrd",
+        o = host.Run("wait 1", OpenAchievements, "tree " + FirstAchievement, "click " + FirstAchievement + "/_Btn_GetRewrd",
             "wait 0.5", "tree UICanvas/Centre", "wait 1", "tree UICanvas/Centre");
         Assert.Equal("200 / 200", o.Text(3, "_Text_ProgressValue"));
         Assert.Equal(7, o[6].Split("_ItemUIAchievementItem(Clone)").Length);
@@ -194,11 +178,10 @@ public class RewardTests
     [Fact]
     public void TaskProgressIsSavedPerChapterAndAnUndoneTaskPaysNothing()
     {
-        var host = PastTutorial(("CurTaskProgressIndexchapter:1", "2"), ("CurTaskProgressIndexchapter:2", "5"));
+        var host = GameHost.PastTutorial(("CurTaskProgressIndexchapter:1", "2"), ("CurTaskProgressIndexchapter:2", "5"));
         var o = host.Run("wait 1", "click " + Task + "/Down/_Btn_GetReward", "tree " + Task);
         Assert.Equal("Upgrade Speed to Lv.5 (1/5)", o.Text(3, "_Text_Describe"));
         Assert.Equal("2", host.Prefs["CurTaskProgressIndexchapter:1"]);
-        host.Prefs.TryGetValue("ChapterCurCoinValuechapter:1", out var coins);
-        Assert.True(decimal.Parse(coins ?? "0", CultureInfo.InvariantCulture) < 869m);
+        Assert.True(host.Coins < 869m);
     }
 }

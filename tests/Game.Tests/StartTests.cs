@@ -2,8 +2,6 @@ using Xunit;
 
 public class StartTests
 {
-    const string Game = "UICanvas/Down/_UIGame/_Tsfm_Top/Container/";
-
     [Fact]
     public void StartShowsTheMainScreenTutorialAndFirstDevice()
     {

@@ -1,44 +1,25 @@
 using System;
 using System.Globalization;
 using Xunit;
+using static Ui;
 
 public class SystemTests
 {
-    const string Top = "UICanvas/Down/_UIGame/_Tsfm_Top/";
-    const string Settings = "UICanvas/Centre/_UISettings/_Tsfm_Window/_Img_Bg/_Tsfm_Content/";
     const string Debug = Settings + "_GO_ScrollView_Debug/Viewport/Content/";
     const string Pop = "UICanvas/Top/_UICommonPopWindow/_Tsfm_Bg/";
     const string Offline = "UICanvas/Centre/_UIOfflineEarningsPopWindow/_Tsfm_Window/";
     const string Exit = "UICanvas/System/_UIExitPopWindow/_Tsfm_Window/";
-    const string Guide = "UICanvas/Guide/_UIGuide/_Btn_OnClick";
-    const string Coins = "ChapterCurCoinValuechapter:1";
     const string Stamp = "OfflinEarningTimechapter:1";
 
-    static GameHost PastTutorial(params (string, object)[] prefs)
-    {
-        var host = new GameHost();
-        host.SetPrefs(("IsCompleteAllGuide", "True"));
-        host.SetPrefs(prefs);
-        return host;
-    }
-
-    static string Ago(double minutes) => DateTime.Now.AddMinutes(-minutes).ToString(CultureInfo.InvariantCulture);
-
-    static decimal Coin(GameHost host) => decimal.Parse(host.Prefs[Coins], CultureInfo.InvariantCulture);
-
     [Fact]
-    public void SettingsSoundAndMusicTogglesTakeEffectAtOnce()
+    public void SettingsTogglesTakeEffectAtOnceAndSurviveARestart()
     {
-        var host = PastTutorial();
+        var host = GameHost.PastTutorial();
         var o = host.Run(
-            "click " + Top + "_Tsfm_TopLeft/_Btn_Setting",
+            "click " + SettingsButton,
             "click " + Settings + "_Tsfm_Item1/_Btn_Item1",
             "click " + Settings + "_Tsfm_Item2/_Btn_Item2",
             "tree " + Settings,
-            "wait 30",
-            "tree Voice",
-            "click " + Settings + "_Tsfm_Item1/_Btn_Item1",
-            "click " + Settings + "_Tsfm_Item2/_Btn_Item2",
             "wait 30",
             "tree Voice");
         Assert.Equal("Off", o.Text(4, "_Text_Item1OffBtnName"));
@@ -48,34 +29,33 @@ public class SystemTests
         Assert.Null(o.Line(4, "_GO_ScrollView_Debug"));
         Assert.DoesNotContain("getCoin", o[6]);
         Assert.DoesNotContain("playing", o[6]);
-        Assert.Contains("audio=getCoin", o[10]);
-        Assert.Contains("bg playing", o[10]);
-        Assert.Equal("True", host.Prefs["CurSettingSound"]);
-    }
 
-    [Fact]
-    public void SettingsSurviveARestart()
-    {
-        var host = PastTutorial();
-        host.Run(
-            "click " + Top + "_Tsfm_TopLeft/_Btn_Setting",
+        o = host.Run(
+            "wait 30",
+            "tree",
+            "click " + SettingsButton,
+            "tree " + Settings,
             "click " + Settings + "_Tsfm_Item1/_Btn_Item1",
-            "click " + Settings + "_Tsfm_Item2/_Btn_Item2");
-        var o = host.Run("wait 30", "tree", "click " + Top + "_Tsfm_TopLeft/_Btn_Setting", "tree " + Settings);
+            "click " + Settings + "_Tsfm_Item2/_Btn_Item2",
+            "wait 30",
+            "tree Voice");
         Assert.DoesNotContain("getCoin", o[2]);
         Assert.DoesNotContain("playing", o[2]);
         Assert.NotNull(o.Line(4, "_Tsfm_Itme1Off"));
         Assert.NotNull(o.Line(4, "_Tsfm_Itme2Off"));
         Assert.Null(o.Line(4, "_Tsfm_Itme2On"));
+        Assert.Contains("audio=getCoin", o[8]);
+        Assert.Contains("bg playing", o[8]);
+        Assert.Equal("True", host.Prefs["CurSettingSound"]);
     }
 
     [Fact]
     public void DebugBuildSettingsItemsWork()
     {
-        var host = PastTutorial();
+        var host = GameHost.PastTutorial();
         host.DebugBuild = true;
         var o = host.Run(
-            "click " + Top + "_Tsfm_TopLeft/_Btn_Setting",
+            "click " + SettingsButton,
             "click " + Debug + "_Tsfm_Item_AddCoin/_Btn_Item_AddCoin",
             "type " + Pop + "_GO_Input/_InputField_Content 1000",
             "click " + Pop + "_Btn_Ok",
@@ -91,7 +71,7 @@ public class SystemTests
             "tree",
             "click " + Debug + "_Tsfm_Item_SwitchLanguage/_Btn_Item_SwitchLanguage",
             "click " + Pop + "_Btn_Ok");
-        Assert.Equal("1000", host.Prefs[Coins]);
+        Assert.Equal(1000m, host.Coins);
         Assert.Equal("70", o.Text(12, "_Text_TopLeftNumber"));
         Assert.Equal("Lv.2", o.Text(12, "_Text_TopRight_LevelNumber"));
         Assert.Equal("Tip", o.Text(12, "_Text_Message"));
@@ -100,7 +80,7 @@ public class SystemTests
         Assert.Contains("quit", o[16]);
 
         o = host.Run(
-            "click " + Top + "_Tsfm_TopLeft/_Btn_Setting",
+            "click " + SettingsButton,
             "tree " + Settings,
             "click " + Debug + "_Tsfm_Item_DeleteLocalData/_Btn_Item_DeleteLocalData",
             "click " + Pop + "_Btn_Ok");
@@ -115,10 +95,10 @@ public class SystemTests
     [Fact]
     public void OfflineEarningsOfferCoinsForTheTimeAway()
     {
-        var host = PastTutorial();
+        var host = GameHost.PastTutorial();
         host.Run("focus off");
         Assert.True(DateTime.Parse(host.Prefs[Stamp], CultureInfo.InvariantCulture) > DateTime.Now.AddMinutes(-1));
-        host.SetPrefs((Stamp, Ago(20)));
+        host.SetPrefs((Stamp, GameHost.Ago(20 * 60)));
         var o = host.Run("tree UICanvas/Centre", "click " + Offline + "_Btn_CommonGetCoin", "wait 1", "tree");
         var offer = o.Text(1, "_Text_CommonGetCoin");
         Assert.StartsWith("+ ", offer);
@@ -129,7 +109,7 @@ public class SystemTests
     [Fact]
     public void OfflineEarningsNeedFiveMinutesAwayAndAreCapped()
     {
-        var soon = PastTutorial((Stamp, Ago(4)));
+        var soon = GameHost.PastTutorial((Stamp, GameHost.Ago(4 * 60)));
         var o = soon.Run("tree UICanvas/Centre", "focus off", "focus on", "tree UICanvas/Centre");
         Assert.Null(o.Line(1, "_UIOfflineEarningsPopWindow"));
         Assert.Null(o.Line(4, "_UIOfflineEarningsPopWindow"));
@@ -138,9 +118,9 @@ public class SystemTests
         var ago = new[] { 20.0, 600, 1200 };
         for (int i = 0; i < 3; i++)
         {
-            var host = PastTutorial((Stamp, Ago(ago[i])));
+            var host = GameHost.PastTutorial((Stamp, GameHost.Ago(ago[i] * 60)));
             host.Run("click " + Offline + (i == 1 ? "_Btn_ADsGetCoin" : "_Btn_CommonGetCoin"), "wait 1");
-            claimed[i] = Coin(host);
+            claimed[i] = host.Coins;
         }
         Assert.True(claimed[0] > 0);
         Assert.True(claimed[2] > claimed[0]);
@@ -150,7 +130,7 @@ public class SystemTests
     [Fact]
     public void ExitSavesTheOfflineStartAndQuits()
     {
-        var host = PastTutorial();
+        var host = GameHost.PastTutorial();
         var o = host.Run("key Escape", "tree UICanvas/System", "click " + Exit + "_Btn_Exit", "tree");
         Assert.Equal("Exit Game", o.Text(2, "_Text_Title"));
         Assert.Contains("quit", o[3]);
@@ -161,7 +141,7 @@ public class SystemTests
     [Fact]
     public void ExitCancelClosesThePopupAndPlayGoesOn()
     {
-        var host = PastTutorial();
+        var host = GameHost.PastTutorial();
         var o = host.Run("key Escape", "click " + Exit + "_Btn_Cancel", "wait 30", "tree");
         Assert.Null(o.Line(4, "_UIExitPopWindow"));
         Assert.NotEqual("0", o.Text(4, "_Text_TopMiddleNumber"));
@@ -178,16 +158,16 @@ public class SystemTests
             "tree " + Top,
             "click " + Guide,
             "tree UICanvas/Guide",
-            "click UICanvas/Down/_UIGame/_Tsfm_Down/_Tsfm_DownBtns/EquipLevelUp/Btn",
+            "click " + Btns + "EquipLevelUp/Btn",
             "click " + Guide,
             "tree UICanvas/Guide",
             "wait 90",
             "tree UICanvas/Guide",
-            "click " + Top + "Container/Right/_Btn_LevelUp",
-            "click UICanvas/Centre/_UILevelUpPopWindow/_Tsfm_Window/_Btn_CommonGetCoin",
+            "click " + LevelUp,
+            "click " + LevelUpPop + "_Btn_CommonGetCoin",
             "wait 1",
             "tree UICanvas/Guide",
-            "click " + Top + "_Tsfm_TopRightADs/AdsItem_SpeedUp",
+            "click " + Ads + "AdsItem_SpeedUp",
             "wait 35",
             "tree");
         Assert.StartsWith("Welcome to your gym!", o.Text(1, "_Text_NarrateContetn"));
@@ -210,7 +190,7 @@ public class SystemTests
         Assert.Equal("3", host.Prefs["CurGuideIndex"]);
         var o = host.Run(
             "tree UICanvas/Guide",
-            "click " + Top + "Container/Right/_Btn_LevelUp",
+            "click " + LevelUp,
             "wait 2",
             "tree UICanvas/Guide",
             "tree " + Top);

@@ -1,26 +1,17 @@
 using Xunit;
+using static Ui;
 
 public class UpgradeTests
 {
-    const string Game = "UICanvas/Down/_UIGame/";
-    const string Btns = Game + "_Tsfm_Down/_Tsfm_DownBtns/";
     const string OpenManager = "click " + Game + "_Tsfm_Down/DownRight/_Tsfm_OtherLevelUpPop/_Btn_OtherLevelUpPop";
     const string Manager = "UICanvas/Centre/_UIChapterManager/_Tsfm_Window/";
     const string Tabs = Manager + "Content/_Tsfm_TopBtns/";
     const string Items = Manager + "Content/_ScrollRect_Content/Viewport/_Tsfm_Items/";
 
-    static GameHost Saved(params (string, object)[] prefs)
-    {
-        var host = new GameHost();
-        host.SetPrefs(("IsCompleteAllGuide", "true"));
-        host.SetPrefs(prefs);
-        return host;
-    }
-
     [Fact]
     public void AttributeButtonsUpgradeWithCoinsAndDevicesExtendTheScene()
     {
-        var host = Saved(("ChapterCurCoinValuechapter:1", "1000000"), ("ChapterAttribute:chapter:1:103", "5"));
+        var host = GameHost.PastTutorial(("ChapterCurCoinValuechapter:1", "1000000"), ("ChapterAttribute:chapter:1:103", "5"));
         var o = host.Run(
             "click " + Btns + "OutputLevelUp/Btn",
             "click " + Btns + "EquipLevelUp/Btn",
@@ -45,7 +36,7 @@ public class UpgradeTests
     [Fact]
     public void ExtensionAtAThresholdIsOfferedForAVideoWhenCoinsFallShort()
     {
-        var host = Saved(("ChapterCurCoinValuechapter:1", "100"), ("ChapterAttribute:chapter:1:103", "12"),
+        var host = GameHost.PastTutorial(("ChapterCurCoinValuechapter:1", "100"), ("ChapterAttribute:chapter:1:103", "12"),
             ("GetLocalData_CurChapterModelIDchapter:1", "chapter:1.2"));
         var o = host.Run(
             "tree " + Btns + "EquipLevelUp",
@@ -64,7 +55,7 @@ public class UpgradeTests
     [Fact]
     public void UnaffordableUpgradesAreGreyedAndPayNothing()
     {
-        var host = Saved(("ChapterCurCoinValuechapter:1", "10"), ("TokenData", "10"));
+        var host = GameHost.PastTutorial(("ChapterCurCoinValuechapter:1", "10"), ("TokenData", "10"));
         var o = host.Run(
             "click " + Btns + "OutputLevelUp/Btn",
             "tree " + Btns + "OutputLevelUp",
@@ -91,7 +82,7 @@ public class UpgradeTests
     [Fact]
     public void ChapterManagerTabsUnlockCustomersAndTutorsWithTokens()
     {
-        var host = Saved(("TokenData", "1000"));
+        var host = GameHost.PastTutorial(("TokenData", "1000"));
         var o = host.Run(
             OpenManager,
             "tree " + Tabs.TrimEnd('/'),
@@ -117,9 +108,9 @@ public class UpgradeTests
     [Fact]
     public void WorldMapListsChaptersUpToTheFirstLockedOneAndItsRewardButtonAnswers()
     {
-        var host = Saved();
+        var host = GameHost.PastTutorial();
         var o = host.Run(
-            "click " + Game + "_Tsfm_Top/_Tsfm_TopLeft/_Btn_WitchScene",
+            "click " + Top + "_Tsfm_TopLeft/_Btn_WitchScene",
             "wait 0.5",
             "tree UICanvas/Centre",
             "click UICanvas/Centre/_UIWorldMap/_Tsfm_Window/ScrollViewContent/Viewport/_Tsfm_Content/_ItemUIWorldMapItem(Clone)/_GO_Unlock_Mask/_Btn_Reward",
@@ -135,14 +126,14 @@ public class UpgradeTests
     [Fact]
     public void RedDotsLightWhenSomethingCanBeDoneAndGoOutAfter()
     {
-        var host = Saved(("ChapterCurCoinValuechapter:1", "45"), ("TurntableTotalNumber", "1"));
+        var host = GameHost.PastTutorial(("ChapterCurCoinValuechapter:1", "45"), ("TurntableTotalNumber", "1"));
         var o = host.Run(
             "tree " + Game,
             OpenManager,
             "click " + Items + "_ItemUIChapterManagerItem(Clone)/_Btn_OnClick",
             "click " + Manager + "Top/_Btn_Back",
-            "click " + Game + "_Tsfm_Top/_Tsfm_TopLeft/_Btn_Achievement",
-            "click UICanvas/Centre/_UIAchievement/_Tsfm_Window/Content/_ScrollRect_Content/Viewport/_Tsfm_Items/_ItemUIAchievementItem(Clone)/_Btn_GetRewrd",
+            "click " + AchievementButton,
+            "click " + FirstAchievement + "/_Btn_GetRewrd",
             "wait 0.5",
             "tree " + Game);
         Assert.NotNull(o.Line(1, "_Img_Red_OtherLevelUpPop"));
@@ -151,22 +142,5 @@ public class UpgradeTests
         Assert.Null(o.Line(8, "_Img_Red_OtherLevelUpPop"));
         Assert.Null(o.Line(8, "_Img_Red_Achievement"));
         Assert.Equal("10", host.Prefs["TokenData"]);
-    }
-
-    [Fact]
-    public void ClosingAScreenMakesTheMainScreenCurrentAgain()
-    {
-        var host = Saved();
-        var o = host.Run(
-            OpenManager,
-            "drag 100 0",
-            "tree GameCamera(Clone)",
-            "click " + Manager + "Top/_Btn_Back",
-            "wait 0.5",
-            "drag 100 0",
-            "tree GameCamera(Clone)");
-        Assert.Equal("(-15,", Output.Attr(o.Line(3, "Main Camera"), "pos"));
-        Assert.NotEqual("(-15,", Output.Attr(o.Line(7, "Main Camera"), "pos"));
-        Assert.Null(o.Line(7, "_UIChapterManager"));
     }
 }

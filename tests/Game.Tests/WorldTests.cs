@@ -1,54 +1,35 @@
-using System;
-using System.Globalization;
 using System.IO;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Ui;
 
 [Collection("InProcess")]
 public class WorldTests
 {
-    const string Coins = "UICanvas/Down/_UIGame/_Tsfm_Top/Container/_GO_TopContainerMiddle";
+    const string Coins = Top + "Container/_GO_TopContainerMiddle";
     const string Vending = "chapter:1/chapter:1.1/Parent/Street_02_soda";
     const string Floor = "click chapter:1/chapter:1.1/Parent/BlackFloor";
     const string Customers = "tree Container_Consumer";
     const string CameraTree = "tree GameCamera(Clone)";
-    const string Settings = "click UICanvas/Down/_UIGame/_Tsfm_Top/_Tsfm_TopLeft/_Btn_Setting";
-    const string SettingsBack = "click UICanvas/Centre/_UISettings/_Tsfm_Window/_Img_Bg/Top/_Btn_Back";
 
-    static GameHost PastTutorial(params (string, object)[] prefs)
-    {
-        var host = new GameHost();
-        host.SetPrefs(("IsCompleteAllGuide", "True"), ("CurGuideIndex", "7"));
-        host.SetPrefs(prefs);
-        return host;
-    }
-
-    static float Pos(Output o, int n, string name, int axis) =>
-        float.Parse(Regex.Match(o.Line(n, name), @"pos=\(([^,]+), ([^,]+), ([^)]+)\)").Groups[axis + 1].Value, CultureInfo.InvariantCulture);
+    static float Z(Output o, int n) => Output.Pos(o.Line(n, "consumer_1"))[2];
 
     static int CoinCount(Output o, int n) => int.Parse(o.Text(n, "_Text_TopMiddleNumber"));
 
     [Fact]
-    public void VendingMachineShowsItsBubbleAfter60sAndPaysWhenTapped()
+    public void VendingMachineShowsItsBubbleEvery60sAndPaysWhenTapped()
     {
-        var o = PastTutorial().Run("wait 58", "tree " + Vending, "wait 3", "tree " + Vending, "tree " + Coins,
-            "click " + Vending, "tree " + Vending, "tree " + Coins, "tree EffectManager");
+        var o = GameHost.PastTutorial().Run("wait 58", "tree " + Vending, "wait 3", "tree " + Vending, "tree " + Coins,
+            "click " + Vending, "tree " + Vending, "tree " + Coins, "tree EffectManager",
+            "wait 58", "tree " + Vending, "click " + Vending, "wait 3", "tree " + Vending, "tree " + Coins, "click " + Vending, "tree " + Coins);
         Assert.Null(o.Line(2, "TextMeshPro"));
         Assert.Equal("300", o.Text(4, "TextMeshPro"));
         Assert.Null(o.Line(7, "TextMeshPro"));
         Assert.True(CoinCount(o, 8) - CoinCount(o, 5) >= 300);
         Assert.Contains("pos=(11, 1.9, -11)", o[9]);
-    }
-
-    [Fact]
-    public void VendingMachineComesBack60sAfterEachCollection()
-    {
-        var o = PastTutorial().Run("wait 61", "click " + Vending, "wait 58", "tree " + Vending, "click " + Vending,
-            "wait 3", "tree " + Vending, "tree " + Coins, "click " + Vending, "tree " + Coins);
-        Assert.Null(o.Line(4, "TextMeshPro"));
-        Assert.Equal("300", o.Text(7, "TextMeshPro"));
-        Assert.True(CoinCount(o, 10) - CoinCount(o, 8) >= 300);
+        Assert.Null(o.Line(11, "TextMeshPro"));
+        Assert.Equal("300", o.Text(14, "TextMeshPro"));
+        Assert.True(CoinCount(o, 17) - CoinCount(o, 15) >= 300);
     }
 
     [Fact]
@@ -58,12 +39,9 @@ public class WorldTests
         host.SetPrefs(("ChapterAttribute:chapter:1:102", "24"));
         var o = host.Run(Customers, "wait 0.3", Customers, Floor, Floor, Floor, Customers, "wait 0.3", Customers,
             "wait 0.3", Customers, "wait 0.3", Customers);
-        var before = Pos(o, 3, "consumer_1", 2) - Pos(o, 1, "consumer_1", 2);
-        var spedUp = Pos(o, 9, "consumer_1", 2) - Pos(o, 7, "consumer_1", 2);
-        var after = Pos(o, 13, "consumer_1", 2) - Pos(o, 11, "consumer_1", 2);
-        Assert.InRange(before, 0.9f, 1.15f);
-        Assert.InRange(spedUp, 1.4f, 1.7f);
-        Assert.InRange(after, 0.9f, 1.15f);
+        Assert.InRange(Z(o, 3) - Z(o, 1), 0.9f, 1.15f);
+        Assert.InRange(Z(o, 9) - Z(o, 7), 1.4f, 1.7f);
+        Assert.InRange(Z(o, 13) - Z(o, 11), 0.9f, 1.15f);
     }
 
     [Fact]
@@ -72,14 +50,14 @@ public class WorldTests
         var host = new GameHost();
         host.SetPrefs(("ChapterAttribute:chapter:1:102", "24"));
         var o = host.Run(Floor, "wait 0.4", Floor, "wait 0.4", Floor, Customers, "wait 0.3", Customers);
-        Assert.InRange(Pos(o, 8, "consumer_1", 2) - Pos(o, 6, "consumer_1", 2), 0.9f, 1.15f);
+        Assert.InRange(Z(o, 8) - Z(o, 6), 0.9f, 1.15f);
     }
 
     [Fact]
     public void DragAndPinchMoveTheMapOnlyWhileTheMainScreenIsCurrent()
     {
-        var o = PastTutorial().Run("drag 10 0", "pinch 1", CameraTree, Settings, "drag 10 0", "pinch 1", CameraTree,
-            SettingsBack, "wait 1", "drag 4 0", "pinch -1", CameraTree);
+        var o = GameHost.PastTutorial().Run("drag 10 0", "pinch 1", CameraTree, "click " + SettingsButton, "drag 10 0", "pinch 1", CameraTree,
+            "click " + SettingsWindow + "Top/_Btn_Back", "wait 1", "drag 4 0", "pinch -1", CameraTree);
         Assert.Contains("pos=(-20, 15, -15) size=6", o.Line(3, "Main Camera"));
         Assert.Contains("pos=(-20, 15, -15) size=6", o.Line(7, "Main Camera"));
         Assert.Contains("pos=(-22, 15, -15) size=7", o.Line(12, "Main Camera"));
@@ -88,7 +66,7 @@ public class WorldTests
     [Fact]
     public void MapStaysWithinItsBoundsAndZoomLimits()
     {
-        var o = PastTutorial().Run("drag 1000 0", "pinch 100", CameraTree, "drag -3000 20", "pinch -100", CameraTree);
+        var o = GameHost.PastTutorial().Run("drag 1000 0", "pinch 100", CameraTree, "drag -3000 20", "pinch -100", CameraTree);
         Assert.Contains("pos=(-23, 15, -15) size=6", o.Line(3, "Main Camera"));
         Assert.Contains("pos=(-7, 15, -15) size=8", o.Line(6, "Main Camera"));
     }
@@ -102,17 +80,18 @@ public class WorldTests
         Assert.Null(o.Line(4, "reminders"));
     }
 
-    static void StartIap(string saveDir)
+    static string StartIap()
     {
-        Environment.SetEnvironmentVariable("GAME_SAVE_DIR", saveDir);
+        var save = GameHost.InProcessSave();
         IapManager.Init();
         IapManager.instance.Awake();
+        return save;
     }
 
     [Fact]
     public void ProductsAreReadFromTheStorePlistAtStart()
     {
-        StartIap(new GameHost().SaveDir);
+        StartIap();
         var weekly = IapManager.GetSkuInfo("com.example.idlegame.weekly");
         Assert.Equal(("com.example.idlegame.weekly", IapManager.SkuType.Subscription, "1.99", "USD"),
             (weekly.identifier, weekly.skuType, weekly.numericPrice, weekly.currency));
@@ -126,8 +105,7 @@ public class WorldTests
     [Fact]
     public void SyncMessageUpdatesPricesAndPurchaseMessagesReachTheCaller()
     {
-        var save = new GameHost().SaveDir;
-        StartIap(save);
+        var save = StartIap();
         Directory.CreateDirectory(Path.Combine(save, "caches", "store"));
         File.WriteAllText(Path.Combine(save, "caches", "store", "productInfo.plist"),
             "<?xml version=\"1.0\" encoding=\"UTF-8\"?><plist version=\"1.0\"><array>" +
