@@ -98,7 +98,7 @@ public sealed class GameHost
     static string BuildDebugHost()
     {
         var dir = new DirectoryInfo(typeof(GameHost).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value);
-        var output = Path.Combine(Path.GetTempPath(), "game-debug-host");
+        var output = Path.Combine(AppContext.BaseDirectory, "debug-host");
         var build = Process.Start(new ProcessStartInfo("dotnet",
             $"build \"{Path.Combine(dir.FullName, "host", "Host.csproj")}\" -p:GameDebug=true --artifacts-path \"{output}\" -v q -nologo")
         { RedirectStandardOutput = true });
