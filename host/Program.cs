@@ -51,7 +51,6 @@ public static class Program
     }
 
     static readonly bool realTime = Environment.GetEnvironmentVariable("GAME_REALTIME") == "1";
-    static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 
     // Runs frames for that much game time, as fast as the machine can, or with GAME_REALTIME=1
     // each frame waiting for the clock, as the engine's player does.
@@ -62,11 +61,14 @@ public static class Program
             EnginePlayer.Run(seconds);
             return;
         }
+        // The clock is read from where this run starts, so a pause between commands never lets game
+        // time catch up by running ahead of the clock.
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         for (float time = 0; time < seconds && !EnginePlayer.QuitRequested; time += EnginePlayer.FrameTime)
         {
             // A frame starts once the clock has passed its time, by a hair more each second, so a
             // span measured on the clock is never shorter than the same span of game time.
-            System.Threading.Thread.Sleep(Math.Max(0, (int)((Time.time + EnginePlayer.FrameTime) * 1001 - clock.ElapsedMilliseconds)));
+            System.Threading.Thread.Sleep(Math.Max(0, (int)((time + EnginePlayer.FrameTime) * 1001 - clock.ElapsedMilliseconds)));
             EnginePlayer.Step(EnginePlayer.FrameTime);
         }
     }

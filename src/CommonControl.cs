@@ -428,9 +428,9 @@ public class CommonControlBase : CommonObjectBase
             this.ShowModel();
         }
         this.RefreshEffectValue();
+        this.RefreshOtherItemValue(upgradeNeed_VariableName, out this.upgradeNeed);
         SingletonTemplate<EventManager>.inst.Dispatch("FLUSH_CHAPTER_MANAGER_UI", null);
         SingletonTemplate<EventManager>.inst.Dispatch("Flush_Red_Dot_UI", CommonEnum.RedDotSystemType.Achievement);
-        this.RefreshOtherItemValue(upgradeNeed_VariableName, out this.upgradeNeed);
         return true;
     }
 }

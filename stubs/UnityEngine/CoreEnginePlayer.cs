@@ -149,7 +149,8 @@ namespace UnityEngine
 
         /// <summary>
         /// An object by its path of names from a scene root ("UICanvas/Down/_UIGame"), or null; where
-        /// several share the path, the first one shown (active) rather than a hidden one.
+        /// several share the path, the first one shown (active) rather than a hidden one. A segment
+        /// "Name#N" takes the N-th (from 1) shown child of that name.
         /// </summary>
         public static GameObject Find(string path)
         {
@@ -170,9 +171,14 @@ namespace UnityEngine
         {
             if (i == parts.Length) return t;
             if (parts[i].Length == 0) return FindShown(t, parts, i + 1);
+            int mark = parts[i].LastIndexOf('#'), nth;
+            string name = parts[i];
+            if (mark < 0 || !int.TryParse(name.Substring(mark + 1), out nth)) nth = 0;
+            else name = name.Substring(0, mark);
             foreach (var child in t.m_Children)
             {
-                if (child.m_GameObject.name != parts[i] || !child.m_GameObject.activeSelf) continue;
+                if (child.m_GameObject.name != name || !child.m_GameObject.activeSelf) continue;
+                if (nth > 0 && --nth > 0) continue;
                 var found = FindShown(child, parts, i + 1);
                 if (found != null) return found;
             }

@@ -107,7 +107,14 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
 
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        Quaternion m_LocalRotation = Quaternion.identity;
+
+        // As in the engine, a rotation of length zero (a default value) is taken as the identity.
+        public Quaternion localRotation
+        {
+            get { return m_LocalRotation; }
+            set { m_LocalRotation = Quaternion.Dot(value, value) < 1e-12f ? Quaternion.identity : value; }
+        }
 
         public Vector3 localScale { get; set; } = Vector3.one;
 
@@ -129,7 +136,11 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return m_Parent == null ? localRotation : m_Parent.rotation * localRotation; }
-            set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
+            set
+            {
+                if (Quaternion.Dot(value, value) < 1e-12f) value = Quaternion.identity;
+                localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value;
+            }
         }
 
         public Vector3 lossyScale

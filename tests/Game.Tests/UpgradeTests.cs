@@ -82,27 +82,41 @@ public class UpgradeTests
     [Fact]
     public void ChapterManagerTabsUnlockCustomersAndTutorsWithTokens()
     {
-        var host = GameHost.PastTutorial(("TokenData", "1000"));
+        const string Consumer = Items + "_ItemUIChapterManagerItem_Consumer(Clone)";
+        const string Tutor = Items + "_ItemUIChapterManagerItem_Tutor(Clone)";
+        var host = GameHost.PastTutorial(("TokenData", "1000"), ("ChapterCurCoinValuechapter:1", "1000"));
         var o = host.Run(
             OpenManager,
             "tree " + Tabs.TrimEnd('/'),
+            "click " + Items + "_ItemUIChapterManagerItem(Clone)#2/_Btn_OnClick",
+            "tree " + Items.TrimEnd('/'),
             "click " + Tabs + "Btn_Consumer",
-            "click " + Items + "_ItemUIChapterManagerItem_Consumer(Clone)/Right/_Btn_OnClick",
+            "click " + Consumer + "/Right/_Btn_OnClick",
+            "tree " + Consumer,
+            "click " + Consumer + "/Right/_Btn_OnClick",
             "click " + Tabs + "Btn_Tutor",
-            "click " + Items + "_ItemUIChapterManagerItem_Tutor(Clone)/Right/_Btn_OnClick",
+            "click " + Tutor + "/Right/_Btn_OnClick",
+            "tree " + Tutor,
+            "click " + Tutor + "/Right/_Btn_OnClick",
             "click " + Tabs + "Btn_Consumer",
             "wait 0.5",
             "tree");
         Assert.Equal("Tutors", o[2].Split("Btn_Tutor")[1].Split("text=\"")[1].Split('"')[0]);
         Assert.Contains("Btn_Dojo isOn=True", o[2]);
-        Assert.Contains("Btn_Consumer isOn=True", o[9]);
-        Assert.Contains("Btn_Tutor isOn=False", o[9]);
-        Assert.Contains("Runner", o[9]);
-        Assert.Null(o.Line(9, "_ItemUIChapterManagerItem_Tutor(Clone)"));
-        Assert.Contains("tutor_1(Clone) pos=(-8, 0, 9)", o[9]);
-        Assert.Equal("925", o.Text(9, "_Text_TopLeftNumber"));
-        Assert.Equal("1", host.Prefs["ConsumerLevelactor:3"]);
-        Assert.Equal("1", host.Prefs["TutorLeveltutor:1"]);
+        Assert.Equal("38", o.Text(4, "_Text_BtnValue"));
+        Assert.Contains("_Text_BtnValue text=\"50\"", o[4].Split("Flyers")[1]);
+        Assert.Equal("1", host.Prefs["ChapterAttribute:chapter:1:2"]);
+        // Each card shows the price that its next upgrade then takes.
+        Assert.Equal("25", o.Text(7, "_Text_BtnContent"));
+        Assert.Equal("30", o.Text(11, "_Text_BtnContent"));
+        Assert.Contains("Btn_Consumer isOn=True", o[15]);
+        Assert.Contains("Btn_Tutor isOn=False", o[15]);
+        Assert.Contains("Runner", o[15]);
+        Assert.Null(o.Line(15, "_ItemUIChapterManagerItem_Tutor(Clone)"));
+        Assert.Contains("tutor_1(Clone) pos=(-8, 0, 9)", o[15]);
+        Assert.Equal("870", o.Text(15, "_Text_TopLeftNumber"));
+        Assert.Equal("2", host.Prefs["ConsumerLevelactor:3"]);
+        Assert.Equal("2", host.Prefs["TutorLeveltutor:1"]);
     }
 
     [Fact]

@@ -57,18 +57,18 @@ public class WorldTests
     public void DragAndPinchMoveTheMapOnlyWhileTheMainScreenIsCurrent()
     {
         var o = GameHost.PastTutorial().Run("drag 10 0", "pinch 1", CameraTree, "click " + SettingsButton, "drag 10 0", "pinch 1", CameraTree,
-            "click " + SettingsWindow + "Top/_Btn_Back", "wait 1", "drag 4 0", "pinch -1", CameraTree);
-        Assert.Contains("pos=(-20, 15, -15) size=6", o.Line(3, "Main Camera"));
-        Assert.Contains("pos=(-20, 15, -15) size=6", o.Line(7, "Main Camera"));
-        Assert.Contains("pos=(-22, 15, -15) size=7", o.Line(12, "Main Camera"));
+            "click " + SettingsWindow + "Top/_Btn_Back", "wait 1", "drag 0 4", "pinch -1", CameraTree);
+        Assert.Contains("pos=(-18.54, 15, -11.46) size=6", o.Line(3, "Main Camera"));
+        Assert.Contains("pos=(-18.54, 15, -11.46) size=6", o.Line(7, "Main Camera"));
+        Assert.Contains("pos=(-19.35, 15, -12.28) size=7", o.Line(12, "Main Camera"));
     }
 
     [Fact]
     public void MapStaysWithinItsBoundsAndZoomLimits()
     {
         var o = GameHost.PastTutorial().Run("drag 1000 0", "pinch 100", CameraTree, "drag -3000 20", "pinch -100", CameraTree);
-        Assert.Contains("pos=(-23, 15, -15) size=6", o.Line(3, "Main Camera"));
-        Assert.Contains("pos=(-7, 15, -15) size=8", o.Line(6, "Main Camera"));
+        Assert.Contains("pos=(-23, 15, -7) size=6", o.Line(3, "Main Camera"));
+        Assert.Contains("pos=(-7, 15, -23) size=8", o.Line(6, "Main Camera"));
     }
 
     [Fact]
