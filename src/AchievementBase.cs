@@ -239,6 +239,7 @@ public class AchievementBase
         AuHelper.MtTack("achievement", AuHelper.GetCurAccumulativeTime, GetCurRewardConfig.soleID);
         ChapterManager.inst.AddToken(GetCurRewardConfig.rewardValue, CommonEnum.MT_source_GetDiamond.Achievement, GetCurRewardConfig.soleID);
         curGetRewardProgress = (index + 1).ToString();
+        rewardType = default;
         DataManager.inst.SaveData(GetDataKey, curGetRewardProgress);
         if (!IsComplete)
         {

@@ -433,10 +433,10 @@ public class AdsItemBase
 				SingletonTemplate<EventManager>.inst.Dispatch(this.GetEventKey_RefreshUI);
 				break;
 			case AdsState.Active:
-        this.Active(surplusActiveTime);
+        this.Active(-surplusActiveTime);
         break;
 			case AdsState.CD:
-        this.Close(surplusActiveTime);
+        this.Close(-surplusActiveTime);
         break;
     }
   }

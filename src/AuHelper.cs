@@ -153,7 +153,7 @@ public static class AuHelper
 	{
 		DateTime resultDate = GameManager.inst.GetCurDateTime.AddSeconds(time);
 		TimeSpan dayOff = resultDate - GameManager.inst.GetCurDateTime;
-		return dayOff.ToString().Substring(0, 8);
+		return string.Format("{0:00}:{1:00}:{2:00}", (int)dayOff.TotalHours, dayOff.Minutes, dayOff.Seconds);
 	}
 
 	/// <summary>
@@ -256,6 +256,7 @@ public static class AuHelper
 			if (!BigInteger.TryParse(item, out value2))
 			{
 				Debug.LogError($"<{item}>字符转化失败！");
+				return null;
 			}
 			result += value2;
 		}
@@ -341,14 +342,14 @@ public static class AuHelper
 	}
 	public static bool TryDoubleToString_NotDecimals(this double doubleValue, out string stringValue)
 	{
-		var strValue = doubleValue.ToString();
+		var strValue = doubleValue.ToString("0.###############");
 		stringValue = ConvertString_NotDecimals(strValue);
 		return true;
 	}
 
 	public static bool TryDoubleToString(this double doubleValue, out string stringValue)
 	{
-		var strValue = doubleValue.ToString();
+		var strValue = doubleValue.ToString("0.###############");
 		stringValue = ConvertString(strValue);
 		return true;
 	}
@@ -505,6 +506,7 @@ public static class AuHelper
 	public static void SaveLocalData_AccumulativeTime()
 	{
 		SingletonTemplate<DataManager>.inst.SaveData("LocalData_AccumulativeTime", GetCurAccumulativeTime.ToString());
+		StartRecordTime();
 	}
 
 	/// <summary>
@@ -640,7 +642,7 @@ public static class AuHelper
       }
       else
       {
-        dicValue.Add(temIndex, temItemList[1]);
+        dicValue[temIndex] = temItemList.Length > 1 ? temItemList[1] : null;
       }
     }
 
@@ -662,7 +664,7 @@ public static class AuHelper
     object curTargetValue = null;
     if (TryVariableValue<T>(classObj, fieldName, out curTargetValue))
     {
-      targetValue = curTargetValue.ToString();
+      targetValue = curTargetValue?.ToString();
       return true;
     }
     return false;
@@ -672,7 +674,7 @@ public static class AuHelper
   {
     targetValue = 0;
     object curTargetValue = null;
-    if (TryVariableValue<T>(classObj, fieldName, out curTargetValue))
+    if (TryVariableValue<T>(classObj, fieldName, out curTargetValue) && curTargetValue is int)
     {
       targetValue = (int)curTargetValue;
       return true;
@@ -684,7 +686,7 @@ public static class AuHelper
   {
     targetValue = 0F;
     object curTargetValue = null;
-    if (TryVariableValue<T>(classObj, fieldName, out curTargetValue))
+    if (TryVariableValue<T>(classObj, fieldName, out curTargetValue) && curTargetValue is float)
     {
       targetValue = (float)curTargetValue;
       return true;

@@ -31,6 +31,7 @@ public class Button_Au : Button
     public override void OnPointerDown(PointerEventData eventData)
     {
         base.OnPointerDown(eventData);
+        if (!IsInteractable() || eventData.button != PointerEventData.InputButton.Left) return;
         Common.PlaySoundEffect("Common:button");
 		if( GameManager.inst.CurSettingHaptic ){ WJUtils.PlayUIImpactFeedback(1); }
         //--------点击事件-------------

@@ -463,7 +463,7 @@ public class ChapterControl : CommonObjectBase
             {
                 Debug.LogError("<" + soleID + "> 当前场景的 curExp 还没有初始化！");
                 string curLevel;
-                if (DataManager.inst.GetData("ChapterCurExpValue" + soleID, out curLevel))
+                if (DataManager.inst.GetData("ChapterCurLevel" + soleID, out curLevel))
                 {
                     if (int.TryParse(curLevel, out this.curLevel))
                     {
@@ -1408,6 +1408,7 @@ public class ChapterControl : CommonObjectBase
             Debug.Log("<" + strCacheDateTime + "> -- >> 时间戳转化失败！");
             return;
         }
+        PlayerPrefs.DeleteKey(GetDataKey_OfflineEarnings);
         var timeValue = Now - lastSeeDateTime;
         var offlineEarningsSeconds = timeValue.TotalSeconds;
         if (offlineEarningsSeconds < defaultOfflineEarningStartTime)

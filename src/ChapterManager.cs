@@ -248,7 +248,7 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
         }
 
         decimal curValue;
-        if (string.IsNullOrEmpty(curToken))
+        if (string.IsNullOrEmpty(GetToken))
         {
             curValue = 0;
         }
@@ -495,7 +495,7 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
 
         RefreshObj(curModelID);
 
-        return false;
+        return true;
     }
 
     /// <summary>
@@ -568,7 +568,7 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
                         Debug.LogError("touchObj is null !");
                     }
 
-                    SetCacheObjDic[GetCurChapterID].Add(modelID, instantiateC);
+                    SetCacheObjDic[GetCurChapterID].TryAdd(modelID, instantiateC);
                 }
             }
         }

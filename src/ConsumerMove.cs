@@ -94,7 +94,7 @@ public class ConsumerMove
             return false;
         }
 
-        transform.position = positions[0];
+        navMeshAgent.Warp(positions[0]);
 
         navMeshAgent.SetDestination(positions[1]);
 
@@ -165,6 +165,7 @@ public class ConsumerMove
 
     public bool Kill()
     {
+        NavMesh.onPreUpdate -= OnPreUpdate;
         transform = null;
 
         onComplete = null;

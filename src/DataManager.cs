@@ -31,7 +31,7 @@ public class DataManager : SingletonTemplate<DataManager>
 
 
 
-        string saveData = PlayerPrefs.GetString(DataName.currentChapterType) + chapterID + DataName.intervalChars;
+        string saveData = PlayerPrefs.GetString(DataName.currentChapterType, "chapter:1;") + chapterID + DataName.intervalChars;
 
         PlayerPrefs.SetString(DataName.currentChapterType, saveData);
         PlayerPrefs.Save();

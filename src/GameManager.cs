@@ -539,7 +539,7 @@ public class GameManager : MonoBehaviour
         var tempCameraObj = LoadAssetManager.inst.GetGameCamera;
         gameCamera = Instantiate(tempCameraObj);
         gameCamera.transform.position = default;
-        gameCamera.transform.rotation = default;
+        gameCamera.transform.rotation = Quaternion.identity;
         gameCamera.transform.localScale = Vector3.one;
 
         SingletonBehaviour<ChapterManager>.inst.PlayGame();

@@ -227,7 +227,7 @@ public class LoadAssetManager : SingletonTemplate<LoadAssetManager>
     /// </summary>
     public UnityEngine.Sprite LoadUISprite(string assetName)
     {
-        Sprite resultData = SpriteAtlas_UI.GetSprite(assetName);
+        Sprite resultData = SpriteAtlas_UI?.GetSprite(assetName);
         if (resultData)
         {
             return resultData;
@@ -243,7 +243,7 @@ public class LoadAssetManager : SingletonTemplate<LoadAssetManager>
     /// </summary>
     public UnityEngine.Sprite LoadGameSprite(string assetName)
     {
-        Sprite resultData = SpriteAtlas_Game.GetSprite(assetName);
+        Sprite resultData = SpriteAtlas_Game?.GetSprite(assetName);
         if (resultData)
         {
             return resultData;

@@ -52,7 +52,7 @@ public class ModelToIcon
 	{
 		get
 		{
-			if (!camera)
+			if (!camera && GetCameraObj)
 			{
 				Transform cache = GetCameraObj.transform.Find("Camera");
 
@@ -102,7 +102,7 @@ public class ModelToIcon
     {
 		iconPrefabName = modelID;
 
-		if (GetCameraObj)
+		if (GetCameraObj && GetIconModel)
 		{
 			GetCameraObj.transform.position = Vector3.back * GetCurIndex * positionInterval;
 			GetCameraObj.name = modelID + "ModelToIcon";
@@ -128,6 +128,11 @@ public class ModelToIcon
 		{
 			GetCameraObj.SetActive(false);
         }
+		if (camera)
+		{
+			GameObject.Destroy(camera.targetTexture);
+		}
+		GameObject.Destroy(cameraObj);
     }
 
 }

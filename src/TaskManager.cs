@@ -325,9 +325,9 @@ public class TaskManager : SingletonBehaviour<TaskManager>
         // is no longer zero.
         curTaskProgressIndex++;
 
-        // With 10 config rows, claiming task 9 moves the index to 10 and sets IsComplete; the
+        // With 10 config rows, claiming task 10 moves the index to 11 and sets IsComplete; the
         // index is still saved afterwards.
-        if (GetCurTaskProgressIndex >= GetTaskMaxIndex)
+        if (GetCurTaskProgressIndex > GetTaskMaxIndex)
         {
             IsComplete = true;
         }

@@ -270,7 +270,7 @@ public class Timer : AuListBase
 
     public void Play(double curTime)
     {
-        this.CurTime = Time.time;
+        this.CurTime = curTime;
         IsPlayTime = true;
     }
 

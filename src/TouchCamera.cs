@@ -2,9 +2,9 @@
  * A second touch pan and zoom, which reads Input directly every frame and runs only under the game
  * UI. One finger moves this object's transform, and the position is clamped between the min and
  * max values on each axis. Two moving fingers change the camera's orthographicSize, kept between
- * sizeMin and sizeMax. curTouchType remembers which gesture is running: a one-finger state ignores
- * frames with extra touches, and a two-finger state skips every frame whose touch count isn't
- * exactly 2.
+ * sizeMin and sizeMax. curTouchType remembers which gesture is running: a two-finger state skips
+ * the frames where one finger is left, until every finger is lifted; a second finger turns a
+ * one-finger state into a pinch.
  */
 using UnityEngine;
 
@@ -46,8 +46,7 @@ public class TouchCamera : MonoBehaviour
         int _touchType = 0;
         curSize = camera.orthographicSize;
 
-        if ((curTouchType == TouchType.One && (Input.touchCount > 1)) ||
-             (curTouchType == TouchType.Twos && (Input.touchCount != 2)))
+        if (curTouchType == TouchType.Twos && Input.touchCount == 1)
         {
             return;
         }
@@ -68,6 +67,12 @@ public class TouchCamera : MonoBehaviour
         }
         else
         {
+            // A second finger that lands this frame starts the pinch from the current positions.
+            if (Input.GetTouch(1).phase == TouchPhase.Began)
+            {
+                curTouchPosition = Input.GetTouch(0).position;
+                curTouchPosition2 = Input.GetTouch(1).position;
+            }
             if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
             {//当双指触碰并移动的时候
                 ScaleCamera();
@@ -115,7 +120,8 @@ public class TouchCamera : MonoBehaviour
         // 计算2个触摸点之间的距离(也是派大星与海绵宝宝之间的绳子长度)
         float distance = Vector3.Distance(tempPos1, tempPos2);//设置为瞬时拉动长度 
 
-        // This is the pinch distance from the positions that the previous call stored.
+        // This is the pinch distance from the positions that the previous call, or the pinch's
+        // first frame, stored.
         float oldDistance = Vector3.Distance(curTouchPosition, curTouchPosition2);
 
         //拉近的速度

@@ -107,6 +107,7 @@ public class UICommonPopWindow : UIBase
 
     public override void Close()
     {
+        view._InputField_Content.onValueChanged.RemoveListener(InputOnValueChanged);
         base.Close();
     }
 }

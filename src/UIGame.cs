@@ -279,6 +279,7 @@ public class UIGame : UIBase
         SingletonTemplate<EventManager>.inst.RemoveListener(_adsDouband, UseDeviceSpeedUp);
         _adsDouband = "Flush_UI_Ads_Double_Exp";
         SingletonTemplate<EventManager>.inst.RemoveListener(_adsDouband, AdsDoubleExp);
+        SingletonTemplate<EventManager>.inst.RemoveListener("Set_UI_Game_Top_Obj_Hierarchy", SetTopObjHierarchy);
 
         base.Close();
     }

@@ -38,9 +38,9 @@ public class UITask: UIBase
 	public override void Open(object param)
 	{
 		base.Open(param);
-		FlushUI(null);
 		//监听任务刷新
 		EventManager.inst.AddListener("Refresh_Task_UI", FlushUI);
+		FlushUI(null);
 	}
 
 	public void FlushUI(object _null)

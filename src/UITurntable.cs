@@ -131,8 +131,11 @@ public class UITurntable : UIBase
     {
         //关监听
         SingletonTemplate<EventManager>.inst.RemoveListener(tokenPoolEventKey, RefreshTokenPool);
-        SingletonTemplate<EventManager>.inst.RemoveListener(adsItem.GetEventKey_ActiveTime, RefreshActiveTime);
-        SingletonTemplate<EventManager>.inst.RemoveListener(adsItem.GetEventKey_RefreshWatchNumer, RefreshAdsWatchesNumber);
+        if (adsItem != null)
+        {
+            SingletonTemplate<EventManager>.inst.RemoveListener(adsItem.GetEventKey_ActiveTime, RefreshActiveTime);
+            SingletonTemplate<EventManager>.inst.RemoveListener(adsItem.GetEventKey_RefreshWatchNumer, RefreshAdsWatchesNumber);
+        }
         SingletonBehaviour<TimeHelper>.inst.PauseTime(GetTimeKey_AdsWatchesNumber_CD);
         SingletonBehaviour<TimeHelper>.inst.PauseTime(GetTimeKey_DoubleAds);
 

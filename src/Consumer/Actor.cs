@@ -220,8 +220,8 @@ namespace Consumer
         public void Move(List<Vector3> targetPositions, Handler complete)
         {
             this.targetPositions = targetPositions;
-            completeCache = this.compelete;
-            this.destination = targetPositions[targetPositions.Count - 1];
+            completeCache = complete;
+            Move(targetPositions[0], _ => MoveNext());
 
             curTargetPositionIndex = 0;
         }
@@ -238,8 +238,7 @@ namespace Consumer
             }
             else
             {
-                this.completeCache = this.compelete;
-                this.destination = targetPositions[targetPositions.Count - 1];
+                Move(targetPositions[curTargetPositionIndex], _ => MoveNext());
             }
         }
 

@@ -154,6 +154,7 @@ namespace Consumer
                 actor.name = uid + "";
 
                 _actorDic[uid] = actor;
+                _actorList.Add(actor);
                 return true;
             }
 

@@ -152,7 +152,7 @@ namespace GuideControl
                         break;
                     case CommonEnum.GuideTriggerType.CanChapterLevel:
                         return SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl
-                            .IsCanLevelUp;
+                            ?.IsCanLevelUp == true;
                     case CommonEnum.GuideTriggerType.ShowAdsBtn:
                         AdsItemBase adsItemBase;
                         if (!SingletonBehaviour<AdsManager>.inst.GetAdsControlItem(AdsType.SpeedUp, out adsItemBase))

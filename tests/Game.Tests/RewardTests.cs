@@ -55,6 +55,19 @@ public class RewardTests
     }
 
     [Fact]
+    public void SecondToLastTaskLeadsToTheLastAndOnlyTheLastEndsTheList()
+    {
+        var host = GameHost.PastTutorial(("CurTaskProgressIndexchapter:1", "60"), ("ChapterAttribute:chapter:1:103", "45"));
+        var o = host.Run("click " + Task + "/Down/_Btn_GetReward", "wait 1", "tree " + Task);
+        Assert.Equal("Reach gym level 45 (1/45)", o.Text(3, "_Text_Describe"));
+        Assert.False(host.Prefs.ContainsKey("TaskManagerIsComplete"));
+        host.SetPrefs(("ChapterCurLevelchapter:1", "45"));
+        o = host.Run("click " + Task + "/Down/_Btn_GetReward", "wait 1", "tree " + Task);
+        Assert.Null(o.Line(3, "_Text_Describe"));
+        Assert.Equal("True", host.Prefs["TaskManagerIsComplete"]);
+    }
+
+    [Fact]
     public void AdOfferAppearsAfterItsStartTimeAndWatchingPaysCoins()
     {
         var host = GameHost.PastTutorial();
@@ -107,6 +120,12 @@ public class RewardTests
         var gain = decimal.Parse(host.Prefs["ChapterCurExpValuechapter:1"], CultureInfo.InvariantCulture) - 105m;
         Assert.True(gain > 0m);
         Assert.Equal(0m, gain % 20m);
+
+        // A restart inside the active time runs what is left of it.
+        host = GameHost.PastTutorial(("AdsItemActiveDateExpUp", GameHost.Ago(30)));
+        o = host.Run("wait 5", "tree " + Game, "wait 60", "tree " + Game);
+        Assert.NotNull(o.Line(2, "_GO_DoubleExp"));
+        Assert.Null(o.Line(4, "_GO_DoubleExp"));
     }
 
     [Fact]
