@@ -29,7 +29,10 @@ public class RedDotSystemManager : SingletonBehaviour<RedDotSystemManager>
                     var config = GetConfigs[i];
                     var control = SingletonBehaviour<UIManager>.inst.transform.Find(config?.targetValue)
                         ?.gameObject.AddComponent<RedDotSystemComponent>();
-                    redDotSystemComponents.Add(control.Init(config));
+                    if (control)
+                    {
+                        redDotSystemComponents.Add(control.Init(config));
+                    }
                 }
             }
             return redDotSystemComponents;
