@@ -103,13 +103,7 @@ namespace DG.Tweening
             this.transform = transform;
             this.endValue = endValue;
             this.mode = mode;
-            UnityEngine.Quaternion rotation = transform.rotation;
-            // A zero quaternion (default) counts as no rotation.
-            if (UnityEngine.Quaternion.Dot(rotation, rotation) == 0f)
-            {
-                rotation = UnityEngine.Quaternion.identity;
-            }
-            this.from = rotation;
+            this.from = transform.rotation;
         }
 
         internal override void Apply(float t)

@@ -96,11 +96,9 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
-        /// <summary>The inverse; a zero quaternion (a default value) counts as identity.</summary>
         public static Quaternion Inverse(Quaternion q)
         {
             float n = Dot(q, q);
-            if (n < 1e-12f) return identity;
             return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
         }
 
