@@ -99,8 +99,7 @@ public class AdsItemBase
 		{
 			if(config == null)
 			{
-				int replaceKey = (int)type;
-        config = ConfigAds.Tem(new object[] { string.Format("ads:{0}", replaceKey) });
+        config = ConfigAds.Tem(new object[] { string.Format("ads:{0}", (int)type) });
 			}
 			return config;
 		}
@@ -369,7 +368,7 @@ public class AdsItemBase
 
     if(SingletonBehaviour<GuideManager>.inst.IsCompleteAllGuide == false)
     {
-      if (this.type == AdsType.SpeedUp && SingletonBehaviour<GuideManager>.inst.GetCurIsTrigget == true
+      if (this.type == AdsType.SpeedUp && SingletonBehaviour<GuideManager>.inst.GetCurIsTrigger == true
         && SingletonBehaviour<GuideManager>.inst.GetCurGuideIndex ==  6)
       {
         totalSeconds = cacheActiveTime;
@@ -422,9 +421,9 @@ public class AdsItemBase
 	/// </summary>
 	public virtual void Init()
 	{
-    var state_ = RefreshAdsState(out double surplusActiveTime);
-    this.state = state_;
-		switch (state_)
+    var curState = RefreshAdsState(out double surplusActiveTime);
+    this.state = curState;
+		switch (curState)
 		{
 			case AdsState.Start:
         this.AdsStart(GetTimeDic[AdsState.Start]);

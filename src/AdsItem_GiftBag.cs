@@ -139,8 +139,8 @@ public class AdsItem_GiftBag : AdsItemBase
     public override void Init()
     {
         TimeSpan ts = GameManager.inst.GetCurDateTime - activeDate;
-        double state00Time = GetSurplusActiveTime;
-        if (maxActiveTime > state00Time)
+        double surplusActiveTime = GetSurplusActiveTime;
+        if (maxActiveTime > surplusActiveTime)
         {
             OnActiveCountDown();
         }

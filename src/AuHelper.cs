@@ -212,16 +212,16 @@ public static class AuHelper
 	/// <param name="value"></param>
 	public static void AddListKeyValue(this List<AuListBase> thisList, AuListBase value)
 	{
-		bool isReturn = false;
+		bool isFound = false;
 		foreach (var item in thisList)
 		{
 			if (item.Key == value.Key)
 			{
 				item.Add(value);
-				isReturn = true;
+				isFound = true;
 			}
 		}
-		if (!isReturn)
+		if (!isFound)
 		{
 			thisList.Add(value);
 		}
@@ -283,7 +283,7 @@ public static class AuHelper
 	/// </summary>
 	/// <param name="valueSubtract"></param>
 	/// <returns></returns>
-	public static string Mathg_CharacterToSubtract(this string valueThis, string valueSubtract)
+	public static string Mathf_CharacterToSubtract(this string valueThis, string valueSubtract)
 	{
 		return null;
 	}
@@ -293,7 +293,7 @@ public static class AuHelper
 	/// </summary>
 	/// <param name="valueMultiply"></param>
 	/// <returns></returns>
-	public static string Mathg_CharacterToMultiply(this string valueThis, string valueMultiply)
+	public static string Mathf_CharacterToMultiply(this string valueThis, string valueMultiply)
 	{
 		return null;
 	}
@@ -303,7 +303,7 @@ public static class AuHelper
 	/// </summary>
 	/// <param name="valueDivide"></param>
 	/// <returns></returns>
-	public static string Mathg_CharacterToDivide(this string valueThis, string valueDivide)
+	public static string Mathf_CharacterToDivide(this string valueThis, string valueDivide)
 	{
 		return null;
 	}
@@ -362,9 +362,9 @@ public static class AuHelper
   /// <returns></returns>
   private static string ConvertString_NotDecimals(string value)
 	{
-		string[] splitIndex = GetLasetIndexOf(value);
+		string[] parts = SplitAtLastPoint(value);
 		
-		string numberValue = splitIndex[0];
+		string numberValue = parts[0];
 		int numLength = numberValue.Length;  //12.1都 2 
 		string strValue = null;
 		string pointStr = ".";
@@ -404,17 +404,17 @@ public static class AuHelper
 	/// <returns></returns>
 	private static string ConvertString(string number)
 	{
-		string[] splitIndex = GetLasetIndexOf(number);
+		string[] parts = SplitAtLastPoint(number);
 		 
-		string numberStr = splitIndex[0];
+		string numberStr = parts[0];
 		int numLength = numberStr.Length;  //12.1都 2 
 		string strValue = null;
 
 		if (numLength > 3)
 		{
-			int numbers = numLength % 3 == 0 ? 3 : numLength % 3;
-			int decimalsIndex = numbers;
-			strValue = string.Format(formatConvert, numberStr.Substring(0, numbers), numberStr.Substring(decimalsIndex, 1), GetCharacterSuffix(numLength));
+			int leadingDigits = numLength % 3 == 0 ? 3 : numLength % 3;
+			int decimalsIndex = leadingDigits;
+			strValue = string.Format(formatConvert, numberStr.Substring(0, leadingDigits), numberStr.Substring(decimalsIndex, 1), GetCharacterSuffix(numLength));
 		}
 		else
 		{
@@ -422,9 +422,9 @@ public static class AuHelper
 			if (pointIndex != -1)
 			{
 				// 最大保留两位数小数
-				int numbers = pointIndex + 3 <= number.Length ? pointIndex + 3 : number.Length;
+				int cutLength = pointIndex + 3 <= number.Length ? pointIndex + 3 : number.Length;
 
-				strValue = number.Substring(0, numbers);
+				strValue = number.Substring(0, cutLength);
 			}
 			else
 			{
@@ -436,9 +436,9 @@ public static class AuHelper
 	}
 
 
-	private static string GetCharacterSuffix(int cahracterLength)
+	private static string GetCharacterSuffix(int characterLength)
 	{
-		int index = (cahracterLength - 4) / 3;
+		int index = (characterLength - 4) / 3;
 		return suffixAllCharacter[index].ToString();
 	}
 
@@ -447,16 +447,13 @@ public static class AuHelper
 	// 876546548.876  =   (876546548 , 876 , 3 )
 
 
-	private static string[] GetLasetIndexOf(string value)
+	private static string[] SplitAtLastPoint(string value)
 	{
 		int numLength = value.Length;
 		int pointIndex = value.LastIndexOf(".");
 		if (pointIndex != -1)
 		{
-			var temString1 = value.Substring(0, pointIndex);
-			var temString2 = value.Substring(pointIndex + 1, numLength - pointIndex - 1);
-
-			return new string[] { temString1, temString2 };
+			return new string[] { value.Substring(0, pointIndex), value.Substring(pointIndex + 1, numLength - pointIndex - 1) };
 		}
 		else
 		{
@@ -491,9 +488,9 @@ public static class AuHelper
 	{
 		get
 		{
-			if (SingletonTemplate<DataManager>.inst.GetData("LocalData_AccumulativeTime", out string cacheIfValue) && double.TryParse(cacheIfValue, out double curNumber))
+			if (SingletonTemplate<DataManager>.inst.GetData("LocalData_AccumulativeTime", out string savedValue) && double.TryParse(savedValue, out double savedTime))
 			{
-				return curNumber;
+				return savedTime;
 			}
 			return 0F;
 		}
@@ -572,8 +569,7 @@ public static class AuHelper
 				{
 					if (splits[i].StartsWith(key))
 					{
-						var temValue = splits[i];
-						targetValue = temValue.Replace(key, null);
+						targetValue = splits[i].Replace(key, null);
 						return true;
 					}
 				}

@@ -15,13 +15,13 @@ public class AuMathf : SingletonTemplate<AuMathf>
 
         if (BigInteger.TryParse(needStr1, out bigNeed1) && BigInteger.TryParse(needStr2, out bigNeed2))
         {
-            var hahahasdhhh = bigNeed1 - bigNeed2;
+            var difference = bigNeed1 - bigNeed2;
             Debug.Log("输入的值为：" 
                 + needStr1 
                 + " && "
                 + needStr2
                 + " \n输出的值为" 
-                + hahahasdhhh.ToString());
+                + difference.ToString());
         }
         else
         {

@@ -79,7 +79,7 @@ public class ChargesBase : CommonObjectBase
                 rootTransform.transform.position = position;
                 rootTransform.transform.rotation = rotation;
                 rootTransform.transform.localScale = localSacle;
-                rootTransform.gameObject.layer = 8;
+                rootTransform.gameObject.layer = GameManager.layer_Model;
             }
 
             return rootTransform;

@@ -95,24 +95,24 @@ public class ChargesControl : ChargesBase
 
     private GameObject CreateGameObject(string modelName)
     {
-        var goRes = SingletonTemplate<LoadAssetManager>.inst.LoadPrefab(modelName,LoadAssetManager.PrefabConfigDataType.Game);
+        var prefab = SingletonTemplate<LoadAssetManager>.inst.LoadPrefab(modelName,LoadAssetManager.PrefabConfigDataType.Game);
 
-        if (!goRes)
+        if (!prefab)
         {
             Debug.LogError($" <{modelName}> 这个预制体未找到！！！");
             return null;
         }
 
-        GameObject obj = GameObject.Instantiate(goRes);
+        GameObject model = GameObject.Instantiate(prefab);
 
-        obj.transform.SetParent(GetTransform);
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localRotation = new Quaternion();
-        obj.transform.localScale = Vector3.one;
+        model.transform.SetParent(GetTransform);
+        model.transform.localPosition = Vector3.zero;
+        model.transform.localRotation = new Quaternion();
+        model.transform.localScale = Vector3.one;
 
-        obj.layer = 8;
+        model.layer = GameManager.layer_Model;
 
-        return obj;
+        return model;
     }
 
     #endregion

@@ -309,20 +309,20 @@ public partial class ConfigLevel
 	public static List<ConfigLevel> Lis(params object[] keys)
 	{
 		Dic();
-		string text = "";
-		foreach (object obj in keys)
+		string prefix = "";
+		foreach (object key in keys)
 		{
-			text = text + obj.ToString() + ":";
+			prefix = prefix + key.ToString() + ":";
 		}
-		List<ConfigLevel> list = new List<ConfigLevel>();
-		foreach (KeyValuePair<string, ConfigLevel> msDatum in msData)
+		List<ConfigLevel> result = new List<ConfigLevel>();
+		foreach (KeyValuePair<string, ConfigLevel> pair in msData)
 		{
-			if ((msDatum.Key + ":").StartsWith(text))
+			if ((pair.Key + ":").StartsWith(prefix))
 			{
-				list.Add(msDatum.Value);
+				result.Add(pair.Value);
 			}
 		}
-		return list;
+		return result;
 	}
 
 	public static ConfigLevel Tem(params object[] keys)

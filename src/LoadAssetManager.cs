@@ -195,14 +195,14 @@ public class LoadAssetManager : SingletonTemplate<LoadAssetManager>
         // "Panel_Main"; table entries must use the underscore form.
         assetName = assetName.Replace(":", "_");
 
-        if (!GetPrefabConfigData(type, out PrefabConfigData require))
+        if (!GetPrefabConfigData(type, out PrefabConfigData configData))
         {
             Debug.LogError("没有找到预制体配置表。");
 
             return null;
         }
 
-        if (!require.GetData(assetName, out PrefabConfigData.ObjData data))
+        if (!configData.GetData(assetName, out PrefabConfigData.ObjData data))
         {
             Debug.LogError($"未找到名为（{assetName}）的预制体！");
 

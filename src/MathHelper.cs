@@ -44,17 +44,17 @@ public static class MathHelper
     public static List<float> TryStringListToFloatList(this List<string> stringList)
     {
 
-        List<float> ints = new List<float>();
+        List<float> floats = new List<float>();
         foreach (var item in stringList)
         {
             float pValue = 0;
             float.TryParse(item, out pValue);
 
-            ints.Add(pValue);
+            floats.Add(pValue);
         }
 
 
-        return ints;
+        return floats;
     }
 
 

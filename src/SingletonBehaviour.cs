@@ -8,9 +8,9 @@ public class SingletonBehaviour<T> : MonoBehaviour where T : MonoBehaviour {
 		get {
 			if (_inst == null)
 			{
-				GameObject obj = new GameObject(typeof(T).Name);
-                obj.transform.SetParent(GameManager.inst.GetManagerObj);
-                _inst = obj.AddComponent<T>();
+				GameObject instanceObj = new GameObject(typeof(T).Name);
+                instanceObj.transform.SetParent(GameManager.inst.GetManagerObj);
+                _inst = instanceObj.AddComponent<T>();
 			}
 			return _inst;
 		}

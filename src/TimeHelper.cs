@@ -82,17 +82,17 @@ public class TimeHelper : SingletonBehaviour<TimeHelper>
                                 {
                                     // Seconds elapsed since the start or the last loop restart; a
                                     // timer started at 20 gives 3.5 at 23.5.
-                                    var curTime = Time.time - timer.CurTime;
+                                    var elapsedTime = Time.time - timer.CurTime;
 
                                     // The callback gets the elapsed time, which can pass MaxTime
                                     // by up to one frame; a looping timer restarts from the
                                     // current time, so that overshoot is dropped.
-                                    if (curTime >= timer.MaxTime && timer.CallBack != null)
+                                    if (elapsedTime >= timer.MaxTime && timer.CallBack != null)
                                     {
                                         // Stopped before the callback, so a callback that plays
                                         // the same key again leaves it running.
                                         timer.IsPlayTime = timer.IsLoop;
-                                        timer.CallBack.Invoke(curTime);
+                                        timer.CallBack.Invoke(elapsedTime);
                                         if (timer.IsLoop)
                                         {
                                             timer.CurTime = Time.time;
@@ -105,7 +105,7 @@ public class TimeHelper : SingletonBehaviour<TimeHelper>
                                     // the value is zero or negative.
                                     if (timer.RealTimeCallBack != null)
                                     {
-                                        var realTime = timer.MaxTime - curTime;
+                                        var realTime = timer.MaxTime - elapsedTime;
                                         timer.RealTimeCallBack.Invoke(realTime);
                                     }
 
