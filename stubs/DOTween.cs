@@ -165,7 +165,7 @@ namespace DG.Tweening
             }
         }
 
-        /// <summary>Kills every tween without completing it; returns how many were killed.</summary>
+        /// <summary>Kills every tween, completing each first when complete is true; returns how many were killed.</summary>
         public static int KillAll(bool complete = false)
         {
             Tween[] all = tweens.ToArray();

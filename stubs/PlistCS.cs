@@ -53,9 +53,9 @@ namespace PlistCS
                 if (number.isBoolean()) return number.ToBool();
                 if (number.isInteger())
                 {
-                    long l = number.ToLong();
-                    if (l >= int.MinValue && l <= int.MaxValue) return (int)l;
-                    return l;
+                    long integer = number.ToLong();
+                    if (integer >= int.MinValue && integer <= int.MaxValue) return (int)integer;
+                    return integer;
                 }
                 return number.ToDouble();
             }

@@ -78,14 +78,14 @@ namespace CameraManager
             }
             else
             {
-                Touch a = Input.GetTouch(0);
-                Touch b = Input.GetTouch(1);
-                if ((a.phase == TouchPhase.Moved || b.phase == TouchPhase.Moved) && onScale != null)
+                Touch first = Input.GetTouch(0);
+                Touch second = Input.GetTouch(1);
+                if ((first.phase == TouchPhase.Moved || second.phase == TouchPhase.Moved) && onScale != null)
                 {
-                    float now = Distance(a.position, b.position);
+                    float now = Distance(first.position, second.position);
                     float before = Distance(
-                        new Vector2(a.position.x - a.deltaPosition.x, a.position.y - a.deltaPosition.y),
-                        new Vector2(b.position.x - b.deltaPosition.x, b.position.y - b.deltaPosition.y));
+                        new Vector2(first.position.x - first.deltaPosition.x, first.position.y - first.deltaPosition.y),
+                        new Vector2(second.position.x - second.deltaPosition.x, second.position.y - second.deltaPosition.y));
                     onScale(now - before);
                 }
             }

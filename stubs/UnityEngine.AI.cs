@@ -122,8 +122,8 @@ namespace UnityEngine.AI
                 return;
             }
 
-            float k = step / distance;
-            transform.position = new Vector3(position.x + dx * k, position.y + dy * k, position.z + dz * k);
+            float fraction = step / distance;
+            transform.position = new Vector3(position.x + dx * fraction, position.y + dy * fraction, position.z + dz * fraction);
         }
     }
 

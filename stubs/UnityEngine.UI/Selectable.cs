@@ -103,17 +103,17 @@ namespace UnityEngine.UI
 
         public void NotifyToggleOn(Toggle toggle)
         {
-            foreach (var t in GetComponentsInChildren<Toggle>(true))
+            foreach (var other in GetComponentsInChildren<Toggle>(true))
             {
-                if (t != toggle && t.group == this) t.isOn = false;
+                if (other != toggle && other.group == this) other.isOn = false;
             }
         }
 
         public bool AnyTogglesOn()
         {
-            foreach (var t in GetComponentsInChildren<Toggle>(true))
+            foreach (var toggle in GetComponentsInChildren<Toggle>(true))
             {
-                if (t.group == this && t.isOn) return true;
+                if (toggle.group == this && toggle.isOn) return true;
             }
             return false;
         }

@@ -58,13 +58,13 @@ namespace UnityEngine
             }
         }
 
-        private void CallEvent(string method)
+        private void CallEvent(string methodName)
         {
             foreach (MonoBehaviour component in GetComponents<MonoBehaviour>())
             {
                 for (Type t = component.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
+                    MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
                         null, Type.EmptyTypes, null);
                     if (m == null) continue;
                     m.Invoke(component, null);

@@ -96,17 +96,17 @@ namespace UnityEngine.U2D
     {
         public List<string> sprites = new List<string>();
 
-        [NonSerialized] private Dictionary<string, Sprite> made;
+        [NonSerialized] private Dictionary<string, Sprite> madeSprites;
 
         public Sprite GetSprite(string name)
         {
             if (sprites == null || name == null || !sprites.Contains(name)) return null;
-            if (made == null) made = new Dictionary<string, Sprite>();
-            if (!made.TryGetValue(name, out Sprite sprite))
+            if (madeSprites == null) madeSprites = new Dictionary<string, Sprite>();
+            if (!madeSprites.TryGetValue(name, out Sprite sprite))
             {
                 sprite = new Sprite();
                 sprite.name = name;
-                made[name] = sprite;
+                madeSprites[name] = sprite;
             }
             return sprite;
         }

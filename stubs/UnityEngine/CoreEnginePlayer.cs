@@ -258,9 +258,9 @@ namespace UnityEngine
 
         // ---------------- Destroy ----------------
 
-        internal static void ScheduleDestroy(Object obj, float t)
+        internal static void ScheduleDestroy(Object obj, float delay)
         {
-            pendingDestroy.Add(new PendingDestroy { obj = obj, due = Time.time + Math.Max(0f, t) });
+            pendingDestroy.Add(new PendingDestroy { obj = obj, due = Time.time + Math.Max(0f, delay) });
         }
 
         static void ProcessDestroys()

@@ -96,7 +96,7 @@ namespace UnityEngine
         /// <summary>Copies every field (but [NonSerialized] ones and the engine's own) from source to target.</summary>
         static void CopyFields(object source, object target, Dictionary<object, object> map)
         {
-            foreach (var f in CoreReflection.CopyFields(source.GetType()))
+            foreach (var f in CoreReflection.CopiedFields(source.GetType()))
             {
                 bool keep;
                 object value = CopyValue(f.GetValue(source), map, out keep);

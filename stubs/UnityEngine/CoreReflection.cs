@@ -12,7 +12,7 @@ namespace UnityEngine
 
         static readonly Dictionary<Type, Type[]> requiredCache = new Dictionary<Type, Type[]>();
         static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
-        static readonly Dictionary<Type, FieldInfo[]> copyFieldCache = new Dictionary<Type, FieldInfo[]>();
+        static readonly Dictionary<Type, FieldInfo[]> copiedFieldCache = new Dictionary<Type, FieldInfo[]>();
         static readonly Dictionary<Type, FieldInfo[]> serializedFieldCache = new Dictionary<Type, FieldInfo[]>();
 
         /// <summary>The engine's own bases: their fields are engine state, not copied or serialized.</summary>
@@ -26,11 +26,11 @@ namespace UnityEngine
         internal static object CreateInstance(Type type)
         {
             var ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-            object obj = ctor != null
+            object instance = ctor != null
                 ? ctor.Invoke(BindingFlags.DoNotWrapExceptions, null, null, null)
                 : RuntimeHelpers.GetUninitializedObject(type);
-            if (obj is Object) ((Object)obj).EnsureInstanceID();
-            return obj;
+            if (instance is Object) ((Object)instance).EnsureInstanceID();
+            return instance;
         }
 
         /// <summary>The types named by [RequireComponent] on the type and its bases.</summary>
@@ -117,13 +117,13 @@ namespace UnityEngine
                 foreach (var m in t.GetMethods(DeclaredInstance))
                 {
                     if (m.Name != methodName) continue;
-                    var ps = m.GetParameters();
-                    if (ps.Length == 0)
+                    var parameters = m.GetParameters();
+                    if (parameters.Length == 0)
                     {
                         Call(target, m, methodName, null);
                         return;
                     }
-                    if (ps.Length == 1 && !ps[0].ParameterType.IsValueType)
+                    if (parameters.Length == 1 && !parameters[0].ParameterType.IsValueType)
                     {
                         Call(target, m, methodName, new object[] { null });
                         return;
@@ -158,9 +158,9 @@ namespace UnityEngine
         }
 
         /// <summary>Every instance field below the engine bases, except [NonSerialized] ones (what Instantiate copies).</summary>
-        internal static FieldInfo[] CopyFields(Type type)
+        internal static FieldInfo[] CopiedFields(Type type)
         {
-            return Fields(type, copyFieldCache, f => !f.IsNotSerialized);
+            return Fields(type, copiedFieldCache, f => !f.IsNotSerialized);
         }
 
         /// <summary>The fields the engine serializes: public or [SerializeField], not static, readonly or [NonSerialized].</summary>

@@ -265,8 +265,8 @@ namespace UnityEngine
                 {
                     var f = t.GetField(p.Name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                     if (f != null && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))) field = f;
-                    var pr = t.GetProperty(p.Name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
-                    if (field == null && pr != null && pr.GetSetMethod() != null && pr.GetIndexParameters().Length == 0) property = pr;
+                    var prop = t.GetProperty(p.Name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
+                    if (field == null && prop != null && prop.GetSetMethod() != null && prop.GetIndexParameters().Length == 0) property = prop;
                 }
                 try
                 {
@@ -375,37 +375,37 @@ namespace UnityEngine
         /// A Sprite by name (a blank one); a GameObject or component by "#path inside this prefab" ("#" is
         /// the root); anything else by its Resources path.
         /// </summary>
-        static object Reference(string s, Type t, Context ctx)
+        static object Reference(string reference, Type t, Context ctx)
         {
             if (typeof(Sprite).IsAssignableFrom(t))
             {
                 Sprite sprite;
-                if (!sprites.TryGetValue(s, out sprite))
+                if (!sprites.TryGetValue(reference, out sprite))
                 {
                     sprite = (Sprite)CoreReflection.CreateInstance(t);
-                    sprite.name = s;
-                    sprites[s] = sprite;
+                    sprite.name = reference;
+                    sprites[reference] = sprite;
                 }
                 return sprite;
             }
-            if (s.StartsWith("#") && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)))
+            if (reference.StartsWith("#") && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)))
             {
-                if (ctx.root == null) throw new FormatException(s + ": not inside a prefab");
-                string path = s.Substring(1);
+                if (ctx.root == null) throw new FormatException(reference + ": not inside a prefab");
+                string path = reference.Substring(1);
                 GameObject go;
                 if (!ctx.objects.TryGetValue(path, out go))
                 {
                     var found = Transform.FindPath(ctx.root.m_Transform, path.Split('/'), 0);
-                    if (found == null) throw new FormatException("no object " + s + " in this prefab");
+                    if (found == null) throw new FormatException("no object " + reference + " in this prefab");
                     go = found.m_GameObject;
                 }
                 if (t == typeof(GameObject)) return go;
                 var c = go.GetComponent(t);
-                if (c == null) throw new FormatException("no " + t.Name + " on " + s);
+                if (c == null) throw new FormatException("no " + t.Name + " on " + reference);
                 return c;
             }
-            var asset = Resources.Load(s, t);
-            if (asset == null) throw new FormatException("no " + t.Name + " at Resources path " + s);
+            var asset = Resources.Load(reference, t);
+            if (asset == null) throw new FormatException("no " + t.Name + " at Resources path " + reference);
             return asset;
         }
 

@@ -39,8 +39,8 @@ namespace UnityEngine.SceneManagement
 
         internal static string NameOf(int handle)
         {
-            string n;
-            return names.TryGetValue(handle, out n) ? n : null;
+            string name;
+            return names.TryGetValue(handle, out name) ? name : null;
         }
 
         public static Scene GetActiveScene()

@@ -61,8 +61,8 @@ namespace UnityEngine
             {
                 position = worldPosition;
                 rotation = worldRotation;
-                Vector3 ps = p != null ? p.lossyScale : Vector3.one;
-                localScale = new Vector3(Div(worldScale.x, ps.x), Div(worldScale.y, ps.y), Div(worldScale.z, ps.z));
+                Vector3 parentScale = p != null ? p.lossyScale : Vector3.one;
+                localScale = new Vector3(Div(worldScale.x, parentScale.x), Div(worldScale.y, parentScale.y), Div(worldScale.z, parentScale.z));
             }
             if (m_GameObject.IsLive) EnginePlayer.Reconcile(m_GameObject);
         }
@@ -174,8 +174,8 @@ namespace UnityEngine
         /// <summary>Moves by translation, along this object's own axes unless relativeTo is World.</summary>
         public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {
-            Vector3 d = relativeTo == Space.World ? translation : TransformDirection(translation);
-            position = position + d;
+            Vector3 offset = relativeTo == Space.World ? translation : TransformDirection(translation);
+            position = position + offset;
         }
 
         public void LookAt(Transform target)
@@ -186,9 +186,9 @@ namespace UnityEngine
         /// <summary>Turns the forward axis toward worldPosition, the up axis toward worldUp.</summary>
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
-            Vector3 d = worldPosition - position;
-            if (d.sqrMagnitude < 1e-10f) return;
-            rotation = Quaternion.LookRotation(d, worldUp);
+            Vector3 direction = worldPosition - position;
+            if (direction.sqrMagnitude < 1e-10f) return;
+            rotation = Quaternion.LookRotation(direction, worldUp);
         }
     }
 
