@@ -191,10 +191,10 @@ public class AchievementBase
         {
             if (curItemName == null)
             {
-                string countStr = GetCurRewardConfig.targetValue;
-                if (!string.IsNullOrEmpty(countStr))
+                string targetSoleID = GetCurRewardConfig.targetValue;
+                if (!string.IsNullOrEmpty(targetSoleID))
                 {
-                    curItemName = ConfigManager.inst.GetLanguage(countStr + "Name");
+                    curItemName = ConfigManager.inst.GetLanguage(targetSoleID + "Name");
                 }
             }
             return curItemName;
@@ -245,10 +245,10 @@ public class AchievementBase
         {
             IsComplete = true;
         }
-        string countStr = GetCurRewardConfig.targetValue;
-        if (!string.IsNullOrEmpty(countStr))
+        string targetSoleID = GetCurRewardConfig.targetValue;
+        if (!string.IsNullOrEmpty(targetSoleID))
         {
-            curItemName = ConfigManager.inst.GetLanguage(countStr + "Name");
+            curItemName = ConfigManager.inst.GetLanguage(targetSoleID + "Name");
         }
         curTargetValue = GetCurRewardConfig.value;
         CurTargetSoleID = GetCurRewardConfig.targetValue;

@@ -205,14 +205,14 @@ public class ChapterAttribute
 
     public void Upgrade(Handler callBack)
     {
-        string temU = this.GetUpgradeNeed;
+        string paidUpgradeNeed = this.GetUpgradeNeed;
         this.level++;
         this.level = Mathf.Min(this.level, this.GetLevelMax);
         SingletonTemplate<DataManager>.inst.SaveData(this.GetDataKey, this.level.ToString());
         this.RefreshData();
         if (callBack != null)
         {
-            callBack(temU);
+            callBack(paidUpgradeNeed);
         }
         if (this.OnUpgrade != null)
         {
@@ -224,24 +224,24 @@ public class ChapterAttribute
 
     public void CallBack()
     {
-        var _type = CommonEnum.MT_StatusRecordType.Default;
+        var recordType = CommonEnum.MT_StatusRecordType.Default;
         var _chapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
         switch (this.uid)
         {
             case 1:
-                _type = CommonEnum.MT_StatusRecordType.Item_1;
+                recordType = CommonEnum.MT_StatusRecordType.Item_1;
                 break;
             case 2:
-                _type = CommonEnum.MT_StatusRecordType.Item_2;
+                recordType = CommonEnum.MT_StatusRecordType.Item_2;
                 break;
             case 3:
-                _type = CommonEnum.MT_StatusRecordType.Item_3;
+                recordType = CommonEnum.MT_StatusRecordType.Item_3;
                 break;
             case 4:
-                _type = CommonEnum.MT_StatusRecordType.Item_4;
+                recordType = CommonEnum.MT_StatusRecordType.Item_4;
                 break;
             case 5:
-                _type = CommonEnum.MT_StatusRecordType.Item_5;
+                recordType = CommonEnum.MT_StatusRecordType.Item_5;
                 break;
             case 101:
                 break;
@@ -270,9 +270,9 @@ public class ChapterAttribute
         }
         if (this.GetLevel >= this.GetLevelMax)
         {
-            if (_type != CommonEnum.MT_StatusRecordType.Default)
+            if (recordType != CommonEnum.MT_StatusRecordType.Default)
             {
-                AuHelper.MtTack("statusRecord", AuHelper.GetCurAccumulativeTime, (int)_type, _chapterControl.GetAttributeInfoDic["101"].GetLevel, _chapterControl.GetAttributeInfoDic["102"].GetLevel, _chapterControl.GetAttributeInfoDic["103"].GetLevel, _chapterControl.soleID);
+                AuHelper.MtTack("statusRecord", AuHelper.GetCurAccumulativeTime, (int)recordType, _chapterControl.GetAttributeInfoDic["101"].GetLevel, _chapterControl.GetAttributeInfoDic["102"].GetLevel, _chapterControl.GetAttributeInfoDic["103"].GetLevel, _chapterControl.soleID);
             }
         }
     }

@@ -36,17 +36,17 @@ public class ChapterControl : CommonObjectBase
     {
         get
         {
-            if (!ChapterManager.inst.SetCacheObjDic.ContainsKey(soleID))
+            if (!ChapterManager.inst.CacheObjDic.ContainsKey(soleID))
             {
                 Debug.LogError("没有找到<" + soleID + ">物件");
                 return null;
             }
-            if (!ChapterManager.inst.SetCacheObjDic[soleID].ContainsKey(CurChapterModelID))
+            if (!ChapterManager.inst.CacheObjDic[soleID].ContainsKey(CurChapterModelID))
             {
                 Debug.LogError("没有找到<" + soleID + " - " + CurChapterModelID + ">物件");
                 return null;
             }
-            transformVending = ChapterManager.inst.SetCacheObjDic[soleID][CurChapterModelID].transform.Find("Parent/Street_02_soda");
+            transformVending = ChapterManager.inst.CacheObjDic[soleID][CurChapterModelID].transform.Find("Parent/Street_02_soda");
             return transformVending;
         }
     }
@@ -112,28 +112,28 @@ public class ChapterControl : CommonObjectBase
         get
         {
             var enumerator = GetChapterModelDic.GetEnumerator();
-            string segmentValue = null;
+            string targetModelID = null;
             int level = GetAttributeInfoDic["103"].GetLevel;
             while (enumerator.MoveNext())
             {
                 if (level >= enumerator.Current.Key)
                 {
-                    segmentValue = enumerator.Current.Value;
+                    targetModelID = enumerator.Current.Value;
                 }
             }
-            return CurChapterModelID != segmentValue;
+            return CurChapterModelID != targetModelID;
         }
     }
 
-    public string GetRewardCoin(int rewardType)
+    public string GetRewardCoin(int rewardMultiple)
     {
-        var upgredeRewardNeed = ConfigChapter.Tem(soleID).upgredeRewardValue;
+        var upgradeRewardValue = ConfigChapter.Tem(soleID).upgredeRewardValue;
         var rewardStr = string.Empty;
-        ConfigManager.inst.GetLevelConfigValue(GetLevel, upgredeRewardNeed, out rewardStr);
+        ConfigManager.inst.GetLevelConfigValue(GetLevel, upgradeRewardValue, out rewardStr);
         decimal rewardValue;
         if (decimal.TryParse(rewardStr, out rewardValue))
         {
-            return (rewardValue * rewardType).ToString();
+            return (rewardValue * rewardMultiple).ToString();
         }
         return "0";
     }
@@ -152,9 +152,9 @@ public class ChapterControl : CommonObjectBase
     {
         set
         {
-            decimal value1;
+            decimal curCoinValue;
 
-            if (!decimal.TryParse(curCoin, out value1))
+            if (!decimal.TryParse(curCoin, out curCoinValue))
             {
                 Debug.LogError("字符转化大数字失败！<" + curCoin + ">");
                 return;
@@ -164,13 +164,13 @@ public class ChapterControl : CommonObjectBase
                 Debug.LogError("字符转化大数字失败！");
                 return;
             }
-            decimal value2;
-            if (!decimal.TryParse(value, out value2))
+            decimal addValue;
+            if (!decimal.TryParse(value, out addValue))
             {
                 Debug.LogError("字符转化大数字失败！<" + value + ">");
                 return;
             }
-            decimal sum = value1 + value2;  // 变化
+            decimal sum = curCoinValue + addValue;  // 变化
             curCoin = sum.ToString();
             Common.PlaySoundEffect("Common:getCoin");
             // 保存数据
@@ -186,8 +186,8 @@ public class ChapterControl : CommonObjectBase
     {
         set
         {
-            decimal value1;
-            if (!decimal.TryParse(curCoin, out value1))
+            decimal curCoinValue;
+            if (!decimal.TryParse(curCoin, out curCoinValue))
             {
                 Debug.LogError("<" + curCoin + ">字符转化大数字失败！");
                 return;
@@ -197,15 +197,15 @@ public class ChapterControl : CommonObjectBase
                 Debug.LogError("字符null！");
                 return;
             }
-            decimal value2;
-            if (!decimal.TryParse(value, out value2))
+            decimal minusValue;
+            if (!decimal.TryParse(value, out minusValue))
             {
                 Debug.LogError("<" + value + ">字符转化大数字失败！");
                 return;
             }
 
             // 变化
-            decimal sum = value1 - value2;
+            decimal sum = curCoinValue - minusValue;
             curCoin = (sum < 0 ? 0 : sum).ToString();
             // 保存数据
             DataManager.inst.SaveData("ChapterCurCoinValue" + soleID, curCoin);
@@ -219,9 +219,9 @@ public class ChapterControl : CommonObjectBase
     {
         set
         {
-            decimal value1;
+            decimal curExpValue;
 
-            if (!decimal.TryParse(GetExp, out value1))
+            if (!decimal.TryParse(GetExp, out curExpValue))
             {
                 Debug.LogError("字符转化大数字失败！");
                 return;
@@ -231,8 +231,8 @@ public class ChapterControl : CommonObjectBase
                 Debug.LogError("字符转化大数字失败！");
                 return;
             }
-            decimal value2;
-            if (!decimal.TryParse(value, out value2))
+            decimal addValue;
+            if (!decimal.TryParse(value, out addValue))
             {
                 Debug.LogError("字符转化大数字失败！<" + value + ">");
                 return;
@@ -240,9 +240,9 @@ public class ChapterControl : CommonObjectBase
 
             if (isAdsDoubleExp)
             {
-                value2 *= 2;
+                addValue *= 2;
             }
-            decimal sum = value1 + value2;
+            decimal sum = curExpValue + addValue;
             // 变化
             curExp = sum.ToString();
             // 保存数据
@@ -264,32 +264,32 @@ public class ChapterControl : CommonObjectBase
     {
         get
         {
-            decimal value1;
-            if (!decimal.TryParse(GetExp, out value1))
+            decimal curExpValue;
+            if (!decimal.TryParse(GetExp, out curExpValue))
             {
                 Debug.LogError("字符转化大数字失败！");
                 return "0";
             }
-            decimal value2;
-            if (!decimal.TryParse(GetNextUpgradeNeedValue, out value2))
+            decimal needValue;
+            if (!decimal.TryParse(GetNextUpgradeNeedValue, out needValue))
             {
                 Debug.LogError("字符转化大数字失败！");
                 return "0";
             }
-            if (value2 == 0 || value1 == 0)
+            if (needValue == 0 || curExpValue == 0)
             {
                 return "0";
             }
-            string chargingValue;
-            if (value2 > value1)
+            string fillAmount;
+            if (needValue > curExpValue)
             {
-                chargingValue = ((float)value1 / (float)value2).ToString();
+                fillAmount = ((float)curExpValue / (float)needValue).ToString();
             }
             else
             {
-                chargingValue = "1";
+                fillAmount = "1";
             }
-            return chargingValue;
+            return fillAmount;
         }
     }
 
@@ -399,11 +399,10 @@ public class ChapterControl : CommonObjectBase
                 Debug.LogError("获取场景配置表失败！");
                 return new Vector3();
             }
-            ChapterDate.PointData pointDatas;
-            if (chapterInfo.TryPointData(ChapterDate.PointType.StartDoorPosition, out pointDatas))
+            ChapterDate.PointData pointData;
+            if (chapterInfo.TryPointData(ChapterDate.PointType.StartDoorPosition, out pointData))
             {
-                var endPosition = pointDatas.GetPosition(0);
-                startDoorPosition = endPosition;
+                startDoorPosition = pointData.GetPosition(0);
             }
             return startDoorPosition;
         }
@@ -418,11 +417,10 @@ public class ChapterControl : CommonObjectBase
                 Debug.LogError("获取场景配置表失败！");
                 return new Vector3();
             }
-            ChapterDate.PointData pointDatas;
-            if (chapterInfo.TryPointData(ChapterDate.PointType.EndDoorPosition, out pointDatas))
+            ChapterDate.PointData pointData;
+            if (chapterInfo.TryPointData(ChapterDate.PointType.EndDoorPosition, out pointData))
             {
-                var endPosition = pointDatas.GetPosition(0);
-                endDoorPosition = endPosition;
+                endDoorPosition = pointData.GetPosition(0);
             }
             return endDoorPosition;
         }
@@ -462,10 +460,10 @@ public class ChapterControl : CommonObjectBase
             if (curLevel == 0)
             {
                 Debug.LogError("<" + soleID + "> 当前场景的 curExp 还没有初始化！");
-                string curLevel;
-                if (DataManager.inst.GetData("ChapterCurLevel" + soleID, out curLevel))
+                string cacheLevel;
+                if (DataManager.inst.GetData("ChapterCurLevel" + soleID, out cacheLevel))
                 {
-                    if (int.TryParse(curLevel, out this.curLevel))
+                    if (int.TryParse(cacheLevel, out this.curLevel))
                     {
                         return this.curLevel;
                     }
@@ -480,19 +478,19 @@ public class ChapterControl : CommonObjectBase
     {
         get
         {
-            decimal value1;
-            if (!decimal.TryParse(GetExp, out value1))
+            decimal curExpValue;
+            if (!decimal.TryParse(GetExp, out curExpValue))
             {
                 Debug.LogError("转化失败！");
                 return false;
             }
-            decimal value2;
-            if (!decimal.TryParse(GetNextUpgradeNeedValue, out value2))
+            decimal needValue;
+            if (!decimal.TryParse(GetNextUpgradeNeedValue, out needValue))
             {
                 Debug.LogError("转化失败！");
                 return false;
             }
-            return value1 >= value2;
+            return curExpValue >= needValue;
         }
     }
 
@@ -591,8 +589,8 @@ public class ChapterControl : CommonObjectBase
 
     bool UpgradeThat(bool isAds)
     {
-        decimal value1;
-        if (!decimal.TryParse(curExp, out value1))
+        decimal curExpValue;
+        if (!decimal.TryParse(curExp, out curExpValue))
         {
             Debug.LogError("转化失败 ！！！ -->> " + curExp);
             return false;
@@ -627,21 +625,21 @@ public class ChapterControl : CommonObjectBase
             Debug.LogError("没有找到id为：" + soleID + " 章节的消耗！ ");
             return false;
         }
-        decimal value1;
-        if (!decimal.TryParse(GetNextUpgradeNeedValue, out value1))
+        decimal nextNeedValue;
+        if (!decimal.TryParse(GetNextUpgradeNeedValue, out nextNeedValue))
         {
             Debug.Log("转化失败 ！ -- >>>" + GetNextUpgradeNeedValue);
             return false;
         }
-        decimal value2;
-        if (!decimal.TryParse(curExp, out value2))
+        decimal curExpValue;
+        if (!decimal.TryParse(curExp, out curExpValue))
         {
             Debug.LogError("转化失败 ！！！ -->> " + curExp);
             return false;
         }
-        if (value2 < value1)
+        if (curExpValue < nextNeedValue)
         {
-            Debug.Log(string.Format(" {0} < {1}  -->> 经验不足！！！", value2, value1));
+            Debug.Log(string.Format(" {0} < {1}  -->> 经验不足！！！", curExpValue, nextNeedValue));
             return false;
         }
         needValue = GetNextUpgradeNeedValue;
@@ -651,9 +649,9 @@ public class ChapterControl : CommonObjectBase
     public void UpgradeChapterModel(Handler callBack)
     {
         var level = GetAttributeInfoDic["103"].GetLevel;
-        var self_CurChapterModelID = CurChapterModelID;
+        var lastChapterModelID = CurChapterModelID;
         CurChapterModelID = level.ToString();
-        if (self_CurChapterModelID != CurChapterModelID)
+        if (lastChapterModelID != CurChapterModelID)
         {
             ChapterManager.inst.RefreshObj(CurChapterModelID);
             ChargesManager.inst.RefreshDevicePosition(soleID, CurChapterModelID);
@@ -670,11 +668,11 @@ public class ChapterControl : CommonObjectBase
     public decimal GetCurExpandNeedValue
     {
         get {
-            var curCoinStr = GetAttributeInfoDic["103"].GetUpgradeNeed;
+            var upgradeNeedStr = GetAttributeInfoDic["103"].GetUpgradeNeed;
             decimal need = 0, offset = 13;
-            if (!decimal.TryParse(curCoinStr, out need))
+            if (!decimal.TryParse(upgradeNeedStr, out need))
             {
-                Debug.LogError("<" + curCoinStr + "> decimal.TryParse Error！");
+                Debug.LogError("<" + upgradeNeedStr + "> decimal.TryParse Error！");
             }
             need *= offset;
             return need;
@@ -753,25 +751,25 @@ public class ChapterControl : CommonObjectBase
         {
             value = GetAttributeInfoDic["2"].GetOtherValue_SolicitConsumer;
         }
-        var temp = 0f;
-        if (!float.TryParse(value, out temp))
+        var solicitRate = 0f;
+        if (!float.TryParse(value, out solicitRate))
         {
             Debug.LogError(" attribute 2  <" + value + ">");
         }
-        return 1 / temp;
+        return 1 / solicitRate;
     }
 
     void OnAttributeUpgrade(object uidAndOtherValue)
     {
-        string[] value = uidAndOtherValue.ToString().Split(',');
-        int uid = int.Parse(value[0]);
+        string[] values = uidAndOtherValue.ToString().Split(',');
+        int uid = int.Parse(values[0]);
         switch ((UIChapterSubControlManager.ItemKnobbleType)uid)
         {
             case UIChapterSubControlManager.ItemKnobbleType.提炼:
 
                 break;
             case UIChapterSubControlManager.ItemKnobbleType.新队员:
-                float time = GetCreateConsumerIntervalTime(value[1]);
+                float time = GetCreateConsumerIntervalTime(values[1]);
                 TimeHelper.inst.SetTime(playTimeKey, time);// 间隔时间
                 break;
             case UIChapterSubControlManager.ItemKnobbleType.解锁设备:
@@ -807,10 +805,10 @@ public class ChapterControl : CommonObjectBase
                 Debug.LogError("获取场景配置表失败！");
                 return new Vector3();
             }
-            ChapterDate.PointData pointDatas;
-            if (chapterInfo.TryPointData(ChapterDate.PointType.StartPosition, out pointDatas))
+            ChapterDate.PointData pointData;
+            if (chapterInfo.TryPointData(ChapterDate.PointType.StartPosition, out pointData))
             {
-                startPosition = pointDatas.GetPosition(0);
+                startPosition = pointData.GetPosition(0);
             }
             else
             {
@@ -831,10 +829,10 @@ public class ChapterControl : CommonObjectBase
                 Debug.LogError("获取场景配置表失败！");
                 return null;
             }
-            ChapterDate.PointData pointDatas;
-            if (chapterInfo.TryPointData(ChapterDate.PointType.EndPosition, out pointDatas))
+            ChapterDate.PointData pointData;
+            if (chapterInfo.TryPointData(ChapterDate.PointType.EndPosition, out pointData))
             {
-                endPositions = pointDatas.GetPositionList;
+                endPositions = pointData.GetPositionList;
             }
             return endPositions;
         }
@@ -861,15 +859,15 @@ public class ChapterControl : CommonObjectBase
                     return null;
                 }
 
-                ChapterDate.PointData pointDatas;
-                if (!chapterInfo.TryPointData(ChapterDate.PointType.QueuePosition, out pointDatas))
+                ChapterDate.PointData pointData;
+                if (!chapterInfo.TryPointData(ChapterDate.PointType.QueuePosition, out pointData))
                 {
                     Debug.LogError(" " + soleID + " -- >> not get end Position !!!");
                     return null;
                 }
 
                 queuePositions.Clear();
-                var listEnumerator = pointDatas.GetPositionList.GetEnumerator();
+                var listEnumerator = pointData.GetPositionList.GetEnumerator();
                 while (listEnumerator.MoveNext())
                 {
                     queuePositions.Add(new Vector3(listEnumerator.Current.x, listEnumerator.Current.y, listEnumerator.Current.z));
@@ -897,15 +895,15 @@ public class ChapterControl : CommonObjectBase
                     return null;
                 }
 
-                ChapterDate.PointData pointDatas;
-                if (!chapterInfo.TryPointData(ChapterDate.PointType.QueuePosition, out pointDatas))
+                ChapterDate.PointData pointData;
+                if (!chapterInfo.TryPointData(ChapterDate.PointType.QueuePosition, out pointData))
                 {
                     Debug.LogError(" " + soleID + " -- >> not get queue Rotations !!!");
                     return null;
                 }
 
                 queueRotations.Clear();
-                var listEnumerator = pointDatas.GetRotationList.GetEnumerator();
+                var listEnumerator = pointData.GetRotationList.GetEnumerator();
                 while (listEnumerator.MoveNext())
                 {
                     queueRotations.Add(new Quaternion(listEnumerator.Current.x, listEnumerator.Current.y, listEnumerator.Current.z, listEnumerator.Current.w));
@@ -968,13 +966,13 @@ public class ChapterControl : CommonObjectBase
                 return false;
             }
             var otherValue = GetAttributeInfoDic["1"].otherValue;
-            var maxOtherValue = 0;
-            if (!int.TryParse(otherValue, out maxOtherValue))
+            var maxQueueCount = 0;
+            if (!int.TryParse(otherValue, out maxQueueCount))
             {
                 Debug.LogError(otherValue + " 转化数值不成功！");
                 return false;
             }
-            if (curQueueCount >= maxOtherValue)
+            if (curQueueCount >= maxQueueCount)
             {
                 return false;
             }
@@ -984,13 +982,13 @@ public class ChapterControl : CommonObjectBase
 
     Queue<QueueState> queueActor;
     int curQueueCount;
-    public Vector3 Enqueue(QueueState date)
+    public Vector3 Enqueue(QueueState queueState)
     {
         if (queueActor == null)
         {
             queueActor = new Queue<QueueState>();
         }
-        queueActor.Enqueue(date);
+        queueActor.Enqueue(queueState);
         curQueueCount = queueActor.Count;
 
         Vector3 position;
@@ -1096,8 +1094,7 @@ public class ChapterControl : CommonObjectBase
             decimal offsetValue = TutorManager.inst.GetValueExtra(TutorManager.ExtraValueType.UseDeviceTime);
             offsetValue = 1 - offsetValue / 100;
             
-            float result = otherValue_consumers * (float)offsetValue * otherValue_chapterSpeedUp;
-            return result;
+            return otherValue_consumers * (float)offsetValue * otherValue_chapterSpeedUp;
         }
 
     }
@@ -1223,19 +1220,19 @@ public class ChapterControl : CommonObjectBase
             return false;
         }
         output = attribute.otherValue;
-        decimal value1;
-        if (!decimal.TryParse(output, out value1))
+        decimal baseValue;
+        if (!decimal.TryParse(output, out baseValue))
         {
             Debug.LogError("转化失败 <" + output + ">");
             return false;
         }
-        decimal value2;
-        if (!decimal.TryParse(consumerMultiplying, out value2))
+        decimal multiplyingValue;
+        if (!decimal.TryParse(consumerMultiplying, out multiplyingValue))
         {
             Debug.LogError("转化失败 <" + consumerMultiplying + ">");
             return false;
         }
-        output = (value1 * (1 + value2 / 100)).ToString();
+        output = (baseValue * (1 + multiplyingValue / 100)).ToString();
 
         return true;
     }
@@ -1250,19 +1247,19 @@ public class ChapterControl : CommonObjectBase
             return false;
         }
         output = attribute.GetOtherValue;
-        decimal value1;
-        if (!decimal.TryParse(output, out value1))
+        decimal baseValue;
+        if (!decimal.TryParse(output, out baseValue))
         {
             Debug.LogError("转化失败 <" + output + ">");
             return false;
         }
-        decimal value2;
-        if (!decimal.TryParse(consumerMultiplying, out value2))
+        decimal multiplyingValue;
+        if (!decimal.TryParse(consumerMultiplying, out multiplyingValue))
         {
             Debug.LogError("转化失败 <" + consumerMultiplying + ">");
             return false;
         }
-        output = (value1 * value2).ToString();
+        output = (baseValue * multiplyingValue).ToString();
 
         return true;
     }
@@ -1270,10 +1267,10 @@ public class ChapterControl : CommonObjectBase
     public bool UnlockDevice(int level)
     {
         var segment = GetAttributeInfoDic["103"].otherValue;
-        int devicceLevel;
-        if (int.TryParse(segment, out devicceLevel))
+        int deviceCount;
+        if (int.TryParse(segment, out deviceCount))
         {
-            curDeviceCount = devicceLevel;
+            curDeviceCount = deviceCount;
             ChargesManager.inst.OnUnlockDevice(soleID, GetCurDeviceCount);
             Dequeue();
             return true;
@@ -1316,7 +1313,7 @@ public class ChapterControl : CommonObjectBase
         {
             Debug.Log("场景数据转换失败！！cacheLevel：" + cacheLevel + " -->> curLevel");
         }
-        var nextUpgradNeeExp = GetNextUpgradeNeedValue;
+        _ = GetNextUpgradeNeedValue;
     }
 
     public string GetVendingOtherValue
@@ -1330,9 +1327,9 @@ public class ChapterControl : CommonObjectBase
                 Debug.LogError(" otherValue <" + basePrice + "> 0.0 为什么转化失败了！？");
                 return null;
             }
-            decimal playerAttack;
+            decimal autoRefineValue;
             string attribute5_otherValue = GetAttributeInfoDic["5"].GetOtherValue;
-            if (!decimal.TryParse(attribute5_otherValue, out playerAttack))
+            if (!decimal.TryParse(attribute5_otherValue, out autoRefineValue))
             {
                 Debug.LogError(" otherValue <" + attribute5_otherValue + "> 0.0 为什么转化失败了！？");
                 return null;
@@ -1340,7 +1337,7 @@ public class ChapterControl : CommonObjectBase
             // 自动提炼加速
             var offsetValue = TutorManager.inst.GetValueExtra(TutorManager.ExtraValueType.VendingOutput);
             decimal result = 0;
-            result = 50 + basePriceValue * (playerAttack + offsetValue);
+            result = 50 + basePriceValue * (autoRefineValue + offsetValue);
             return result.ToString();
         }
     }
@@ -1394,7 +1391,7 @@ public class ChapterControl : CommonObjectBase
         }
         DataManager.inst.SaveData(GetDataKey_OfflineEarnings, curDateTime.ToString());
     }
-    public void EndOfflineEarnings(DateTime Now)
+    public void EndOfflineEarnings(DateTime now)
     {
         string strCacheDateTime;
         if (!DataManager.inst.GetData(GetDataKey_OfflineEarnings, out strCacheDateTime))
@@ -1409,7 +1406,7 @@ public class ChapterControl : CommonObjectBase
             return;
         }
         PlayerPrefs.DeleteKey(GetDataKey_OfflineEarnings);
-        var timeValue = Now - lastSeeDateTime;
+        var timeValue = now - lastSeeDateTime;
         var offlineEarningsSeconds = timeValue.TotalSeconds;
         if (offlineEarningsSeconds < defaultOfflineEarningStartTime)
         {
@@ -1423,15 +1420,15 @@ public class ChapterControl : CommonObjectBase
             Debug.LogError("没有找到<" + soleID + ">配置表");
             return;
         }
-        var performTime = chapterCfg.offlineEarningsTime;
+        var maxOfflineSeconds = chapterCfg.offlineEarningsTime;
 
         // 离线收益时长
         var offsetValue = TutorManager.inst.GetValueExtra(TutorManager.ExtraValueType.OffLineOutput);
-        performTime += (float)offsetValue * 60;
+        maxOfflineSeconds += (float)offsetValue * 60;
 
-        if (offlineEarningsSeconds > performTime)
+        if (offlineEarningsSeconds > maxOfflineSeconds)
         {
-            offlineEarningsSeconds = performTime;
+            offlineEarningsSeconds = maxOfflineSeconds;
         }
         decimal outputValue;
         if (!decimal.TryParse(GetOutput, out outputValue))

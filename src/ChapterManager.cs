@@ -140,19 +140,19 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
         string chapterID = chapterControl.soleID;
         string chapterModelID = chapterControl.CurChapterModelID;
 
-        if (!SetCacheObjDic.ContainsKey(chapterID))
+        if (!CacheObjDic.ContainsKey(chapterID))
         {
             Debug.LogError("没有获取到缓存的场景组件！");
             return false;
         }
 
-        if (!SetCacheObjDic[chapterID].ContainsKey(chapterModelID))
+        if (!CacheObjDic[chapterID].ContainsKey(chapterModelID))
         {
             Debug.LogError("没有获取到缓存的场景组件！");
             return false;
         }
 
-        Transform target = SetCacheObjDic[chapterID][chapterModelID].transform.Find(positionPath);
+        Transform target = CacheObjDic[chapterID][chapterModelID].transform.Find(positionPath);
 
         if (!target)
         {
@@ -166,7 +166,7 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
     }
 
     //用于暂存当前已生成物体
-    public Dictionary<string, Dictionary<string, GameObject>> SetCacheObjDic
+    public Dictionary<string, Dictionary<string, GameObject>> CacheObjDic
     {
         get
         {
@@ -238,9 +238,9 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
 
         string tips = SingletonTemplate<ConfigManager>.inst.GetLanguage("42");
 
-        string s = string.Format(tips, value);
+        string tipText = string.Format(tips, value);
 
-        SingletonBehaviour<UIManager>.inst.OnOpen(UIType.UITip, UILayer.Top, s);
+        SingletonBehaviour<UIManager>.inst.OnOpen(UIType.UITip, UILayer.Top, tipText);
 
         if (!decimal.TryParse(value, out decimal changeValue))
         {
@@ -518,15 +518,15 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
         }
 
         //进入新场景后 存储数组还没有建立 先手动创建
-        if (!SetCacheObjDic.ContainsKey(GetCurChapterID))
+        if (!CacheObjDic.ContainsKey(GetCurChapterID))
         {
-            SetCacheObjDic.Add(GetCurChapterID, new Dictionary<string, GameObject>());
+            CacheObjDic.Add(GetCurChapterID, new Dictionary<string, GameObject>());
         }
         
         //创建预制体挂载  记录
         foreach (ChapterDate.ObjectData itemDate in chapterDate.assetDates)
         {
-            if (!SetCacheObjDic[GetCurChapterID].ContainsKey(modelID))
+            if (!CacheObjDic[GetCurChapterID].ContainsKey(modelID))
             {
                 foreach (ChapterDate.Object objectData in itemDate.assetDates)
                 {
@@ -537,18 +537,18 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
                         continue;
                     }
                     
-                    GameObject instantiateC = GameObject.Instantiate(objectData.rootObj, GetParentTransformItem(GetCurChapterID));
-                    instantiateC.name = modelID;
-                    instantiateC.transform.position =
+                    GameObject modelObj = GameObject.Instantiate(objectData.rootObj, GetParentTransformItem(GetCurChapterID));
+                    modelObj.name = modelID;
+                    modelObj.transform.position =
                         new Vector3(objectData.position.x, 0, objectData.position.z);
-                    instantiateC.transform.rotation =
+                    modelObj.transform.rotation =
                         new Quaternion(objectData.rotation.x, objectData.rotation.y, objectData.rotation.z,
                             objectData.rotation.w);
 
-                    instantiateC.transform.localScale = new Vector3(objectData.localScale.x, objectData.localScale.y,
+                    modelObj.transform.localScale = new Vector3(objectData.localScale.x, objectData.localScale.y,
                         objectData.localScale.z);
 
-                    Transform touchTransform = instantiateC.transform.Find(touchSpeedUp_ModelPath);
+                    Transform touchTransform = modelObj.transform.Find(touchSpeedUp_ModelPath);
                     GameObject touchObj = touchTransform ? touchTransform.gameObject : null;
 
                     if (touchObj)
@@ -568,7 +568,7 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
                         Debug.LogError("touchObj is null !");
                     }
 
-                    SetCacheObjDic[GetCurChapterID].TryAdd(modelID, instantiateC);
+                    CacheObjDic[GetCurChapterID].TryAdd(modelID, modelObj);
                 }
             }
         }
@@ -580,15 +580,15 @@ public class ChapterManager : SingletonBehaviour<ChapterManager>
 
             if (item.Key == GetCurChapterID)
             {
-                foreach (KeyValuePair<string, GameObject> key in SetCacheObjDic[GetCurChapterID])
+                foreach (KeyValuePair<string, GameObject> cacheItem in CacheObjDic[GetCurChapterID])
                 {
-                    bool boolean = key.Key == modelID;
+                    bool isCurModel = cacheItem.Key == modelID;
 
-                    key.Value.SetActive(boolean);
+                    cacheItem.Value.SetActive(isCurModel);
 
-                    if (boolean)
+                    if (isCurModel)
                     {
-                        NavMeshSurface navMeshSurface = key.Value.gameObject.GetComponentInChildren<NavMeshSurface>();
+                        NavMeshSurface navMeshSurface = cacheItem.Value.gameObject.GetComponentInChildren<NavMeshSurface>();
                         CurAgentTypeID = navMeshSurface.agentTypeID;
                         SingletonBehaviour<Consumer.ActorManager>.inst.SetAgentType(CurAgentTypeID);
                     }

@@ -11,7 +11,7 @@ public class CommonControlBase : CommonObjectBase
 
     private CommonType curCommonType;
 
-    private Transform transform;   //某个物体的Transform
+    private Transform modelTransform;   //某个物体的Transform
     private string cacheName;
 
     private string description;
@@ -53,12 +53,12 @@ public class CommonControlBase : CommonObjectBase
                 UnityEngine.Debug.LogError(string.Format("数值转化失败 <{0}>", this.upgradeNeed));
                 return false;
             }
-            if (!decimal.TryParse(SingletonBehaviour<ChapterManager>.inst.GetToken, out decimal bytes))
+            if (!decimal.TryParse(SingletonBehaviour<ChapterManager>.inst.GetToken, out decimal curToken))
             {
                 UnityEngine.Debug.LogError("数值转化失败 <" + SingletonBehaviour<ChapterManager>.inst.GetToken + ">");
                 return false;
             }
-            return needCoin <= bytes;
+            return needCoin <= curToken;
         }
     }
 
@@ -71,12 +71,12 @@ public class CommonControlBase : CommonObjectBase
                 UnityEngine.Debug.LogError(string.Format("数值转化失败 <{0}>", this.unlockNeed));
                 return false;
             }
-            if (!decimal.TryParse(SingletonBehaviour<ChapterManager>.inst.GetToken, out decimal bytes))
+            if (!decimal.TryParse(SingletonBehaviour<ChapterManager>.inst.GetToken, out decimal curToken))
             {
                 UnityEngine.Debug.LogError("数值转化失败 <" + SingletonBehaviour<ChapterManager>.inst.GetToken + ">");
                 return false;
             }
-            return needCoin <= bytes;
+            return needCoin <= curToken;
         }
     }
 
@@ -303,14 +303,14 @@ public class CommonControlBase : CommonObjectBase
                 configObject = this.configConsumer;
                 break;
         }
-        if (!AuHelper.TryVariableValue<object>(configObject, variableName, out object o))
+        if (!AuHelper.TryVariableValue<object>(configObject, variableName, out object variableValue))
         {
             Debug.LogError("<" + variableName + ">ConfigTutor  is not get  !");
             return false;
         }
-        if (!SingletonTemplate<ConfigManager>.inst.GetLevelConfigValue(level, o.ToString(), out targetValue))
+        if (!SingletonTemplate<ConfigManager>.inst.GetLevelConfigValue(level, variableValue.ToString(), out targetValue))
         {
-            Debug.LogError(string.Format("< {0}- {1} - {2} - {3}> config level not get !", this.soleID, variableName, level, o.ToString()));
+            Debug.LogError(string.Format("< {0}- {1} - {2} - {3}> config level not get !", this.soleID, variableName, level, variableValue.ToString()));
             return false;
         }
 
@@ -320,7 +320,7 @@ public class CommonControlBase : CommonObjectBase
     private bool RefreshOtherItemValue(string variableName, int level, out string targetValue)
     {
         targetValue = null;
-        int _level = Mathf.Min(this.maxLevel, level);
+        int clampedLevel = Mathf.Min(this.maxLevel, level);
         object configObject = null;
         switch (this.curCommonType)
         {
@@ -341,14 +341,14 @@ public class CommonControlBase : CommonObjectBase
                 configObject = this.configConsumer;
                 break;
         }
-        if (!AuHelper.TryVariableValue<object>(configObject, variableName, out object o))
+        if (!AuHelper.TryVariableValue<object>(configObject, variableName, out object variableValue))
         {
             Debug.LogError("<" + variableName + ">ConfigTutor  is not get  !");
             return false;
         }
-        if (!SingletonTemplate<ConfigManager>.inst.GetLevelConfigValue(_level, o.ToString(), out targetValue))
+        if (!SingletonTemplate<ConfigManager>.inst.GetLevelConfigValue(clampedLevel, variableValue.ToString(), out targetValue))
         {
-            Debug.LogError(string.Format("< {0}- {1} - {2} - {3}> config level not get !", this.soleID, variableName, _level, o.ToString()));
+            Debug.LogError(string.Format("< {0}- {1} - {2} - {3}> config level not get !", this.soleID, variableName, clampedLevel, variableValue.ToString()));
             return false;
         }
         return true;
@@ -356,14 +356,14 @@ public class CommonControlBase : CommonObjectBase
 
     public void ShowModel()
     {
-        if (!this.transform)
+        if (!this.modelTransform)
         {
             var prefab = SingletonTemplate<LoadAssetManager>.inst.LoadPrefab(this.modelName, LoadAssetManager.PrefabConfigDataType.Game);
             if (prefab)
             {
-                this.transform = GameObject.Instantiate(prefab).transform;
-                this.transform.localRotation = default(Quaternion);
-                this.transform.localScale = Vector3.one;
+                this.modelTransform = GameObject.Instantiate(prefab).transform;
+                this.modelTransform.localRotation = default(Quaternion);
+                this.modelTransform.localScale = Vector3.one;
             }
         }
 
@@ -372,11 +372,11 @@ public class CommonControlBase : CommonObjectBase
             Debug.LogError("没能成功显示导师模型！");
             return;
         }
-        this.transform.position = targetTrans.position;
-        this.transform.rotation = targetTrans.rotation;
-        if (!this.transform.gameObject.activeSelf)
+        this.modelTransform.position = targetTrans.position;
+        this.modelTransform.rotation = targetTrans.rotation;
+        if (!this.modelTransform.gameObject.activeSelf)
         {
-            this.transform.gameObject.SetActive(true);
+            this.modelTransform.gameObject.SetActive(true);
         }
     }
 

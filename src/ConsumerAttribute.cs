@@ -96,27 +96,27 @@ public class ConsumerAttribute : CommonControlBase
 
     public override bool Upgrade()
     {
-        var isU = base.Upgrade();
+        var isUpgraded = base.Upgrade();
 
-        if (isU)
+        if (isUpgraded)
         {
             SingletonTemplate<EventManager>.inst.Dispatch("Flush_Red_Dot_UI", CommonEnum.RedDotSystemType.Achievement);
 
             SingletonTemplate<EventManager>.inst.Dispatch("FLUSH_CHAPTER_MANAGER_UI");
         }
 
-        return isU;
+        return isUpgraded;
     }
 
     public override bool Unlock()
     {
-        var isU = base.Unlock();
+        var isUnlocked = base.Unlock();
 
-        if (isU)
+        if (isUnlocked)
         {
             AddUnlockConsumer();
         }
 
-        return isU;
+        return isUnlocked;
     }
 }

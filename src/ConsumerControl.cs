@@ -91,8 +91,8 @@ public class ConsumerControl :ConsumerBase
                 return 0;
             }
 
-            decimal dValue;
-            if(!decimal.TryParse(value,out  dValue))
+            decimal outputValue;
+            if(!decimal.TryParse(value,out  outputValue))
             {
                 Debug.LogError("<" + value + "> 这个值转化失败！");
                 return 0;
@@ -103,9 +103,9 @@ public class ConsumerControl :ConsumerBase
             
 
 
-            dValue = dValue * extraValue * Ads2Multiplying;
+            outputValue = outputValue * extraValue * Ads2Multiplying;
 
-            return dValue;
+            return outputValue;
         }
     }
 
@@ -165,7 +165,7 @@ public class ConsumerControl :ConsumerBase
 
         ChapterManager.inst.GetCurChapterControl.AddCoin = output.ToString();
 
-        ChapterManager.inst.GetCurChapterControl.AddExp = (10.0f * consumerAttribute.GetExpValueUp).ToString();
+        ChapterManager.inst.GetCurChapterControl.AddExp = (expValueBase * consumerAttribute.GetExpValueUp).ToString();
 
 
         return true;

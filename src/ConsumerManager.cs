@@ -164,8 +164,8 @@ public class ConsumerManager : SingletonTemplate<ConsumerManager>
         ConsumerControl control = CreateControl;
 
 
-        GameObject currentChapterObj = control.transform.gameObject;
-        actor = new Consumer.PlayerActor(currentChapterObj.transform);
+        GameObject consumerObj = control.transform.gameObject;
+        actor = new Consumer.PlayerActor(consumerObj.transform);
         actor.SetConsumerControl(control);
         control.actor = actor;
         return true;
@@ -259,7 +259,7 @@ public class ConsumerManager : SingletonTemplate<ConsumerManager>
     {
         get
         {
-            List<ConsumerAttribute> unlkList = this.GetControlAttributes;
+            List<ConsumerAttribute> allAttributes = this.GetControlAttributes;
 
 
             int curUnlockCount = this.UnlockConsumer.Count;
@@ -297,15 +297,15 @@ public class ConsumerManager : SingletonTemplate<ConsumerManager>
     /// <summary>
     /// 通过id查找消费想数据模型！
     /// </summary>
-    public bool GetControlAttributeItem(string soleID, out ConsumerAttribute control)
+    public bool GetControlAttributeItem(string soleID, out ConsumerAttribute attribute)
     {
-        control = null;
+        attribute = null;
 
         foreach (var item in GetControlAttributes)
         {
             if(item.soleID == soleID)
             {
-                control = item;
+                attribute = item;
                 return true;
             }
         }
@@ -318,11 +318,11 @@ public class ConsumerManager : SingletonTemplate<ConsumerManager>
 
 
 
-    public bool IsCanUnlock(int curIndex, out string[] unlockNeedValue,out bool isCanUnlockCondition)
+    public bool IsCanUnlock(int attributeIndex, out string[] unlockNeedValue,out bool isCanUnlockCondition)
     {
         unlockNeedValue = new string[2];
 
-        ConsumerAttribute nodeAttribute = GetControlAttributes[curIndex -1];
+        ConsumerAttribute nodeAttribute = GetControlAttributes[attributeIndex -1];
 
         unlockNeedValue[0] = nodeAttribute.unlockNeed;
         string content = ConfigManager.inst.GetLanguage("40");

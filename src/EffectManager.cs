@@ -182,8 +182,7 @@ public class EffectManager : SingletonTemplate<EffectManager>
     /// </summary>
     void Recycle_Device(object effectControl)
     {
-        var tempEffectControl = effectControl as EffectControlBase;
-        deviceUnlockEffects.Add(tempEffectControl);
+        deviceUnlockEffects.Add(effectControl as EffectControlBase);
     }
 
     /// <summary>
@@ -191,7 +190,6 @@ public class EffectManager : SingletonTemplate<EffectManager>
     /// </summary>
     void Recycle_Consumer(object consumerEffectControl)
     {
-        var tempConsumerEffectControl = consumerEffectControl as EffectControlBase;
-        consumerEffects.Add(tempConsumerEffectControl);
+        consumerEffects.Add(consumerEffectControl as EffectControlBase);
     }
 }

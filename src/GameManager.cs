@@ -151,12 +151,12 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Meant for the active-scene-changed event, where arg1 is the newly active scene. Only the
+    /// Meant for the active-scene-changed event, where newScene is the newly active scene. Only the
     /// scene named GameScene opens the loading UI and calls GamePlay, which closes that UI again.
     /// </summary>
-    public void ActiveSceneChanged(Scene arg0, Scene arg1)
+    public void ActiveSceneChanged(Scene previousScene, Scene newScene)
     {
-        if (arg1.name == gameSceneName)
+        if (newScene.name == gameSceneName)
         {
             Debug.LogError(" -- >> Au SuperOnAwakeGameScene");
             SingletonBehaviour<UIManager>.inst.OnOpen(UIType.UILoding, UILayer.Loding, null);
@@ -238,10 +238,10 @@ public class GameManager : MonoBehaviour
                 // milliseconds. These are added to the 1970 epoch converted to local time, so a
                 // remainder of 1000 lands one second after it. On error the coroutine logs and
                 // never calls back.
-                var date = getTime.text.Substring(2);
+                var milliseconds = getTime.text.Substring(2);
 
                 DateTime dt = System.DateTime.MinValue;
-                dt = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(date));
+                dt = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(milliseconds));
 
                 CallBack_GetDateTime?.Invoke(dt);
             }
@@ -536,8 +536,7 @@ public class GameManager : MonoBehaviour
 
         // The camera prefab from LoadAssetManager is cloned at the origin with unit scale;
         // GetCamera returns this clone.
-        var tempCameraObj = LoadAssetManager.inst.GetGameCamera;
-        gameCamera = Instantiate(tempCameraObj);
+        gameCamera = Instantiate(LoadAssetManager.inst.GetGameCamera);
         gameCamera.transform.position = default;
         gameCamera.transform.rotation = Quaternion.identity;
         gameCamera.transform.localScale = Vector3.one;
@@ -610,15 +609,15 @@ public class GameManager : MonoBehaviour
     }
     GameObject managerObj;
 
-    public string GetLevelJison
+    public string GetChapterIndexAndLevel
     {
         get
         {
-            ChapterControl tempChapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
+            ChapterControl curChapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
 
             // Joins the current chapter's index and level with no separator, so chapter 2 at level
             // 15 gives "215".
-            return string.Format("{0}{1}", tempChapterControl.chapterIndex, tempChapterControl.GetLevel);
+            return string.Format("{0}{1}", curChapterControl.chapterIndex, curChapterControl.GetLevel);
         }
     }
 }

@@ -64,7 +64,7 @@ public class GuideComponent : MonoBehaviour
 
     private void Start()
     {
-        bool isActive = SingletonBehaviour<GuideManager>.inst.GetCurIsTrigget;
+        bool isActive = SingletonBehaviour<GuideManager>.inst.GetCurIsTrigger;
 
         if (isActive)
         {

@@ -129,9 +129,9 @@ public class GuideManager : SingletonBehaviour<GuideManager>
                 foreach (var config in GetConfigs)
                 {
                     // A key such as "Guide:3" becomes 3; a repeated number makes Add throw.
-                    if (int.TryParse(config.key.Replace("Guide:", null), out int tempIndex))
+                    if (int.TryParse(config.key.Replace("Guide:", null), out int guideIndex))
                     {
-                        guideBaseDic.Add(tempIndex, new GuideControl.GuideBase(config));
+                        guideBaseDic.Add(guideIndex, new GuideControl.GuideBase(config));
                     }
 
                     guideBasesCache.Add(new GuideControl.GuideBase(config));
@@ -296,12 +296,12 @@ public class GuideManager : SingletonBehaviour<GuideManager>
 
     #endregion 引导函数调用
 
-    public bool GetIsTrigget(int index)
+    public bool GetIsTrigger(int index)
     {
         return GetGuideBaseDic[index].IsTrigger;
     }
 
-    public bool GetCurIsTrigget
+    public bool GetCurIsTrigger
     {
         get
         {

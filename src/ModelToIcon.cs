@@ -46,25 +46,25 @@ public class ModelToIcon
 	}
 
 	private Camera camera;
-	private const int iconWhite = 256;
-	private const int iconHight = 256;
+	private const int iconWidth = 256;
+	private const int iconHeight = 256;
 	private Camera GetCamera
 	{
 		get
 		{
 			if (!camera && GetCameraObj)
 			{
-				Transform cache = GetCameraObj.transform.Find("Camera");
+				Transform cameraTransform = GetCameraObj.transform.Find("Camera");
 
-				if (!cache)
+				if (!cameraTransform)
 				{
 					Debug.LogError("<camera> 没有找到此物体！");
 					return null;
 				}
 
-				camera = cache.GetComponent<Camera>();
+				camera = cameraTransform.GetComponent<Camera>();
 
-				camera.targetTexture = new RenderTexture(iconWhite, iconHight, 16);
+				camera.targetTexture = new RenderTexture(iconWidth, iconHeight, 16);
 
 			}
 

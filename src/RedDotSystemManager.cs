@@ -27,11 +27,11 @@ public class RedDotSystemManager : SingletonBehaviour<RedDotSystemManager>
                 for (int i = 0; i < GetConfigs.Count; i++)
                 {
                     var config = GetConfigs[i];
-                    var control = SingletonBehaviour<UIManager>.inst.transform.Find(config?.targetValue)
+                    var component = SingletonBehaviour<UIManager>.inst.transform.Find(config?.targetValue)
                         ?.gameObject.AddComponent<RedDotSystemComponent>();
-                    if (control)
+                    if (component)
                     {
-                        redDotSystemComponents.Add(control.Init(config));
+                        redDotSystemComponents.Add(component.Init(config));
                     }
                 }
             }
@@ -65,8 +65,8 @@ public class RedDotSystemManager : SingletonBehaviour<RedDotSystemManager>
     {
         // Walks every name in RedDotSystemType so each marker has the right visibility before any
         // event arrives.
-        var lis = typeof(CommonEnum.RedDotSystemType).GetEnumNames();
-        foreach (string type in lis)
+        var typeNames = typeof(CommonEnum.RedDotSystemType).GetEnumNames();
+        foreach (string type in typeNames)
         {
             Enum.TryParse(type, out CommonEnum.RedDotSystemType redDotSystemType);
             FlushRedDotUI(redDotSystemType);

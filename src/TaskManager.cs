@@ -113,8 +113,8 @@ public class TaskManager : SingletonBehaviour<TaskManager>
             if (taskControlDic == null)
             {
                 taskControlDic = new Dictionary<TaskType, TaskBase>();
-                var tasls = typeof(TaskType).GetEnumValues();
-                foreach (TaskType key in tasls)
+                var taskTypes = typeof(TaskType).GetEnumValues();
+                foreach (TaskType key in taskTypes)
                 {
                     // if is defaule
                     if (key == TaskType.Default)

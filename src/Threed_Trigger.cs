@@ -126,25 +126,25 @@ public class Threed_Trigger : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
         // For example, "120" sets the text, shows the effect, starts the animator and allows
         // clicks. Null or "" hides the effect, stops the animator and blocks clicks, and leaves
         // the old text in place.
-        bool _value = !string.IsNullOrEmpty(coinValue);
+        bool hasCoinValue = !string.IsNullOrEmpty(coinValue);
 
-        if (_value)
+        if (hasCoinValue)
         {
             textMeshPro.text = AuHelper.TryStringToString(coinValue);
         }
 
-        canOnClick = _value;
+        canOnClick = hasCoinValue;
 
         // The current state is compared first, so SetActive and the animator switch run only when
         // something changes.
-        if (GetEffectObj.gameObject.activeSelf != _value)
+        if (GetEffectObj.gameObject.activeSelf != hasCoinValue)
         {
-            GetEffectObj.gameObject.SetActive(_value);
+            GetEffectObj.gameObject.SetActive(hasCoinValue);
         }
 
-        if (GetVendingAnimator.enabled != _value)
+        if (GetVendingAnimator.enabled != hasCoinValue)
         {
-            GetVendingAnimator.enabled = _value;
+            GetVendingAnimator.enabled = hasCoinValue;
         }
     }
 

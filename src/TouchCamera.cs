@@ -93,12 +93,12 @@ public class TouchCamera : MonoBehaviour
             // moving.
             if (oldTouchPositions[0] == null || oldTouchPositions[1] != null)
             {
-                oldTouchPositions[0] = (Vector2)curTouchPosition;
+                oldTouchPositions[0] = curTouchPosition;
                 oldTouchPositions[1] = null;
             }
             else
             {
-                Vector2 newTouchPosition = (Vector2)curTouchPosition;
+                Vector2 newTouchPosition = curTouchPosition;
 
                 // orthographicSize is half the view height, so 2 * size / pixelHeight gives world
                 // units per pixel. For example, size 7 and a height of 1400 give 0.01, so a
@@ -115,10 +115,10 @@ public class TouchCamera : MonoBehaviour
     void ScaleCamera()
     {
         // 存储第1,2个触摸点的位置
-        Vector2 tempPos1 = Input.GetTouch(0).position;
-        Vector2 tempPos2 = Input.GetTouch(1).position;
+        Vector2 touchPosition1 = Input.GetTouch(0).position;
+        Vector2 touchPosition2 = Input.GetTouch(1).position;
         // 计算2个触摸点之间的距离(也是派大星与海绵宝宝之间的绳子长度)
-        float distance = Vector3.Distance(tempPos1, tempPos2);//设置为瞬时拉动长度 
+        float distance = Vector3.Distance(touchPosition1, touchPosition2);//设置为瞬时拉动长度 
 
         // This is the pinch distance from the positions that the previous call, or the pinch's
         // first frame, stored.
@@ -132,7 +132,7 @@ public class TouchCamera : MonoBehaviour
         camera.orthographicSize = Mathf.Clamp(curSize, sizeMin, sizeMax);
 
         // These positions are saved as the baseline for the next frame's distance.
-        curTouchPosition = tempPos1;
-        curTouchPosition2 = tempPos2;
+        curTouchPosition = touchPosition1;
+        curTouchPosition2 = touchPosition2;
     }
 }

@@ -11,11 +11,11 @@ public class TutorControl : CommonControlBase
 
     public TutorControl(object config, CommonType type = CommonType.Tutor) : base(config, type)
     {
-        var specConfig = config as ConfigTutor;
+        var tutorConfig = config as ConfigTutor;
 
-        if (!System.Enum.TryParse(specConfig.extraValueType, out extraValueType))
+        if (!System.Enum.TryParse(tutorConfig.extraValueType, out extraValueType))
         {
-            UnityEngine.Debug.LogError($"<{specConfig.extraValueType}> 转化 Enum 失败！");
+            UnityEngine.Debug.LogError($"<{tutorConfig.extraValueType}> 转化 Enum 失败！");
         }
     }
 
@@ -48,15 +48,15 @@ public class TutorControl : CommonControlBase
 
     public override bool Upgrade()
     {
-        var isU = base.Upgrade();
+        var isUpgraded = base.Upgrade();
 
-        if (isU)
+        if (isUpgraded)
         {
             SingletonTemplate<EventManager>.inst.Dispatch("Flush_Red_Dot_UI", CommonEnum.RedDotSystemType.Achievement);
 
             SingletonTemplate<EventManager>.inst.Dispatch("FLUSH_CHAPTER_MANAGER_UI");
         }
 
-        return isU;
+        return isUpgraded;
     }
 }

@@ -46,11 +46,11 @@ public class TutorManager : SingletonTemplate<TutorManager>
     public bool GetControlItem(string soleID, out TutorControl control)
     {
         control = null;
-        foreach (TutorControl _control in GetControls)
+        foreach (TutorControl candidate in GetControls)
         {
-            if (_control.soleID == soleID)
+            if (candidate.soleID == soleID)
             {
-                control = _control;
+                control = candidate;
                 return true;
             }
         }
@@ -82,11 +82,11 @@ public class TutorManager : SingletonTemplate<TutorManager>
     public decimal GetValueExtra(ExtraValueType type)
     {
         TutorControl control = null;
-        foreach (TutorControl _control in GetControls)
+        foreach (TutorControl candidate in GetControls)
         {
-            if (_control.extraValueType == type)
+            if (candidate.extraValueType == type)
             {
-                control = _control;
+                control = candidate;
             }
         }
         if (control == null)
@@ -131,13 +131,13 @@ public class TutorManager : SingletonTemplate<TutorManager>
         unlockNeedValue[0] = control.unlockNeed;        // 解锁需求值
         if (curIndex >= 2)
         {
-            TutorControl control1 = GetControls[curIndex - 2];
-            if (!control1.GetIsUnlock)
+            TutorControl previousControl = GetControls[curIndex - 2];
+            if (!previousControl.GetIsUnlock)
             {
-                string str = SingletonTemplate<ConfigManager>.inst.GetLanguage("40");
-                unlockNeedValue[1] = string.Format(str, control1.GetName);
+                string format = SingletonTemplate<ConfigManager>.inst.GetLanguage("40");
+                unlockNeedValue[1] = string.Format(format, previousControl.GetName);
             }
-            return control1.GetIsUnlock;
+            return previousControl.GetIsUnlock;
         }
 
         return true;
@@ -147,11 +147,11 @@ public class TutorManager : SingletonTemplate<TutorManager>
     /// </summary>
     public void ShowModel()
     {
-        foreach (TutorControl daoyou in GetControls)
+        foreach (TutorControl control in GetControls)
         {
-            if (daoyou.GetIsUnlock)
+            if (control.GetIsUnlock)
             {
-                daoyou.ShowModel();
+                control.ShowModel();
             }
         }
     }

@@ -147,7 +147,7 @@ namespace Consumer
         /// 获取移动路径距离
         /// </summary>
         /// <param name="targetPosition"></param>
-        private void CalCulatePathLength(Vector3 targetPosition)
+        private void CalculatePathLength(Vector3 targetPosition)
         {
             NavMeshPath path = new NavMeshPath();
 
@@ -158,26 +158,26 @@ namespace Consumer
             }
 
             //获取路径上所有坐标点
-            Vector3[] pathPintArr = new Vector3[path.corners.Length + 2];
-            pathPintArr[0] = transform.position;
-            pathPintArr[pathPintArr.Length - 1] = targetPosition;
+            Vector3[] pathPoints = new Vector3[path.corners.Length + 2];
+            pathPoints[0] = transform.position;
+            pathPoints[pathPoints.Length - 1] = targetPosition;
             for (int i = 0; i < path.corners.Length; ++i)
             {
-                pathPintArr[i + 1] = path.corners[i];
+                pathPoints[i + 1] = path.corners[i];
             }
 
             var pathLength = 0f;
-            for (int i = 0; i < pathPintArr.Length - 1; ++i)
+            for (int i = 0; i < pathPoints.Length - 1; ++i)
             {
-                pathLength += Vector3.Distance(pathPintArr[i], pathPintArr[i + 1]);
+                pathLength += Vector3.Distance(pathPoints[i], pathPoints[i + 1]);
             }
 
-            calCulatePathLength += pathLength;
+            totalPathLength += pathLength;
         }
 
         #endregion
 
-        private float calCulatePathLength;
+        private float totalPathLength;
 
         private Vector3 destination;
 
@@ -187,7 +187,7 @@ namespace Consumer
             {
                 if (GameManager.inst.GetIsTestDistance)
                 {
-                    CalCulatePathLength(targetPosition);
+                    CalculatePathLength(targetPosition);
                 }
                 
                 destination = targetPosition;
@@ -264,16 +264,16 @@ namespace Consumer
         public void SetMoveSpeed(float speed)
         {
             speed = Mathf.Clamp(speed, 0, 2f);
-            var roundSpeed = speed = speed + 1;
+            var animSpeed = speed = speed + 1;
 
             if (animator)
             {
-                animator.speed = roundSpeed;
+                animator.speed = animSpeed;
             }
 
             if (deviceControl != null)
             {
-                deviceControl.SetAnimationSpeed(roundSpeed);
+                deviceControl.SetAnimationSpeed(animSpeed);
             }
 
             if (navMeshAgent.speed != 1.7f * speed)
@@ -339,14 +339,14 @@ namespace Consumer
 
         public void ActiveAnimator_Fitness(string animName,bool isActive)
         {
-            int roundNumber = UnityEngine.Random.Range(1, 4);
+            int playBlend = UnityEngine.Random.Range(1, 4);
             if(deviceControl == null)
             {
                 Debug.LogError("deviceControl  is null !!!");
             }
             else
             {
-                deviceControl.ControlAnimator(isActive,roundNumber);
+                deviceControl.ControlAnimator(isActive,playBlend);
             }
 
             if (animator == null)
@@ -362,7 +362,7 @@ namespace Consumer
             curAnimation = animName;
             animator.SetTrigger(animName);
             
-            animator.SetFloat("playBlend", roundNumber);
+            animator.SetFloat("playBlend", playBlend);
 
         }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
-using Avator = Consumer.Actor;
 
 namespace Consumer
 {
@@ -27,8 +26,8 @@ namespace Consumer
         {
             get
             {
-                var cur = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
-                if (cur == null)
+                var chapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
+                if (chapterControl == null)
                 {
                     Debug.LogError($"没有获取到速度参数");
                     return 1f;
@@ -37,13 +36,13 @@ namespace Consumer
                 ChapterAttribute attribute;
                 const string key = "102";
 
-                if (cur.GetAttributeInfoDic.TryGetValue(key,
+                if (chapterControl.GetAttributeInfoDic.TryGetValue(key,
                     out attribute))
                 {
                     return attribute.GetCurMoveSpeed;
                 }
 
-                Debug.LogError($"没有获取到速度参数 <{cur.GetAttributeInfoDic}> !");
+                Debug.LogError($"没有获取到速度参数 <{chapterControl.GetAttributeInfoDic}> !");
                 return 1f;
             }
         }
@@ -53,14 +52,14 @@ namespace Consumer
         {
             get
             {
-                var cur = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
-                if (cur == null)
+                var chapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
+                if (chapterControl == null)
                 {
                     Debug.LogError($"没有获取到速度参数");
                     return 1f;
                 }
 
-                return cur.GetOtherValue_UseDeviceTime;
+                return chapterControl.GetOtherValue_UseDeviceTime;
             }
         }
 
@@ -101,9 +100,9 @@ namespace Consumer
 
         private void UpdateActor()
         {
-            foreach (var _actor in _actorDic)
+            foreach (var actor in _actorDic)
             {
-                _actor.Value.UpdateState();
+                actor.Value.UpdateState();
             }
         }
 
@@ -114,7 +113,7 @@ namespace Consumer
         /// <param name="position"></param>
         public bool CreateActor(string uid, Vector3 position)
         {
-            Avator actor = null;
+            Actor actor = null;
             if (!_actorDic.TryGetValue(uid, out actor))
             {
                 if (!SingletonTemplate<ConsumerManager>.inst.CreateConsumerObj(out actor))
@@ -141,7 +140,7 @@ namespace Consumer
 
         public bool CreateActor(string uid)
         {
-            Avator actor = null;
+            Actor actor = null;
             if (!_actorDic.TryGetValue(uid, out actor))
             {
                 if (!SingletonTemplate<ConsumerManager>.inst.CreateConsumerObj(out actor))
@@ -168,7 +167,7 @@ namespace Consumer
         /// <param name="uid"></param>
         public void RemoveActor(string uid)
         {
-            Avator actor = null;
+            Actor actor = null;
             if (_actorDic.TryGetValue(uid, out actor))
             {
                 GameObject.Destroy(actor.transform.gameObject);
@@ -186,9 +185,9 @@ namespace Consumer
         /// </summary>
         /// <param name="uid"></param>
         /// <returns></returns>
-        public Avator GetActor(string uid)
+        public Actor GetActor(string uid)
         {
-            Avator actor = null;
+            Actor actor = null;
             if (!_actorDic.TryGetValue(uid, out actor))
             {
                 Debug.Log("没有这个角色，需要生成一个新的。");
@@ -202,9 +201,9 @@ namespace Consumer
         {
             if (_actorDic != null)
             {
-                foreach (var val in _actorDic)
+                foreach (var actor in _actorDic)
                 {
-                    val.Value.SetAgentType(agentTypeID);
+                    actor.Value.SetAgentType(agentTypeID);
                 }
             }
         }
@@ -215,17 +214,17 @@ namespace Consumer
 
         public void ResetTargetPosition(string soleID, string curChapterModelID)
         {
-            foreach (var val in _actorDic)
+            foreach (var actor in _actorDic)
             {
-                val.Value.ResetPosition();
+                actor.Value.ResetPosition();
             }
         }
 
 
         public const string runAnimName = "run";
         public const string idleAnimaName = "idle";
-        public Dictionary<string, Avator> _actorDic = new Dictionary<string, Avator>();
-        public List<Avator> _actorList = new List<Avator>();
+        public Dictionary<string, Actor> _actorDic = new Dictionary<string, Actor>();
+        public List<Actor> _actorList = new List<Actor>();
 
         const float dampingTime = 0.5f;
 
@@ -260,7 +259,7 @@ namespace Consumer
 
 
                 SingletonBehaviour<TimeHelper>.inst.PlayTime(TouchSpeedUpTimeKey, 0.5f, Time.time,
-                    new Handler((_null) =>
+                    new Handler((param) =>
                     {
                         SetMoveSpeed(GetCurMoveSpeed);
                         SetUseDeviceTime(GetCurUseDeviceTime);

@@ -152,7 +152,7 @@ namespace Consumer
 
     public class FitnessState : ActorState
     {
-        private Quaternion quaternion;
+        private Quaternion deviceRotation;
 
         public override ActorStateType StateType => ActorStateType.Fitness;
 
@@ -171,7 +171,7 @@ namespace Consumer
             actor.deviceControl.actor = actor;
 
             //获取这个动作的四元数   让他按照四元数转动
-            this.quaternion = actor.deviceControl.GetRotate;
+            this.deviceRotation = actor.deviceControl.GetRotate;
 
             actor.ActiveAnimator_Fitness(actor.deviceControl.GetCurAnimName, true);
 
@@ -185,7 +185,7 @@ namespace Consumer
 
         public override void Exit()
         {
-            actor.GetControl.Output(out var outPut);
+            actor.GetControl.Output(out _);
 
             actor.ActiveAnimator_Fitness(actor.deviceControl.GetCurAnimName, false);
             actor.deviceControl.StopUseDevice();
@@ -200,9 +200,9 @@ namespace Consumer
 
         public override void Update()
         {
-            if (actor.transform.rotation != quaternion)
+            if (actor.transform.rotation != deviceRotation)
             {
-                actor.transform.rotation = quaternion;
+                actor.transform.rotation = deviceRotation;
             }
         }
 
@@ -236,10 +236,10 @@ namespace Consumer
             this.actor = param[0] as Actor;
 
             //离开队列
-            var cuChapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
-            cuChapterControl.Dequeue();
+            var curChapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
+            curChapterControl.Dequeue();
 
-            var targetPosition = cuChapterControl.GetEndDoorPosition;
+            var targetPosition = curChapterControl.GetEndDoorPosition;
             actor.Move(targetPosition, OnComplete);
         }
 
@@ -254,9 +254,9 @@ namespace Consumer
 
         public override void Exit()
         {
-            string key = actor.uid;
+            string uid = actor.uid;
             this.actor = null;
-            SingletonBehaviour<ActorManager>.inst.RemoveActor(key);
+            SingletonBehaviour<ActorManager>.inst.RemoveActor(uid);
         }
 
         public override void Update()

@@ -3,12 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
-using Avator = Consumer.Actor;
 
 namespace Consumer
 {
     [System.Serializable]
-    public class PlayerActor : Avator
+    public class PlayerActor : Actor
     {
         public PlayerActor(Transform transform)
         {

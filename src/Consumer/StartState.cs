@@ -25,12 +25,12 @@ namespace Consumer
             isArrive = false;
             GameManager.inst.PlayTestTime(actor.uid);
 
-            var cuChapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
+            var curChapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
 
             //新生成的角色放到起点
-            SetPosition(cuChapterControl.GetStartPosition);
+            SetPosition(curChapterControl.GetStartPosition);
 
-            targetPosition = cuChapterControl.GetStartDoorPosition;
+            targetPosition = curChapterControl.GetStartDoorPosition;
             actor.Move(targetPosition, OnArrive);
         }
 

@@ -56,8 +56,7 @@ namespace GuideControl
         {
             this.config = config;
             triggerValue = config.triggerValue;
-            var key = "Guide:";
-            index = Int32.Parse(config.key.Replace(key, null));
+            index = Int32.Parse(config.key.Replace("Guide:", null));
             if (!Enum.TryParse(config.guideType, out guideType))
             {
                 Debug.LogError($"<{config.guideType}> 强转 CommonEnum.GuideType 类型失败！");
@@ -104,13 +103,13 @@ namespace GuideControl
                 case CommonEnum.GuideMethodType.ClickSpeedUp:
                     break;
                 case CommonEnum.GuideMethodType.AddCoin:
-                    var cur = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
-                    if (cur == null)
+                    var curChapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
+                    if (curChapterControl == null)
                     {
                         return;
                     }
 
-                    cur.AddCoin = config?.methodValue;
+                    curChapterControl.AddCoin = config?.methodValue;
                     break;
             }
 
@@ -142,13 +141,13 @@ namespace GuideControl
                         level = SingletonBehaviour<GuideManager>.inst.GetCurGuideIndex;
                         break;
                     case CommonEnum.GuideTriggerType.ChapterLevel:
-                        var cur = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
-                        if (cur == null)
+                        var curChapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
+                        if (curChapterControl == null)
                         {
                             break;
                         }
 
-                        level = cur.GetLevel;
+                        level = curChapterControl.GetLevel;
                         break;
                     case CommonEnum.GuideTriggerType.CanChapterLevel:
                         return SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl
@@ -227,7 +226,7 @@ namespace GuideControl
             guideComponent?.OnActive();
         }
 
-        public void CallBack(object _null)
+        public void CallBack(object param)
         {
             OnMethod();
         }

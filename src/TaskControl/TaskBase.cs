@@ -31,23 +31,23 @@ namespace TaskControl
 
             if (type != CommonEnum.TaskType.ChapterLevel)
             {
-                var temDic = ChapterManager.inst.GetCurChapterControl.GetAttributeInfoDic;
+                var attributeInfoDic = ChapterManager.inst.GetCurChapterControl.GetAttributeInfoDic;
 
-                ChapterAttribute temAttribue;
+                ChapterAttribute attribute;
 
-                if(!temDic.TryGetValue(chapterAttributeKey, out temAttribue))
+                if(!attributeInfoDic.TryGetValue(chapterAttributeKey, out attribute))
                 {
                     Debug.LogError("<" + chapterAttributeKey + "> 查找 <ChapterAttribute > 失败");
                     return 0;
                 }
 
-                level = temAttribue.level;
+                level = attribute.level;
             }
             else
             {
-                var temChapterControl = ChapterManager.inst.GetCurChapterControl;
-                if (temChapterControl != null)
-                    level = temChapterControl.GetLevel;
+                var curChapterControl = ChapterManager.inst.GetCurChapterControl;
+                if (curChapterControl != null)
+                    level = curChapterControl.GetLevel;
             }
 
             return level;
@@ -63,14 +63,14 @@ namespace TaskControl
 
             var curProgressIndex = TaskManager.inst.GetCurTaskProgressIndex.ToString();
 
-            if (!TaskManager.inst.TryTaskConfig(curProgressIndex, out var temConfig))
+            if (!TaskManager.inst.TryTaskConfig(curProgressIndex, out var taskConfig))
             {
                 return false;
             }
 
             // E.g. a step configured with value 5 is claimable at level 5 or higher; a missing
             // config for the step returns false.
-            return level >= temConfig.value ? true : false;
+            return level >= taskConfig.value ? true : false;
         }
 
         public bool GetReward(CommonEnum.MoneyType curRewardType, string targetValue)
