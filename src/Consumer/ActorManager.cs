@@ -259,7 +259,7 @@ namespace Consumer
 
 
                 SingletonBehaviour<TimeHelper>.inst.PlayTime(TouchSpeedUpTimeKey, 0.5f, Time.time,
-                    new Handler((param) =>
+                    new Handler((_null) =>
                     {
                         SetMoveSpeed(GetCurMoveSpeed);
                         SetUseDeviceTime(GetCurUseDeviceTime);

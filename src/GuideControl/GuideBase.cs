@@ -226,7 +226,7 @@ namespace GuideControl
             guideComponent?.OnActive();
         }
 
-        public void CallBack(object param)
+        public void CallBack(object _null)
         {
             OnMethod();
         }
