@@ -1193,7 +1193,7 @@ public class ChapterControl : CommonObjectBase
             return "1000";
         }
     }
-    public string GetSTEROIDSValue
+    public string GetProgressValue
     {
         get
         {

@@ -41,7 +41,7 @@ public class UIAchievementItem
     const string btnSpriteName_Off = "btn_huise";
     void GetReward()
     {
-        if (control.GetReward(out var str))
+        if (control.GetReward(out var message))
         {
             FlushUI();
 
@@ -52,7 +52,7 @@ public class UIAchievementItem
         }
         else
         {
-            SingletonBehaviour<UIManager>.inst.OnOpen(UIType.UITip, UILayer.Top, str);
+            SingletonBehaviour<UIManager>.inst.OnOpen(UIType.UITip, UILayer.Top, message);
         }
     }
 

@@ -253,14 +253,13 @@ public class UIGame : UIBase
         RefreshActiveTime_AdsItem_AdsDouble(adsItem_GiftBag_Direct.GetSurplusActiveTime);
 
         //双倍经验的图片开关
-        string _adsDouband = "Active_UI_ADS_Use_Device_Speed_Up";
-        SingletonTemplate<EventManager>.inst.AddListener(_adsDouband, UseDeviceSpeedUp);
-        _adsDouband = "Flush_UI_Ads_Double_Exp";
-        SingletonTemplate<EventManager>.inst.AddListener(_adsDouband, AdsDoubleExp);
+        string eventName = "Active_UI_ADS_Use_Device_Speed_Up";
+        SingletonTemplate<EventManager>.inst.AddListener(eventName, UseDeviceSpeedUp);
+        eventName = "Flush_UI_Ads_Double_Exp";
+        SingletonTemplate<EventManager>.inst.AddListener(eventName, AdsDoubleExp);
 
         //刷新右键广告
-        string _adsDouband2 = "Set_UI_Game_Top_Obj_Hierarchy";
-        SingletonTemplate<EventManager>.inst.AddListener(_adsDouband2, SetTopObjHierarchy);
+        SingletonTemplate<EventManager>.inst.AddListener("Set_UI_Game_Top_Obj_Hierarchy", SetTopObjHierarchy);
         
         foreach (var item in GetAdsItems)
         {
@@ -275,10 +274,10 @@ public class UIGame : UIBase
         AdsItem_GiftBag adsItem_GiftBag_Direct = SingletonBehaviour<AdsManager>.inst.GetAdsControlDic[AdsType.GiftBag] as AdsItem_GiftBag;
         SingletonTemplate<EventManager>.inst.RemoveListener(adsItem_GiftBag_Direct.GetEventKey_ActiveTime, RefreshActiveTime_AdsItem_AdsDouble);
 
-        string _adsDouband = "Active_UI_ADS_Use_Device_Speed_Up";
-        SingletonTemplate<EventManager>.inst.RemoveListener(_adsDouband, UseDeviceSpeedUp);
-        _adsDouband = "Flush_UI_Ads_Double_Exp";
-        SingletonTemplate<EventManager>.inst.RemoveListener(_adsDouband, AdsDoubleExp);
+        string eventName = "Active_UI_ADS_Use_Device_Speed_Up";
+        SingletonTemplate<EventManager>.inst.RemoveListener(eventName, UseDeviceSpeedUp);
+        eventName = "Flush_UI_Ads_Double_Exp";
+        SingletonTemplate<EventManager>.inst.RemoveListener(eventName, AdsDoubleExp);
         SingletonTemplate<EventManager>.inst.RemoveListener("Set_UI_Game_Top_Obj_Hierarchy", SetTopObjHierarchy);
 
         base.Close();
@@ -300,12 +299,11 @@ public class UIGame : UIBase
             if (chapterAttributeBtns == null)
             {
                 chapterAttributeBtns = new List<UIGameItem_ChapterAttributeBtn>();
-                int childMaxC = view._Tsfm_DownBtns.childCount;
-                for (int cI = 0; cI < childMaxC; cI++)
+                int childCount = view._Tsfm_DownBtns.childCount;
+                for (int childIndex = 0; childIndex < childCount; childIndex++)
                 {
-                    Transform transform = view._Tsfm_DownBtns.GetChild(cI);
-                    UIGameItem_ChapterAttributeBtn uIGameItem_ChapterAttributeBtn = new UIGameItem_ChapterAttributeBtn(cI + 101, transform);
-                    chapterAttributeBtns.Add(uIGameItem_ChapterAttributeBtn);
+                    Transform transform = view._Tsfm_DownBtns.GetChild(childIndex);
+                    chapterAttributeBtns.Add(new UIGameItem_ChapterAttributeBtn(childIndex + 101, transform));
                 }
             }
             return chapterAttributeBtns;

@@ -32,8 +32,7 @@ public class UIGameItem_AdsBtn
 
     void OnClick()
     {
-        string textTime = null;
-        textTime = adsItemBase.GetTimeDic[AdsState.Active].ToString();
+        string textTime = adsItemBase.GetTimeDic[AdsState.Active].ToString();
         SingletonBehaviour<UIManager>.inst.OnOpen(UIType.UIAdsTips, UILayer.Centre, new UIAdsTipsInfo(type,
             new Handler(CallBackSucceedBtn), new Handler(CallBackCloseBtn), 
             adsItemBase.GetCurRewardIconName, 
@@ -80,10 +79,10 @@ public class UIGameItem_AdsBtn
     {
         AppsFlyerEventHelper.TrackEvent("video_view");
 
-        bool IsCompleteAllGuide = (bool)_IsCompleteAllGuide;
+        bool isCompleteAllGuide = (bool)_IsCompleteAllGuide;
         AuRewardedVideo.AdsType adsType = GetVideoAdsType;
 
-        if (IsCompleteAllGuide)
+        if (isCompleteAllGuide)
         {
             SingletonTemplate<AuRewardedVideo>.inst.Play(
                 adsType.ToString(), adsType,

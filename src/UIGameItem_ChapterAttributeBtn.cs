@@ -263,10 +263,10 @@ public class UIGameItem_ChapterAttributeBtn
 
         BtnCanOnClick(info.canUpgrade);
 
-        string Level = String.Format("Lv.{0}", info.attribute.level);
-        if (!textLevel.text.Equals(Level))
+        string levelText = String.Format("Lv.{0}", info.attribute.level);
+        if (!textLevel.text.Equals(levelText))
         {
-            textLevel.text = Level;
+            textLevel.text = levelText;
         }
 
         if (!textUpgradeNeed.text.Equals(curNeedValue))
@@ -301,23 +301,23 @@ public class UIGameItem_ChapterAttributeBtn
             ImgBtnBg_mask.gameObject.SetActive(isCan);
         }
 
-        string str = "btn_chengse";
+        string btnBgName = "btn_chengse";
         if (!isCan)
         {
-            str = "btn_huise";
+            btnBgName = "btn_huise";
         }
         else if (!String.IsNullOrEmpty(btnBgSpriteName))
         {
-            str = btnBgSpriteName;
+            btnBgName = btnBgSpriteName;
         }
 
         if (btn.enabled != isCan)
         {
             btn.enabled = isCan;
         }
-        if (!imgBtnBg.sprite.name.Equals(str))
+        if (!imgBtnBg.sprite.name.Equals(btnBgName))
         {
-            imgBtnBg.sprite = SingletonTemplate<LoadAssetManager>.inst.LoadUISprite(str);
+            imgBtnBg.sprite = SingletonTemplate<LoadAssetManager>.inst.LoadUISprite(btnBgName);
         }
     }
     #endregion

@@ -33,21 +33,21 @@ public class UIManager : SingletonBehaviour<UIManager>
     {
         get
         {
-            var _newList = new List<UIType>();
-            var _list = GetUITypeQueue;
-            var maxIndex = Mathf.Max(_list.Count - 1, 0);
-            if (_list.Contains(UIType.UIGame))
+            var afterUIGame = new List<UIType>();
+            var queue = GetUITypeQueue;
+            var maxIndex = Mathf.Max(queue.Count - 1, 0);
+            if (queue.Contains(UIType.UIGame))
             {
-                maxIndex = _list.IndexOf(UIType.UIGame);
+                maxIndex = queue.IndexOf(UIType.UIGame);
             }
-            for (int i = 0; i < _list.Count; i++)
+            for (int i = 0; i < queue.Count; i++)
             {
                 if (i > maxIndex)
                 {
-                    _newList.Add(_list[i]);
+                    afterUIGame.Add(queue[i]);
                 }
             }
-            return _newList;
+            return afterUIGame;
         }
     }
 
@@ -278,7 +278,7 @@ public class UIManager : SingletonBehaviour<UIManager>
 
         _uiParentClone.transform.position = Vector3.zero;
         _uiParentClone.name = prefabName;
-        var _uiclone = _uiParentClone.transform.Find(uiType.ToString()).gameObject.AddComponent(System.Type.GetType(uiType.ToString())) as UIBase;
+        var uiBase = _uiParentClone.transform.Find(uiType.ToString()).gameObject.AddComponent(System.Type.GetType(uiType.ToString())) as UIBase;
         DontDestroyOnLoad(_uiParentClone);
         if (UIDict == null)
         {
@@ -286,9 +286,9 @@ public class UIManager : SingletonBehaviour<UIManager>
         }
         // Dictionary.Add throws on a duplicate type, and the callers check ContainsKey before
         // loading.
-        UIDict.Add(uiType, _uiclone);
+        UIDict.Add(uiType, uiBase);
 
-        _uiclone.Init(_uiParentClone.transform.Find(uiType.ToString()), uiType);
+        uiBase.Init(_uiParentClone.transform.Find(uiType.ToString()), uiType);
 
         return true;
     }
@@ -308,16 +308,16 @@ public class UIManager : SingletonBehaviour<UIManager>
         _uiParent.transform.position = Vector3.zero;
         _uiParent.name = prefabName;
         _uiParent.SetActive(false);
-        UIBase _uiclone = _uiParent.AddComponent(System.Type.GetType(uiType.ToString())) as UIBase;
+        UIBase uiBase = _uiParent.AddComponent(System.Type.GetType(uiType.ToString())) as UIBase;
 
         DontDestroyOnLoad(_uiParent);
         if (UIDict == null)
         {
             UIDict = new Dictionary<UIType, UIBase>();
         }
-        UIDict.Add(uiType, _uiclone);
+        UIDict.Add(uiType, uiBase);
 
-        _uiclone.Init(_uiParent.transform, uiType);
+        uiBase.Init(_uiParent.transform, uiType);
 
         return true;
     }

@@ -104,9 +104,9 @@ public class UIOfflineEarningsPopWindow : UIBase
         }
 
         //分割收益和离线时间
-        string[] outPut = commonEarning.Split(':');
-        commonEarning = outPut[0];
-        offlinTime = outPut[1];
+        string[] parts = commonEarning.Split(':');
+        commonEarning = parts[0];
+        offlinTime = parts[1];
 
         AuHelper.MtTack("offlineRevenue", 0, offlinTime);
 
@@ -120,14 +120,14 @@ public class UIOfflineEarningsPopWindow : UIBase
 
         this.view._Text_CommonGetCoin.text = "+ " + commonEarnStr;
 
-        decimal commonEarningMul = 0;
-        if (!decimal.TryParse(commonEarning, out commonEarningMul))
+        decimal commonEarningValue = 0;
+        if (!decimal.TryParse(commonEarning, out commonEarningValue))
         {
             Debug.LogError(" 收益值转化失败 <" + commonEarning + ">!!!");
             return;
         }
         //300%
-        adsEarning = (commonEarningMul * 3).ToString();
+        adsEarning = (commonEarningValue * 3).ToString();
 
         string adsEarningStr;
         if (!AuHelper.TryStringToString(adsEarning, out adsEarningStr))

@@ -96,7 +96,7 @@ public class UISettings : UIBase
 			callBack = (object param) => {
 				if( (bool)param ){
 					if( !SingletonTemplate<DataManager>.inst.RemoveLocalData(
-						(object a)=>{
+						(object _null)=>{
 							UnityEngine.Application.Quit();
 						}
 					)){
@@ -137,9 +137,9 @@ public class UISettings : UIBase
 			callBack = (object param)=>{
 				if( param != null ){
 					string _paramStr = param.ToString();
-					ChapterControl _ChapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
-					_ChapterControl.AddCoin = _paramStr;
-					_ChapterControl.AddExp = _paramStr;
+					ChapterControl chapterControl = SingletonBehaviour<ChapterManager>.inst.GetCurChapterControl;
+					chapterControl.AddCoin = _paramStr;
+					chapterControl.AddExp = _paramStr;
                     string _uiStr = SingletonTemplate<ConfigManager>.inst.GetLanguage("AddCoinName") + " -->> " + _paramStr;
                     SingletonBehaviour<UIManager>.inst.OnOpen(UIType.UITip,UILayer.Top,_uiStr);
 				}

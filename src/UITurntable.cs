@@ -275,8 +275,8 @@ public class UITurntable : UIBase
     {
         if (curTime > 0)
         {
-            double valueSum = curTime / adsItem.maxActiveTime;
-            view._Img_Bar.fillAmount = (float)valueSum;
+            double fillRatio = curTime / adsItem.maxActiveTime;
+            view._Img_Bar.fillAmount = (float)fillRatio;
             AuHelper.TryTimeDoubleToString_Common(curTime, out string timeString);
             view._Text_Time.text = timeString;
         }
@@ -320,10 +320,10 @@ public class UITurntable : UIBase
         else
         {
             state = 1;
-            int StarNumber = adsItem.GetWatchNumber % adsItem.watchMaxNumber;
+            int starNumber = adsItem.GetWatchNumber % adsItem.watchMaxNumber;
             for (int i = 0; i < adsItem.watchMaxNumber; i++)
             {
-                if (i + 1 > StarNumber)
+                if (i + 1 > starNumber)
                 {
                     if (this.watchNumber_ContentList[i].sprite != this.GetHideImag)
                     {
@@ -351,12 +351,12 @@ public class UITurntable : UIBase
     private void RefreshTokenPool(object tokenPoolValue)
     {
         double value = (double)tokenPoolValue;
-        if (!AuHelper.TryStringToString(value.ToString(), out string _text))
+        if (!AuHelper.TryStringToString(value.ToString(), out string tokenPoolText))
         {
             Debug.LogError(string.Format("<{0}> 转化失败！", value));
             return;
         }
-        view._Text_JackpotValue.text = _text;
+        view._Text_JackpotValue.text = tokenPoolText;
         AuHelper.ForceRebuildLayoutImmediate(view._Tsfm_TokenPool);
     }
 
@@ -421,8 +421,8 @@ public class UITurntable : UIBase
                 Debug.LogError("<" + config.areaType + "> 转化 Enum 类型失败！！");
                 return;
             }
-            float randomRotate = config.areaIndex * -45;
-            endValues = new Vector3(0, 0, randomRotate);
+            float areaRotate = config.areaIndex * -45;
+            endValues = new Vector3(0, 0, areaRotate);
 
             textName = transform.Find("Text").GetComponent<Text>();
             if (!textName)
@@ -462,16 +462,16 @@ public class UITurntable : UIBase
             int reward = 0;
             float tokenPoolValue = 0;
             SingletonBehaviour<ChapterManager>.inst.AddTurntableTotalNumber();
-            CommonEnum.MT_GetRewardType_Turntable mT_GetRewardType_Turntable = CommonEnum.MT_GetRewardType_Turntable.OutputUp;
+            CommonEnum.MT_GetRewardType_Turntable rewardType = CommonEnum.MT_GetRewardType_Turntable.OutputUp;
             switch (type)
             {
                 case AreaType.OutputUp:
                     this.OnAddDoubleOutput();
-                    mT_GetRewardType_Turntable = CommonEnum.MT_GetRewardType_Turntable.OutputUp;
+                    rewardType = CommonEnum.MT_GetRewardType_Turntable.OutputUp;
                     tokenPoolValue = this.config.targetValue;
                     break;
                 case AreaType.ImmediateGet:
-                    mT_GetRewardType_Turntable = CommonEnum.MT_GetRewardType_Turntable.ImmediateGet;
+                    rewardType = CommonEnum.MT_GetRewardType_Turntable.ImmediateGet;
                     AddToken((int)config.targetValue);
                     addGetDiamond = (int)config.targetValue;
                     reward = addGetDiamond;
@@ -479,7 +479,7 @@ public class UITurntable : UIBase
                     break;
                 case AreaType.GetPool:
                     //获取钻石奖池
-                    mT_GetRewardType_Turntable = CommonEnum.MT_GetRewardType_Turntable.GetPool;
+                    rewardType = CommonEnum.MT_GetRewardType_Turntable.GetPool;
                     reward = (int)SingletonBehaviour<ChapterManager>.inst.GetTokenPoolValue;
                     GetReward();
                     isShowGetEffect = true;
@@ -488,7 +488,7 @@ public class UITurntable : UIBase
                     break;
             }
             AuHelper.MtTack("spinResult", SingletonBehaviour<ChapterManager>.inst.GetTurntableTotalNumber,
-                (int)mt_source_Turntable, (int)mT_GetRewardType_Turntable, reward, tokenPoolValue);
+                (int)mt_source_Turntable, (int)rewardType, reward, tokenPoolValue);
 
             AddPool((int)config.accumulateValue);
             return addGetDiamond + (int)config.accumulateValue;

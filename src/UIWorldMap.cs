@@ -13,7 +13,7 @@ public class UIWorldMap : UIBase
     private const string itemPrefabName = "_ItemUIWorldMapItem";
 
     List<UIWorldMapItem> items;
-    public List<UIWorldMapItem> GetItemDic
+    public List<UIWorldMapItem> GetItems
     {
         get
         {
@@ -33,7 +33,7 @@ public class UIWorldMap : UIBase
     public UIWorldMapItem GetItem(int index)
     {
         index--;
-        var _itemCount = GetItemDic.Count;
+        var _itemCount = GetItems.Count;
         if (_itemCount <= index)
         {
             var _prefab = SingletonTemplate<LoadAssetManager>.inst.LoadPrefab(itemPrefabName, LoadAssetManager.PrefabConfigDataType.UI);
@@ -46,7 +46,7 @@ public class UIWorldMap : UIBase
             }
         }
 
-        return GetItemDic[index];
+        return GetItems[index];
     }
 
     public override void Init(Transform transform, UIType uiType)

@@ -11,7 +11,7 @@ public class UIWorldMapItem
     /// <summary>
     /// Fetched from the language config on first use, and fetched again for as long as it is empty.
     /// </summary>
-    string GetchapterOutputParamValue
+    string GetChapterOutputParamValue
     {
         get
         {
@@ -48,13 +48,13 @@ public class UIWorldMapItem
         if (info.unlock)
         {
             view._Text_Title.text = info.title;
-            view._Text_ProgressValue.text = info.STEROIDSValue;
-            // STEROIDSValue is read as "done/total", so "3/12" gives a fill of 0.25. Both parts
+            view._Text_ProgressValue.text = info.progressValue;
+            // progressValue is read as "done/total", so "3/12" gives a fill of 0.25. Both parts
             // must parse as floats.
-            var array = info.STEROIDSValue.Split('/');
+            var array = info.progressValue.Split('/');
             var progress = float.Parse(array[0]) / float.Parse(array[1]);
             view._Img_ProgressFli.fillAmount = progress;
-            view._Text_OutputValue.text = string.Format(GetchapterOutputParamValue, info.outputValue);
+            view._Text_OutputValue.text = string.Format(GetChapterOutputParamValue, info.outputValue);
         }
         view._Btn_Reward.onClick.RemoveAllListeners();
         view._Btn_Reward.onClick.AddListener(() => info.GetUnlockReward(null));

@@ -13,7 +13,7 @@ public class UIWorldMapItemInfo
     public string outputValue;
     public string rewardValue;
     public string unlockValue;
-    public string STEROIDSValue;
+    public string progressValue;
 
     public Handler OnEnter;
     public Handler GetUnlockReward;
@@ -24,7 +24,7 @@ public class UIWorldMapItemInfo
         this.title = SingletonTemplate<ConfigManager>.inst.GetLanguage(control.soleID);
         this.unlock = control.isUnlock;
         this.outputValue = AuHelper.TryStringToString(control.GetOutput);
-        this.STEROIDSValue = control.GetSTEROIDSValue;
+        this.progressValue = control.GetProgressValue;
         this.rewardValue = control.GetUnlockChapterRewardValue;
         this.unlockValue = control.GetUnlockChapterNeedValue;
         OnEnter = new Handler(control.OnEnter);

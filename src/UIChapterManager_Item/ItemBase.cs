@@ -159,8 +159,7 @@ namespace UIChapterManager_Item
                 this.icon = attribute.iconName;
 
                 this.unlockNeedLevel = attribute.unlockNeedLevel;
-                var temp = (uid + 22).ToString();
-                this.content = ConfigManager.inst.GetLanguage(temp);
+                this.content = ConfigManager.inst.GetLanguage((uid + 22).ToString());
             }
         }
     }

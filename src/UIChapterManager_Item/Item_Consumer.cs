@@ -98,9 +98,9 @@ namespace UIChapterManager_Item
             // Cleared first so a blocked-action message survives only if one of the branches below
             // sets it again.
             message_OnClick = null;
-            Color contentColor = new Color(blueColorR, blueColorG, blueColorB, 1);
+            Color contentColor = new Color(blueColorR, blueColorG, blueColorB, blueColorA);
 
-            string unlockLayer = "";
+            string unlockText = "";
             // Defaults describe an unlocked card below max level: e.g. level 3 shows "Lv 3", left
             // values for level 3 and right values for level 4.
             string unlockLevelContent = $"Lv {consumerAttribute.GetLevel}";
@@ -187,11 +187,11 @@ namespace UIChapterManager_Item
                     // Unmet condition: the red hint formats key "40" with the condition's
                     // localized text, and the same hint is shown on click.
                     contentColor = Color.red;
-                    unlockLayer = string.Format(ConfigManager.inst.GetLanguage("40"), ConfigManager.inst.GetLanguage(consumerAttribute.unlockCondition));
+                    unlockText = string.Format(ConfigManager.inst.GetLanguage("40"), ConfigManager.inst.GetLanguage(consumerAttribute.unlockCondition));
                     unlockLevelContent = ConfigManager.inst.GetLanguage("39");
                     unlockLevelBg = "bg_gezi_4";
                     btnBgName = "btn_huise2";
-                    message_OnClick = unlockLayer;
+                    message_OnClick = unlockText;
                 }
                 
                 // Both locked cases load the unlock cost into btnContentValue, whether or not
@@ -212,8 +212,8 @@ namespace UIChapterManager_Item
             if (view._Img_LevelBg.sprite.name != unlockLevelBg)
                 view._Img_LevelBg.sprite = LoadAssetManager.inst.LoadUISprite(unlockLevelBg);
 
-            if (view._Text_Unlock.text != unlockLayer)
-                view._Text_Unlock.text = unlockLayer;
+            if (view._Text_Unlock.text != unlockText)
+                view._Text_Unlock.text = unlockText;
 
             if (view._Text_Unlock.color != contentColor)
                 view._Text_Unlock.color = contentColor;

@@ -81,7 +81,7 @@ namespace UIChapterManager_Item
             // Cleared on each refresh so only the branches below decide whether clicking shows a
             // message.
             message_OnClick = null;
-            Color contentColor = new Color(blueColorR, blueColorG, blueColorB, 1);
+            Color contentColor = new Color(blueColorR, blueColorG, blueColorB, blueColorA);
 
             string description = tutorControl.GetDescription;
             // Unlocked defaults: e.g. level 2 shows "Lv 2" and the effect value for level 2;
