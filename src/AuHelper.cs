@@ -250,15 +250,15 @@ public static class AuHelper
 		{
 			Debug.LogError("字符转化失败！");
 		}
-		BigInteger value2;
+		BigInteger itemValue;
 		foreach (var item in listValue)
 		{
-			if (!BigInteger.TryParse(item, out value2))
+			if (!BigInteger.TryParse(item, out itemValue))
 			{
 				Debug.LogError($"<{item}>字符转化失败！");
 				return null;
 			}
-			result += value2;
+			result += itemValue;
 		}
 
 		return result.ToString();

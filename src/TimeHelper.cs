@@ -251,7 +251,7 @@ public class Timer : AuListBase
     public override void Add(object value)
     {
         var timer = value as Timer;
-        this.Key = Key;
+        this.Key = timer.Key;
         this.IsLoop = timer.IsLoop;
         this.IsPlayTime = false;
         this.CurTime = timer.CurTime;
